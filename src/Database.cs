@@ -1,0 +1,27 @@
+using UnityEngine;
+namespace Assets.script
+{
+    /// <summary>
+    /// Static item tables shared across scenes; Common.LoadDatabase replaces them wholesale.
+    /// </summary>
+    public class Database : MonoBehaviour
+    {
+        public enum ITEM_ATTRI
+        {
+            WEPON,
+            BUFF,
+            MAX
+        }
+        public const int COMMENT_LV = 9;
+        /// <summary>
+        /// Each fixed size allows this many entries until a load replaces the array; the slots stay
+        /// null until then.
+        /// </summary>
+        static DatabaseItem[] tblBuffDetabase = new DatabaseItem[15];
+        static DatabaseItem[] tblWeponDetabase = new DatabaseItem[12];
+        static DatabaseShopItem[] tblShopDatabase = new DatabaseShopItem[20];
+        public static DatabaseItem[] BuffDatabase { get => tblBuffDetabase; set => tblBuffDetabase = value; }
+        public static DatabaseItem[] WeponDatabase { get => tblWeponDetabase; set => tblWeponDetabase = value; }
+        public static DatabaseShopItem[] ShopDatabase { get => tblShopDatabase; set => tblShopDatabase = value; }
+    }
+}

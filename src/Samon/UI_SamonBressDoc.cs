@@ -1,0 +1,81 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using Assets.script;
+
+/// <summary>
+/// ブレス召喚獣のドキュメント説明
+/// </summary>
+namespace Assets.script.Samon{
+    public class UI_SamonBressDoc : MonoBehaviour{
+        //変数---------------------------------
+        //----ゲームオブジェ----
+        [SerializeField,Tooltip("開始")]private GameObject objStartBress;
+        [SerializeField,Tooltip("ループ部")]private GameObject objLoopBress;
+        //--アニメ--
+        private Animator animStartBress;
+        private Animator animLoopBress;
+        private Coroutine cor;
+        private Image imgUi;
+        //------------------------------
+
+        private void Awake(){
+            // The loop object's Image is what later fades out.
+            imgUi = objLoopBress.transform.GetComponent<Image>();
+            animStartBress =  objStartBress.transform.GetComponent<Animator>();
+        }
+        void Start(){
+        }
+        void Update(){
+        }
+
+        /// <summary>
+        /// Colour is reset to white because the previous fade left alpha at 0.
+        /// </summary>
+        private void OnEnable() {
+            imgUi.color = Color.white;
+            if(cor!= null){
+                StopCoroutine(cor);
+                cor=null;
+            }
+            cor = StartCoroutine(AnimeChangeWait());
+        }
+
+        /// <summary>
+        /// Restores the start-visible, loop-hidden layout so the next enable plays from the start.
+        /// </summary>
+        private void OnDisable() {
+            objStartBress.transform.gameObject.SetActive(true);
+            objLoopBress.transform.gameObject.SetActive(false);
+            if(cor!= null){
+                StopCoroutine(cor);
+                cor=null;
+            }
+        }
+
+        private IEnumerator AnimeChangeWait(){
+            // Waits past one full play of the start clip, with normalizedTime above 1, then one
+            // frame more before switching objects.
+            while (animStartBress.GetCurrentAnimatorStateInfo(0).normalizedTime <= 1.0f){
+                yield return null;
+            }
+            yield return null;
+            objStartBress.transform.gameObject.SetActive(false);
+            objLoopBress.transform.gameObject.SetActive(true);
+            yield return Common.WaitTime(60);
+            var WrkImgCol = imgUi.color;
+            // Fades alpha by 0.01 per frame, about 100 frames, then hides the panel.
+            while(WrkImgCol.a>0){
+                WrkImgCol = imgUi.color;
+                WrkImgCol.a -= 0.01f;
+                imgUi.color = WrkImgCol;
+                yield return null;
+            }
+
+            transform.gameObject.SetActive(false);
+            cor=null;
+        }
+
+    }
+}

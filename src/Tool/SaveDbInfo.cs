@@ -1,0 +1,77 @@
+using UnityEngine;
+using UnityEngine.UI;
+using static Database;
+
+namespace Assets.script.Tool
+{
+	/// <summary>
+	/// Writes the shown fields back into the weapon or buff record and saves the whole table.
+	/// </summary>
+	public class SaveDbInfo : InputBase
+	{
+		protected override void CursolClickProc()
+		{
+			base.CursolClickProc();
+			this.SaveStart();
+		}
+
+		public void SaveStart()
+		{
+			// int.Parse throws on a blank or non-numeric ID, and the ID must be a valid record
+			// index.
+			int num = int.Parse(this.insID.text);
+			if (this.enmAttri == ITEM_ATTRI.WEPON)
+			{
+				Database.WeponDatabase[num].Id = num;
+				Database.WeponDatabase[num].ItemName = this.insFieldName.text;
+				Database.WeponDatabase[num].IconName = this.insFieldIcon.text;
+				// Always writes nine comments, so CommentLv must hold at least nine entries.
+				for (int i = 0; i < 9; i++)
+				{
+					Database.WeponDatabase[num].CommentLv[i] = this.insLvComment[i].text;
+				}
+				// A non-numeric limit throws after the name and comments are already changed in
+				// memory, and nothing is saved.
+				Database.WeponDatabase[num].LvLimit = int.Parse(this.insLvLimit.text);
+				SaveLoadDatabase.SaveDatabaseInfo(this.enmAttri, Database.WeponDatabase);
+				return;
+			}
+			if (this.enmAttri == ITEM_ATTRI.BUFF)
+			{
+				Database.BuffDatabase[num].Id = num;
+				Database.BuffDatabase[num].ItemName = this.insFieldName.text;
+				Database.BuffDatabase[num].IconName = this.insFieldIcon.text;
+				for (int j = 0; j < 9; j++)
+				{
+					Database.BuffDatabase[num].CommentLv[j] = this.insLvComment[j].text;
+				}
+				Database.BuffDatabase[num].LvLimit = int.Parse(this.insLvLimit.text);
+				SaveLoadDatabase.SaveDatabaseInfo(this.enmAttri, Database.BuffDatabase);
+			}
+		}
+
+		[SerializeField]
+		[Tooltip("分類")]
+		private ITEM_ATTRI enmAttri;
+
+		[SerializeField]
+		[Tooltip("ID")]
+		private InputField insID;
+
+		[SerializeField]
+		[Tooltip("アイテム名")]
+		private InputField insFieldName;
+
+		[SerializeField]
+		[Tooltip("アイテムアイコン名")]
+		private InputField insFieldIcon;
+
+		[SerializeField]
+		[Tooltip("LV上限")]
+		private InputField insLvLimit;
+
+		[SerializeField]
+		[Tooltip("LVコメント")]
+		private InputField[] insLvComment = new InputField[9];
+	}
+}
