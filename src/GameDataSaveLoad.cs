@@ -46,7 +46,7 @@ public class GameDataSaveLoad : MonoBehaviour {
   public static void GameSwitchLoad()
   {
     //スイッチの長さを取得
-    int intLength = (int)GameSwitchConst.MAX;
+    int intLength = (int)clsGameSwitch.GAME_SWITCH_NO.MAX;
     bool[] tblGameSwitch;
     // On first run the in-memory default switch table is kept.
     if(!ES3.KeyExists("GameSwitch",GameDataFilePath ))
@@ -57,7 +57,7 @@ public class GameDataSaveLoad : MonoBehaviour {
     {
       tblGameSwitch = ES3.Load<bool[]>("GameSwitch",GameDataFilePath );
     }
-    // A saved table of another length is resized to GameSwitchConst.MAX: shared entries are
+    // A saved table of another length is resized to GAME_SWITCH_NO.MAX: shared entries are
     // copied, extra saved entries are dropped, and new entries are false.
     if(tblGameSwitch.Length == intLength)
     {

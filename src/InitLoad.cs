@@ -18,8 +18,8 @@ public class InitLoad : MonoBehaviour
   {
     // Starts at 1, so slot 0, the starting weapon, keeps its current value; every other slot is
     // emptied.
-    for(int i = 1 ; i < Common.equipWepon.Length ; i++){ Common.equipWepon[i] =  (int)Database.WEPON_CODE_NUMBER.EMPTY ;}
-    for(int i= 0 ; i < Common.equipBuff.Length ; i++){ Common.equipBuff[i] = (int)Database.WEPON_CODE_NUMBER.EMPTY;}
+    for(int i = 1 ; i < Common.equipWepon.Length ; i++){ Common.equipWepon[i] =  Common.NO_EQUIP_ID ;}
+    for(int i= 0 ; i < Common.equipBuff.Length ; i++){ Common.equipBuff[i] = Common.NO_EQUIP_ID;}
 
     for(int i = 0 ; i < ItemLv.tblWeponLv.Length ; i++){ ItemLv.tblWeponLv[i] = 0;}
     for(int i = 0 ; i < ItemLv.tblBuffLv.Length ; i++){ ItemLv.tblBuffLv[i] = 0;}
@@ -28,7 +28,7 @@ public class InitLoad : MonoBehaviour
     Database.ShopDatabase = SaveLoadDatabase.LoadDatabaseShop(Database.ShopDatabase); //買い物スロットデータロード
     ShopCommon.GameStartShopBufSave();
     // The weapon in slot 0 starts at level 1. Its code must be a valid index into tblWeponLv.
-    ItemLv.tblWeponLv[Common.equipWepon[(int)Database.EQUIP_WEPON_NUMBER.ZERO]] = 1;
+    ItemLv.tblWeponLv[Common.equipWepon[0]] = 1;
     Common.Exp = 0;
     Common.NextExp = 50;
     Common.Lv = 1;

@@ -114,7 +114,7 @@ public class ObjPoolGenerator : MonoBehaviour
   void EnemySet()
   {
     //プレイヤーが停止しているなら敵は全方位生成
-    if( (Common.gPlayerMoveHorizontal != Common.DIRECTION.NOMOVING) || (Common.gPlayerMoveVertical != Common.DIRECTION.NOMOVING) )
+    if( (Common.gPlayerMoveHorizontal != Common.DIRECTION.NONE) || (Common.gPlayerMoveVertical != Common.DIRECTION.NONE) )
     {
       // Horizontal and vertical movement are checked separately, so when moving diagonally both
       // the matching side and the matching top or bottom generator spawn.
@@ -139,7 +139,7 @@ public class ObjPoolGenerator : MonoBehaviour
           if(enmGeneretorPos == Common.DIRECTION.UP)VarticalMake();
         break;
       }//Common.gPlayerMoveVertical
-    }//(Common.gPlayerMoveHorizontal != Common.DIRECTION.NOMOVING) || (Common.gPlayerMoveVertical != Common.DIRECTION.NOMOVING)
+    }//(Common.gPlayerMoveHorizontal != Common.DIRECTION.NONE) || (Common.gPlayerMoveVertical != Common.DIRECTION.NONE)
     else
     {
       // With no movement on either axis, every generator spawns, whatever its side.

@@ -56,7 +56,7 @@ namespace Assets.script.Enemy_Character
                 //アイテムドロップ
                 ItemDrop();
 
-                intPlayIndex = (int)Common.SpriteMove_INDEX.DIE;
+                intPlayIndex = DAMEGE_ANIME_START_INDEX;
                 sprNowSprite = insCharaSprite.MoveSprite[intPlayIndex];
 
                 sprRend.color = Color.red;

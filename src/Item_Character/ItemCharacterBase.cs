@@ -99,7 +99,7 @@ namespace Assets.script.Item_Character
                 {
                     // The collider comes back only when going straight from defeated to alive.
                     if (oldPlayerState == Common.OBJ_STATE.DEFAUTED 
-                        && Common.gPlayerState == Common.OBJ_STATE.ALIVE)
+                        && Common.gPlayerState == Common.OBJ_STATE.NORMAL)
                     {//以前と以後の値によって処理を分岐
                         myCollider.enabled = true;
                     }

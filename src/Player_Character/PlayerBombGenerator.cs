@@ -1,6 +1,5 @@
 using Assets.script.AttackObj;
 using Assets.script.Enemy_Character;
-using Assets.script.Map;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -118,7 +117,7 @@ namespace Assets.script.Player_Character
         protected override IEnumerator LoopInstance()
         {
             //持っているレベル + 最大数
-            int intSumMakeCount = intShootMax + ItemLv.tblBuffLv[(int)EnumContainer.BUFF_COUNT.WEPON_COUNT_ADD];
+            int intSumMakeCount = intShootMax + ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.SHOOT_ADD];
             GameObject wrkBullet;
             for (int i = 0; i < intSumMakeCount; i++)
             {
@@ -144,7 +143,7 @@ namespace Assets.script.Player_Character
         {
             // The level is read every frame before base.UpdateProc, so the base Update sees the
             // new level in the same frame.
-            intNowLv = ItemLv.tblWeponLv[(int)EnumContainer.ItemKindLV.Bomb];
+            intNowLv = ItemLv.tblWeponLv[(int)ItemLv.WEPON_ID.BOMBER];
             base.UpdateProc();
         }
     }

@@ -1,6 +1,5 @@
 using Assets.script.AttackObj;
 using Assets.script.Enemy_Character;
-using Assets.script.Map;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -119,7 +118,7 @@ namespace Assets.script.Player_Character
         protected override void BeforeUpdateProc()
         {
             base.BeforeUpdateProc();
-            int intShotCnt = (intShootMax + ItemLv.tblBuffLv[(int)EnumContainer.BUFF_COUNT.WEPON_COUNT_ADD]);
+            int intShotCnt = (intShootMax + ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.SHOOT_ADD]);
             // The angle list is rebuilt only when the total count changes. It is the only place
             // lstDirection is filled.
             if (intOldShootCnt != intShotCnt)
@@ -166,7 +165,7 @@ namespace Assets.script.Player_Character
             GameObject wrkBullet;
             // The count is reread each pass and indexes lstDirection[i]. It must match the count
             // the list was built for.
-            for (int i = 0; i < (intShootMax + ItemLv.tblBuffLv[(int)EnumContainer.BUFF_COUNT.WEPON_COUNT_ADD]); i++)
+            for (int i = 0; i < (intShootMax + ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.SHOOT_ADD]); i++)
             {
                 //攻撃オブジェクトを生成する
                 wrkBullet = insAttackCreater.BomeranWeponTransfar();
@@ -191,7 +190,7 @@ namespace Assets.script.Player_Character
         }
         protected override void UpdateProc()
         {
-            intNowLv = ItemLv.tblWeponLv[(int)EnumContainer.ItemKindLV.Boomeran];
+            intNowLv = ItemLv.tblWeponLv[(int)ItemLv.WEPON_ID.BOOMERAN];
             base.UpdateProc();
         }
     }

@@ -1,6 +1,5 @@
 using Assets.script.Audio;
 using Assets.script.Enemy_Character;
-using Assets.script.Map;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -155,7 +154,7 @@ namespace Assets.script.Player_Character
         private void Update()
         {
             //レベルが切り替わった場合
-            int intbufferMCircle = ItemLv.tblBuffLv[(int)EnumContainer.BUFF_COUNT.MAGIC_CIRCLE];
+            int intbufferMCircle = ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.DAMEGE_FIELD];
             if (intOldLv != intbufferMCircle)
             {
                 // Only the exact new level is applied. Skipping a level would skip that level's

@@ -1,5 +1,4 @@
 using Assets.script.AttackObj;
-using Assets.script.Map;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -137,7 +136,7 @@ namespace Assets.script.Player_Character
         }
         protected override void UpdateProc()
         {
-            intNowLv = ItemLv.tblBuffLv[(int)EnumContainer.BUFF_COUNT.DELIVERI];
+            intNowLv = ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.RECOVERY_ITEM_DELIVERY];
             base.UpdateProc();
         }
         /// <summary>

@@ -15,11 +15,11 @@ namespace Assets.script.Player_Character
         {
             anim = this.transform.GetComponent<Animator>();
 
-            if(Shop.ShopCommon.ShopDetail[((int)Common.ShopItemKind.HAIR)] == 1)
+            if(Shop.ShopCommon.ShopDetail[((int)Shop.ShopCommon.SHOP_BUFF.COSTUME_CHANGE)] == 1)
             {
                 strWaitName = "歩行_ドレス";
             }
-            else if (Shop.ShopCommon.ShopDetail[((int)Common.ShopItemKind.HAIR)] == 0)
+            else if (Shop.ShopCommon.ShopDetail[((int)Shop.ShopCommon.SHOP_BUFF.COSTUME_CHANGE)] == 0)
             {
                 strWaitName = "歩行_通常";
             }

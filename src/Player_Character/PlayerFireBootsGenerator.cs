@@ -112,7 +112,7 @@ namespace Assets.script.Player_Character
         }
         protected override void UpdateProc()
         {
-            intNowLv = ItemLv.tblWeponLv[(int)EnumContainer.ItemKindLV.FADE_BOOTS];
+            intNowLv = ItemLv.tblWeponLv[(int)ItemLv.WEPON_ID.FIRE];
             base.UpdateProc();
         }
         protected override void BeforeUpdateProc()

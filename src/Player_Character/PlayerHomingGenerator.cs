@@ -109,14 +109,14 @@ namespace Assets.script.Player_Character
         }
         protected override void UpdateProc()
         {
-            intNowLv = ItemLv.tblWeponLv[(int)EnumContainer.ItemKindLV.Homing];
+            intNowLv = ItemLv.tblWeponLv[(int)ItemLv.WEPON_ID.HOMING];
             base.UpdateProc();
         }
         protected override IEnumerator LoopInstance()
         {
             //最大数にレベルの分を足したものをインスタンスする
             GameObject wrkBullet = null;
-            for (int i = 0; i < intShootMax + ItemLv.tblBuffLv[(int)EnumContainer.BUFF_COUNT.WEPON_COUNT_ADD]; i++)
+            for (int i = 0; i < intShootMax + ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.SHOOT_ADD]; i++)
             {
                 //攻撃オブジェクトを生成する
                 wrkBullet = insAttackCreater.HomingWeponTransfar();

@@ -1,6 +1,5 @@
 using Assets.script.AttackObj;
 using Assets.script.Enemy_Character;
-using Assets.script.Map;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -59,7 +58,7 @@ namespace Assets.script.Player_Character
         /// <returns></returns>
         private IEnumerator InstanceInfight()
         {
-            int intMaxMake = (intShootMax + ItemLv.tblBuffLv[(int)EnumContainer.BUFF_COUNT.WEPON_COUNT_ADD]);
+            int intMaxMake = (intShootMax + ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.SHOOT_ADD]);
             GameObject wrkGameObject = null;
             Vector3 vec3InstPos = transform.position;
             // Slashes are parented to the player at a local offset of z 3.6, so they move with the
@@ -96,10 +95,10 @@ namespace Assets.script.Player_Character
         /// </summary>
         private void Update()
         {
-            if (intOldSickleLv != ItemLv.tblWeponLv[(int)EnumContainer.ItemKindLV.Sickle])
+            if (intOldSickleLv != ItemLv.tblWeponLv[(int)ItemLv.WEPON_ID.SICKLE])
             {
                 SetUpWeponData();
-                intOldSickleLv = ItemLv.tblWeponLv[(int)EnumContainer.ItemKindLV.Sickle];
+                intOldSickleLv = ItemLv.tblWeponLv[(int)ItemLv.WEPON_ID.SICKLE];
             }
         }
 
@@ -112,35 +111,35 @@ namespace Assets.script.Player_Character
 
             // Checks are cumulative, like the base class. Delays: Lv3 63, Lv6 56, Lv8 49. Power:
             // Lv4 4, Lv7 6, Lv9 8.
-            if (ItemLv.tblWeponLv[(int)EnumContainer.ItemKindLV.Sickle] >= 2)
+            if (ItemLv.tblWeponLv[(int)ItemLv.WEPON_ID.SICKLE] >= 2)
             {
                 intShootMax = LV2_SHOOT_MAX;
             }
-            if (ItemLv.tblWeponLv[(int)EnumContainer.ItemKindLV.Sickle] >= 3)
+            if (ItemLv.tblWeponLv[(int)ItemLv.WEPON_ID.SICKLE] >= 3)
             {
                 intDelayTime = INIT_SWORD_DELAY - (int)Mathf.FloorToInt(7f);
             }
-            if (ItemLv.tblWeponLv[(int)EnumContainer.ItemKindLV.Sickle] >= 4)
+            if (ItemLv.tblWeponLv[(int)ItemLv.WEPON_ID.SICKLE] >= 4)
             {
                 intAttackPower = INIT_POWER + ADD_POWER;
             }
-            if (ItemLv.tblWeponLv[(int)EnumContainer.ItemKindLV.Sickle] >= 5)
+            if (ItemLv.tblWeponLv[(int)ItemLv.WEPON_ID.SICKLE] >= 5)
             {
                 intShootMax = LV5_SHOOT_MAX;
             }
-            if (ItemLv.tblWeponLv[(int)EnumContainer.ItemKindLV.Sickle] >= 6)
+            if (ItemLv.tblWeponLv[(int)ItemLv.WEPON_ID.SICKLE] >= 6)
             {
                 intDelayTime = INIT_SWORD_DELAY - (int)Mathf.FloorToInt(14f);
             }
-            if (ItemLv.tblWeponLv[(int)EnumContainer.ItemKindLV.Sickle] >= 7)
+            if (ItemLv.tblWeponLv[(int)ItemLv.WEPON_ID.SICKLE] >= 7)
             {
                 intAttackPower = 6;
             }
-            if (ItemLv.tblWeponLv[(int)EnumContainer.ItemKindLV.Sickle] >= 8)
+            if (ItemLv.tblWeponLv[(int)ItemLv.WEPON_ID.SICKLE] >= 8)
             {
                 intDelayTime = INIT_SWORD_DELAY - (int)Mathf.FloorToInt(21f);
             }
-            if (ItemLv.tblWeponLv[(int)EnumContainer.ItemKindLV.Sickle] >= 9)
+            if (ItemLv.tblWeponLv[(int)ItemLv.WEPON_ID.SICKLE] >= 9)
             {
                 intAttackPower = 8;
             }

@@ -1,5 +1,4 @@
 using Assets.script.AttackObj;
-using Assets.script.Map;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -107,7 +106,7 @@ namespace Assets.script.Player_Character
         protected override IEnumerator LoopInstance()
         {
             GameObject wrkBullet;
-            int intSumMakeCount = intShootMax + ItemLv.tblBuffLv[(int)EnumContainer.BUFF_COUNT.WEPON_COUNT_ADD];
+            int intSumMakeCount = intShootMax + ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.SHOOT_ADD];
             for (int i = 0; i < intSumMakeCount; i++)
             {
                 //攻撃オブジェクトを生成する
@@ -129,7 +128,7 @@ namespace Assets.script.Player_Character
         }
         protected override void UpdateProc()
         {
-            intNowLv = ItemLv.tblWeponLv[(int)EnumContainer.ItemKindLV.Laser];
+            intNowLv = ItemLv.tblWeponLv[(int)ItemLv.WEPON_ID.LASER];
             base.UpdateProc();
         }
     }

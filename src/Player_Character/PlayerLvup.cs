@@ -1,4 +1,3 @@
-using Assets.script.Screen;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using Assets.script.Map;
 using UnityEngine;
 
 namespace Assets.script.Player_Character
@@ -18,7 +17,7 @@ namespace Assets.script.Player_Character
 
         private void Update()
         {
-            nowMagnetLv = ItemLv.tblBuffLv[(int)EnumContainer.BUFF_COUNT.MAGNET];
+            nowMagnetLv = ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.MAGNET_ADD];
             if (oldLv != nowMagnetLv)
             {
                 Vector3 wrkScale = insCollider.size;

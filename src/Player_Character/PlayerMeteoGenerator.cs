@@ -146,7 +146,7 @@ namespace Assets.script.Player_Character
             GameObject insMakeObj;
 
             // The rotating-weapon buff level adds extra meteors on top of this weapon's own count.
-            for (int i = 0; i < intShootMax + ItemLv.tblBuffLv[(int)Define.BUFF_INDEX.ROT_WEPON_INDEX];i++)
+            for (int i = 0; i < intShootMax + ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.SHOOT_ADD];i++)
             {
                 insMakeObj = insAttackCreater.MeteoWeponTransfar();
                 // A null pool result skips this meteor but still waits, so the spacing between
@@ -162,7 +162,7 @@ namespace Assets.script.Player_Character
 
         protected override void UpdateProc()
         {
-            intNowLv = ItemLv.tblWeponLv[(int)Define.WEPON_INDEX.METEO];
+            intNowLv = ItemLv.tblWeponLv[(int)ItemLv.WEPON_ID.METEO];
             base.UpdateProc();
         }
 

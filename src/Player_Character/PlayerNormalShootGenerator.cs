@@ -61,7 +61,7 @@ namespace Assets.script.Player_Character
         {
             // The count is fixed once per volley, so a buff change only takes effect on the next
             // volley.
-            int intMaxMake = intShootMax + ItemLv.tblBuffLv[(int)Define.BUFF_INDEX.ROT_WEPON_INDEX];
+            int intMaxMake = intShootMax + ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.SHOOT_ADD];
 
             GameObject insBurret;
             GameObject insBurretWrk;
@@ -120,7 +120,7 @@ namespace Assets.script.Player_Character
             base.UpdateProc();
             // Here the level is read after the base update, unlike the other generators, so a
             // level change may apply one frame later.
-            intNowLv = ItemLv.tblWeponLv[(int)Define.WEPON_INDEX.NORMAL];
+            intNowLv = ItemLv.tblWeponLv[(int)ItemLv.WEPON_ID.BURET];
 
         }
 

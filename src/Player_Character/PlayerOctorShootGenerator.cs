@@ -156,7 +156,7 @@ namespace Assets.script.Player_Character
             // The shot count doubles with each step of the table: index 1 gives 2 directions, 2
             // gives 4, 3 gives 8. Shot max plus the buff must stay at or below 4, or the index is
             // out of range.
-            int intMaxMake = retTable[intShootMax+ItemLv.tblBuffLv[(int)Define.BUFF_INDEX.ROT_WEPON_INDEX]];
+            int intMaxMake = retTable[intShootMax+ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.SHOOT_ADD]];
             // The shots are spread evenly, for example 8 shots are 45 degrees apart.
             int intAngle = 360 / intMaxMake;
             // All shots leave in the same frame, with no delay between them.
@@ -179,7 +179,7 @@ namespace Assets.script.Player_Character
 
         protected override void UpdateProc()
         {
-            intNowLv = ItemLv.tblWeponLv[(int)Define.WEPON_INDEX.OCT_HEX];
+            intNowLv = ItemLv.tblWeponLv[(int)ItemLv.WEPON_ID.OCTOR];
             base.UpdateProc();
         }
     }

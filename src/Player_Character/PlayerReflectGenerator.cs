@@ -153,7 +153,7 @@ namespace Assets.script.Player_Character
         /// <returns></returns>
         protected override IEnumerator LoopInstance()
         {
-            int intWrShootCnt = intShootMax+ItemLv.tblBuffLv[(int)Define.BUFF_INDEX.ROT_WEPON_INDEX];
+            int intWrShootCnt = intShootMax+ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.SHOOT_ADD];
             Debug.Log("反射弾>"+intWrShootCnt.ToString());
             for (int i = 0; i < intWrShootCnt; i++)
             {
@@ -175,7 +175,7 @@ namespace Assets.script.Player_Character
 
         protected override void UpdateProc()
         {
-            intNowLv = ItemLv.tblWeponLv[(int)Define.WEPON_INDEX.REFLECT];
+            intNowLv = ItemLv.tblWeponLv[(int)ItemLv.WEPON_ID.REFLECT];
             base.UpdateProc();
         }
     }

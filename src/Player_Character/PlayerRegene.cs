@@ -77,13 +77,13 @@ namespace Assets.script.Player_Character
         /// </summary>
         void Update()
         {
-            int intWrLv = ItemLv.tblBuffLv[(int)Define.BUFF_INDEX.REGENE_INDEX];
+            int intWrLv = ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.LIFE_RECOERY];
             // intOldLv is never updated, so once the level is nonzero the point value is
             // recalculated every frame.
             if (this.intOldLv != intWrLv)
             {
                 //ポイントの更新
-                this.fRegenePoint = REGENE_ADD_POINT*ItemLv.tblBuffLv[(int)Define.BUFF_INDEX.REGENE_INDEX] + ShopCommon.ShopBuff_Regene;
+                this.fRegenePoint = REGENE_ADD_POINT*ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.LIFE_RECOERY] + ShopCommon.ShopBuff_Regene;
             }
         }
     }

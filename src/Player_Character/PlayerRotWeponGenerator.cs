@@ -141,7 +141,7 @@ namespace Assets.script.Player_Character
             if (isDelayEnd)
             {
                 //始めのショット数分生成
-                int intMaxShot = intShootMax+ItemLv.tblBuffLv[(int)Define.BUFF_INDEX.ROT_WEPON_INDEX];
+                int intMaxShot = intShootMax+ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.SHOOT_ADD];
                 GameObject insRegGener;
                 for (int intWrCntLoopWidth = 0; intWrCntLoopWidth < intMaxShot; intWrCntLoopWidth++)
                 {
@@ -177,7 +177,7 @@ namespace Assets.script.Player_Character
 
         protected override void UpdateProc()
         {
-            intNowLv = ItemLv.tblWeponLv[(int)Define.WEPON_INDEX.ROT];
+            intNowLv = ItemLv.tblWeponLv[(int)ItemLv.WEPON_ID.WIPS];
             base.UpdateProc();
         }
 
@@ -195,7 +195,7 @@ namespace Assets.script.Player_Character
         /// </summary>
         private void AddCanonSetting()
         {
-            int intWrShootMax = intShootMax + ItemLv.tblBuffLv[(int)Define.BUFF_INDEX.ROT_WEPON_INDEX];
+            int intWrShootMax = intShootMax + ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.SHOOT_ADD];
             if (intOldShootMax != intWrShootMax)
             {
                 lstRotTbl.Clear();

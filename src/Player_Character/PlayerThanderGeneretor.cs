@@ -133,7 +133,7 @@ namespace Assets.script.Player_Character
         /// <returns></returns>
         protected override IEnumerator LoopInstance()
         {
-            int intNowMakeCnt = intShootMax+ItemLv.tblBuffLv[(int)Define.BUFF_INDEX.ROT_WEPON_INDEX];
+            int intNowMakeCnt = intShootMax+ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.SHOOT_ADD];
             for (int intCntLoop = 0; intCntLoop < intNowMakeCnt; intCntLoop++)
             {
                 //引数の分作成する
@@ -155,7 +155,7 @@ namespace Assets.script.Player_Character
 
         protected override void UpdateProc()
         {
-            intNowLv = ItemLv.tblWeponLv[(int)Define.WEPON_INDEX.THANDER];
+            intNowLv = ItemLv.tblWeponLv[(int)ItemLv.WEPON_ID.THANDER];
             base.UpdateProc();
         }
     }

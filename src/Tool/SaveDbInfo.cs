@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using static Database;
+using static Assets.script.Database;
 
 namespace Assets.script.Tool
 {

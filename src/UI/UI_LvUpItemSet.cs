@@ -1,4 +1,4 @@
-using Database;
+using static Assets.script.Database;
 using UnityEngine;
 using UnityEngine.UI;
 namespace Assets.script.UI

@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using static Database;
+using static Assets.script.Database;
 
 namespace Assets.script.UI
 {

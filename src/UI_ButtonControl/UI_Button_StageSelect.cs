@@ -29,7 +29,7 @@ namespace Assets.script.UI_ButtonControl
                 //ステージのタイプで処理を分ける
                 switch (enmType)
                 {
-                    case UI_StageSelect.STAGE_TYPE.SURVIVOR:
+                    case UI_StageSelect.STAGE_TYPE.NORMAL:
 
                         Debug.Log("サバイバー");
                         insUI_StageSelect.SelectStage = enmStage;
@@ -56,7 +56,7 @@ namespace Assets.script.UI_ButtonControl
 
                 switch (enmType)
                 {
-                    case UI_StageSelect.STAGE_TYPE.SURVIVOR:
+                    case UI_StageSelect.STAGE_TYPE.NORMAL:
                         // A survivor stage opens the sub-weapon picker first. A shooting stage
                         // starts loading at once.
                         insUI_StageSelect.ToSubWeponSelect();

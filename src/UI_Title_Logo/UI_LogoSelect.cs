@@ -21,7 +21,7 @@ public class UI_LogoSelect : MonoBehaviour
   void SelectWait()
   {
     // Once the opening has been seen, Title_1 loads instead of Title_0.
-    if(clsGameSwitch.GameSwitch[(int)GameSwitchConst.OPENING_FLG] == true)
+    if(clsGameSwitch.GameSwitch[(int)clsGameSwitch.GAME_SWITCH_NO.OP_DEMO] == true)
       SceneManager.LoadScene("Title_1");
     else
       SceneManager.LoadScene("Title_0");

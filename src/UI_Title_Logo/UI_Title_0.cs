@@ -70,7 +70,7 @@ namespace Assets.script.UI_Title_Logo
 
       // Set before the scene load whatever the answer, then saved straight away, so the next
       // launch skips Title_0.
-      clsGameSwitch.GameSwitch[(int)GameSwitchConst.OPENING_FLG] = true;
+      clsGameSwitch.GameSwitch[(int)clsGameSwitch.GAME_SWITCH_NO.OP_DEMO] = true;
       if(insMsg.GetMessage == UI_MsgBox.MESSAGE.YES)
       {
         strNextName = "Stage1";

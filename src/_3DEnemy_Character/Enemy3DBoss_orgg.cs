@@ -1,4 +1,5 @@
 using Assets.script.character_base;
+using Assets.script._3DPlayer_Character;
 using UnityEngine;
 namespace Assets.script._3DEnemy_Character
 {
