@@ -139,10 +139,6 @@ namespace Assets.script.Option
                     CloseCursolInput();//終了系の場合の操作
                     if (PadKeyInput.ConfirmButtonPush())
                     {
-                        // Settings are saved before the scene change starts, so quitting or
-                        // leaving for the title keeps the current volumes.
-                        GameDataSaveLoad.AudioSettingSave();
-                        insAudioMake.StopBgs();
                         isStop = true;
                         insAudioMake.PlaySe(adcConfirmSe);
                         SceneChangeSelect();//シーン遷移
@@ -387,6 +383,10 @@ namespace Assets.script.Option
         {
             if (corScenChage == null)
             {
+                // Settings are saved before the scene change starts, so quitting or leaving for
+                // the title keeps the current volumes; pad and mouse both come through here.
+                GameDataSaveLoad.AudioSettingSave();
+                insAudioMake.StopBgs();
                 string strSceneName = "";
 
                 switch (enmIndexNo)

@@ -70,7 +70,8 @@ namespace Assets.script.UI
         public void SetFade(Color color)
         {
             imgFade.color = color;
-            SetFade();
+            // 始まっているフェードを新しい色でやり直す
+            OnEnable();
         }
 
         //フェードアウト

@@ -10,7 +10,7 @@ namespace Assets.script.UI_Title_Logo
     /// Title-screen menu item driven by the mouse: hovering moves the selection cursor to this row
     /// and syncs the keyboard index, clicking runs the item's action.
     /// </summary>
-    public class UI_Title_0_MouseInput : Option.UI_OptionBtnText
+    public class UI_Title_0_MouseInput : UI_OptionBtnText
     {
 
         [SerializeField, Tooltip("選択カーソル")]

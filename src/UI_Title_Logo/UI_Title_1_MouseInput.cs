@@ -8,7 +8,7 @@ namespace Assets.script.UI_Title_Logo
     /// Mouse input for a UI_Title_1 item: hovering moves the cursor and the shared index, clicking
     /// hands the mode to SceneSelect.
     /// </summary>
-    public class UI_Title_1_MouseInput : Option.UI_OptionBtnText
+    public class UI_Title_1_MouseInput : UI_OptionBtnText
     {
 
         [SerializeField, Tooltip("選択カーソル")]

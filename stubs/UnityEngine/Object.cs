@@ -83,8 +83,9 @@ namespace UnityEngine
                     if (f.IsDefined(typeof(NonSerializedAttribute)) || f.IsInitOnly) continue;
                     bool isCopy;
                     if (t == typeof(Behaviour)) isCopy = f.Name == nameof(Behaviour.isEnabled);
+                    else if (f.FieldType.IsSubclassOf(typeof(Delegate))) isCopy = false;
                     else if (t.Assembly == typeof(Object).Assembly) isCopy = f.Name != nameof(Component.gameObjectOwner) && f.Name != nameof(Transform.parentTransform);
-                    else isCopy = (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.FieldType.IsSubclassOf(typeof(Delegate));
+                    else isCopy = f.IsPublic || f.IsDefined(typeof(SerializeField));
                     if (isCopy) f.SetValue(to, Remap(f.GetValue(from), map));
                 }
             }

@@ -253,7 +253,8 @@ namespace UnityEngine
 
         // ---- シーン ----
         internal static void QueueScene(string scene, LoadSceneMode mode, bool unload) => lstSceneOps.Add((scene, mode, unload));
-        internal static bool IsLoaded(string scene) => lstLoadedScenes.Contains(scene);
+        /// <summary>読み込まれているシーン（ホストが読む）</summary>
+        public static IReadOnlyList<string> LoadedScenes => lstLoadedScenes;
 
         static void RunSceneOps()
         {

@@ -21,8 +21,22 @@ namespace UnityEngine.UI
 
     public class Slider : Behaviour
     {
-        public float value { get; set; }
+        float fValue;
+
+        /// <summary>値が変わると onValueChanged を呼ぶ</summary>
+        public float value
+        {
+            get => fValue;
+            set
+            {
+                if (fValue == value) return;
+                fValue = value;
+                onValueChanged?.Invoke(value);
+            }
+        }
         public RectTransform fillRect { get; set; }
+        /// <summary>シーンでつなぐ値変更イベント（ホストがつなぐ）</summary>
+        public event System.Action<float> onValueChanged;
     }
 
     public class InputField : Behaviour

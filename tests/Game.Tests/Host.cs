@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using Assets.script.Audio;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -26,8 +28,11 @@ namespace Game.Tests
             UnityEngine.Random.InitState(1);
         }
 
+        readonly List<Action<Scene, LoadSceneMode>> lstScenes = new List<Action<Scene, LoadSceneMode>>();
+
         public virtual void Dispose()
         {
+            lstScenes.ForEach(h => SceneManager.sceneLoaded -= h);
             PlayerLoop.Reset("");
             Directory.SetCurrentDirectory(strOldDir);
             Directory.Delete(strDir, true);
@@ -52,6 +57,23 @@ namespace Game.Tests
             throw new MissingFieldException(type.Name, name);
         }
 
+        /// <summary>そのシーンが読み込まれたら、ホストとしてそのオブジェクトを組む</summary>
+        protected void OnScene(string sceneName, Action build)
+        {
+            Action<Scene, LoadSceneMode> h = (scene, mode) => { if (scene.name == sceneName) build(); };
+            lstScenes.Add(h);
+            SceneManager.sceneLoaded += h;
+        }
+
+        /// <summary>軸を倒して戻す（倒したフレームと戻したフレーム）</summary>
+        protected static void Tilt(string axis, float value)
+        {
+            Input.SetAxis(axis, value);
+            PlayerLoop.Frame();
+            Input.SetAxis(axis, 0);
+            PlayerLoop.Frame();
+        }
+
         /// <summary>ボタンを押して離す（押したフレームと離したフレーム）</summary>
         protected static void Press(string button)
         {
@@ -59,6 +81,22 @@ namespace Game.Tests
             PlayerLoop.Frame();
             Input.SetButton(button, false);
             PlayerLoop.Frame();
+        }
+
+        /// <summary>UI の置き場 "Canvas"</summary>
+        protected static Transform Canvas()
+        {
+            var obj = new GameObject("Canvas");
+            return obj.AddComponent<RectTransform>();
+        }
+
+        /// <summary>UI の部品（RectTransform）を親の下に置く</summary>
+        protected static RectTransform Rect(string name, Transform parent, float x = 0, float y = 0)
+        {
+            var rect = new GameObject(name).AddComponent<RectTransform>();
+            rect.SetParent(parent, false);
+            rect.localPosition = new Vector3(x, y, 0);
+            return rect;
         }
 
         /// <summary>ほぼすべてのシーンにあるメインカメラ（AudioMake 付き）</summary>
