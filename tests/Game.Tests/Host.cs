@@ -38,6 +38,16 @@ namespace Game.Tests
             Directory.Delete(strDir, true);
         }
 
+        /// <summary>ゲームが起動時に読むアイテム表を、作業フォルダーの Database/ に置く</summary>
+        protected void Tables()
+        {
+            Directory.CreateDirectory(Path.Combine(strDir, "Database"));
+            foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Database")))
+            {
+                File.Copy(file, Path.Combine(strDir, "Database", Path.GetFileName(file)), true);
+            }
+        }
+
         /// <summary>シリアライズされたフィールド（private も）を、シーンファイルのように設定する</summary>
         protected static T Set<T>(T target, string field, object value)
         {
