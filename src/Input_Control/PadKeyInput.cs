@@ -137,6 +137,11 @@ namespace Assets.script.Input_Control
             {
                 fKey = Input.GetAxisRaw("L_Horizontal");
             }
+            if (fKey == 0)
+            {
+                // 画面上の仮想キー（UI_ButtonPickUp_Virtualkey）
+                fKey = VirtualKeyInput.VirtualHKey;
+            }
 
             // Snaps the raw value to -1, 0 or 1 with a half-deflection threshold; e.g. 0.7 gives
             // 1, -0.3 gives 0.
@@ -158,6 +163,10 @@ namespace Assets.script.Input_Control
             if (fKey == 0)
             {
                 fKey = Input.GetAxisRaw("L_Vertical");
+            }
+            if (fKey == 0)
+            {
+                fKey = VirtualKeyInput.VirtualVKey;
             }
             if (Mathf.Abs(fKey) < 0.5f)
             {

@@ -1,0 +1,161 @@
+using Assets.script;
+using Assets.script.Audio;
+using Assets.script.Input_Control;
+using Assets.script.UI;
+using Assets.script.UI_ButtonControl;
+using Assets.script.UI_Pause;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>M14 音（AudioMake と AudioPlayer）、M16 入力の補助</summary>
+    public class AudioInputTests : Host
+    {
+        public AudioInputTests() : base("Stage1")
+        {
+            Common.g_GameState = Common.GAME_STATE.GO;
+        }
+
+        static AudioSource Track(AudioControler.AUDIO_INFO track) => Camera.main.GetComponentsInChildren<AudioSource>()[(int)track];
+
+        [Fact]
+        public void Audio_IntroThenLoop_VoiceLowersTheOthers_AndStopBgmStops()
+        {
+            AudioMake insAudio = MainCamera().GetComponent<AudioMake>();
+            var loop = new AudioClip();
+            var intro = new AudioClip();
+            PlayerLoop.Frame();
+            Assert.Equal("AudioPlayer", insAudio.transform.GetChild(0).name);
+
+            insAudio.PlayBgm(loop, intro);
+            PlayerLoop.Frame();
+            Assert.True(insAudio.isTrackBusy(AudioControler.AUDIO_INFO.BGM_INTRO));
+            Assert.False(insAudio.isPlayBgm());
+            PlayerLoop.Run(61);
+            Assert.True(insAudio.isPlayBgm());
+            Assert.Same(loop, Track(AudioControler.AUDIO_INFO.BGM_LOOP).clip);
+
+            insAudio.PlaySe(intro);
+            insAudio.PlayBgs(intro);
+            Assert.Same(intro, Track(AudioControler.AUDIO_INFO.SE).lastOneShot);
+            Assert.True(insAudio.isTrackBusy(AudioControler.AUDIO_INFO.BGS));
+            insAudio.PlayVoice(new AudioClip());
+            PlayerLoop.Frame();
+            Assert.True(insAudio.isVoiceBusy());
+            Assert.Equal(0.5f, Track(AudioControler.AUDIO_INFO.BGM_LOOP).volume);
+            Assert.Equal(0.5f, Track(AudioControler.AUDIO_INFO.BGS).volume);
+            PlayerLoop.Run(61);
+            Assert.Equal(1f, Track(AudioControler.AUDIO_INFO.BGM_LOOP).volume);
+
+            insAudio.StopBgm();
+            Assert.False(insAudio.isPlayBgm());
+        }
+
+        [Fact]
+        public void StageBgm_WithoutAnIntroPlaysTheLoopAtOnce()
+        {
+            AudioMake insAudio = MainCamera().GetComponent<AudioMake>();
+            var bgm = new GameObject("Bgm").AddComponent<StageBgm>();
+            Set(bgm, "adcLoop", new AudioClip());
+            PlayerLoop.Frame();
+            Assert.True(insAudio.isPlayBgm());
+        }
+
+        [Fact]
+        public void KeyOrPadInput_ShowsTheHintsOfTheLastDevice()
+        {
+            GameObject objKey = new GameObject("Keys"), objPad = new GameObject("Pad");
+            var hints = new GameObject("Hints").AddComponent<KeyOrPadInput>();
+            Set(hints, "objKeySet", objKey);
+            Set(hints, "objPadSet", objPad);
+            PlayerLoop.Frame();
+
+            Input.SetKey(KeyCode.Joystick1Button0, true);
+            PlayerLoop.Run(2);
+            Assert.Equal((true, false), (objPad.activeSelf, objKey.activeSelf));
+            Input.SetKey(KeyCode.Joystick1Button0, false);
+            Input.SetKey(KeyCode.A, true);
+            PlayerLoop.Run(2);
+            Assert.Equal((false, true), (objPad.activeSelf, objKey.activeSelf));
+            Input.SetKey(KeyCode.A, false);
+            Input.SetAxis("R_Horizontal", 1);
+            PlayerLoop.Run(2);
+            Assert.True(objPad.activeSelf);
+        }
+
+        [Fact]
+        public void OnScreenKey_MovesAMenuCursor()
+        {
+            MainCamera();
+            var objWindow = new GameObject("PauseWindow");
+            objWindow.SetActive(false);
+            var window = objWindow.AddComponent<UI_PauseMenuWindow>();
+            var rows = new System.Collections.Generic.List<RectTransform>();
+            for (int i = 0; i < 4; i++) rows.Add(Rect("Row" + i, objWindow.transform, 0, -50 * i));
+            Set(window, "lstTargetRect", rows);
+            Set(window, "rtrnCursol", Rect("Cursol", objWindow.transform));
+            objWindow.SetActive(true);
+            new GameObject("VirtualKey").AddComponent<VirtualKeyInput>();
+            RectTransform key = Rect("Down", null);
+            key.gameObject.AddComponent<Image>();
+            key.gameObject.AddComponent<EventTrigger>();
+            var down = key.gameObject.AddComponent<UI_ButtonPickUp_Virtualkey>();
+            Set(down, "enmKey", 0);
+            Set(down, "fMath", 1f);
+            PlayerLoop.Frame();
+
+            Input.SetMouseButton(0, true);
+            down.OnClick();
+            PlayerLoop.Run(10);
+            Assert.Equal(UI_PauseMenuWindow.PAUSE_CTRL.INTER_MISSION, window.PauseCtrl);
+            Assert.Equal(0f, VirtualKeyInput.VirtualVKey);
+        }
+
+        [Fact]
+        public void TouchScrool_DragMovesTheTargetWithThePointer()
+        {
+            var cam = MainCamera().GetComponent<Camera>();
+            cam.orthographic = true;
+            var target = new GameObject("List").transform;
+            var scrool = new GameObject("Scrool").AddComponent<UI_ButtonCtrl_TouchScrool>();
+            Set(scrool, "tranTochScrool", target);
+            PlayerLoop.Frame();
+
+            Input.mousePosition = new Vector3(960, 540, 0);
+            scrool.OnDragStart();
+            Input.mousePosition = new Vector3(960 + 1920 / 8, 540, 0);
+            scrool.OnDragChange();
+            scrool.OnDragEnd();
+            // 画面の 1/8 はオルソサイズ 5、16:9 で 2.22 単位。倍速 100 で 1 フレーム分動く
+            Assert.Equal(5f * 16 / 9 / 4 * 100 / 60, target.position.x, 3);
+        }
+
+        [Fact]
+        public void F3_TogglesTheFpsText()
+        {
+            var fps = new GameObject("Fps").AddComponent<DrawFpsMakeCount>();
+            var texts = new Text[7];
+            string[] names = { "txtFps", "txtMakeCnt", "txtActiveCnt", "txtBuretMakeCnt", "txtBuretActiveCnt", "txtEnemyDestoryCnt", "txtItemMakeCnt" };
+            for (int i = 0; i < 7; i++) Set(fps, names[i], texts[i] = new GameObject(names[i]).AddComponent<Text>());
+            PlayerLoop.Frame();
+            Assert.False(texts[0].enabled);
+
+            Input.SetKey(KeyCode.F3, true);
+            PlayerLoop.Frame();
+            Input.SetKey(KeyCode.F3, false);
+            PlayerLoop.Run(200);
+            Assert.True(texts[0].enabled);
+            Assert.False(texts[1].enabled);
+            Assert.Equal("FPS:60", texts[0].text);
+
+            Input.SetKey(KeyCode.F3, true);
+            PlayerLoop.Frame();
+            Input.SetKey(KeyCode.F3, false);
+            PlayerLoop.Frame();
+            Assert.False(texts[0].enabled);
+        }
+    }
+}
