@@ -295,9 +295,8 @@ public class ObjPoolGenerator : MonoBehaviour
     {
       //生成処理
       enemyBoss = Instantiate (objPreBoss);
-      // Uses the vertical-fix position like BossEnemyVirticalMake, so the boss gets a random X and
-      // the generator's Z.
-      enemyBoss.transform.position = RandomPosition_VarticalFixPtn(enemyBoss.transform.position.y);     
+      // Like the other horizontal spawns, the boss gets the generator's X and a random Z.
+      enemyBoss.transform.position = RandomPosition_HorizontalFixPtn(enemyBoss.transform.position.y);     
       // Requires an object named "EnemysPool" in the scene; GameObject.Find returns null otherwise
       // and .transform throws.
       enemyBoss.transform.SetParent(GameObject.Find("EnemysPool").transform);

@@ -67,7 +67,7 @@ namespace Assets.script.DocMain
             objStgClear.transform.localPosition = Vector3.zero;
 
             // 該当UIのアニメーション終了まで待機
-            if (objStgClear.transform.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).normalizedTime < 1)
+            while (objStgClear.transform.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).normalizedTime < 1)
             {
                 yield return null;
             }

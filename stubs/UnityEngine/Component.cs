@@ -115,7 +115,7 @@ namespace UnityEngine
                 position = vecWorld;
                 rotation = quaWorld;
             }
-            if (!wasActive && gameObject.activeInHierarchy) PlayerLoop.Activate(gameObject, false);
+            if (!wasActive && gameObject.activeInHierarchy) PlayerLoop.Activate(gameObject, true, true);
         }
 
         public void SetSiblingIndex(int index)

@@ -44,7 +44,7 @@ namespace UnityEngine
             {
                 bool was = lstBefore[i++];
                 if (was == obj.activeInHierarchy) continue;
-                if (was) obj.Deactivated(); else PlayerLoop.Activate(obj, false);
+                if (was) obj.Deactivated(); else PlayerLoop.Activate(obj, false, true);
             }
         }
 

@@ -32,7 +32,7 @@ namespace UnityEngine
             GameObject objSource = original is Component c ? c.gameObject : original as GameObject;
             GameObject objClone = Clone(objSource, out Dictionary<object, object> map);
             if (parent != null) objClone.transform.SetParent(parent, instantiateInWorldSpace);
-            PlayerLoop.Activate(objClone);
+            PlayerLoop.Activate(objClone, true, false);
             return (T)map[original];
         }
 

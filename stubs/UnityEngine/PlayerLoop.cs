@@ -66,11 +66,11 @@ namespace UnityEngine
             unscaledTime += FRAME_TIME;
             time += Time.deltaTime;
 
-            foreach (GameObject obj in lstObjects.ToList())
+            foreach (MonoBehaviour mb in lstBehaviours.Where(b => !b.isAwake).ToList())
             {
-                if (obj.activeInHierarchy && obj.transform.parentTransform == null) Activate(obj);
+                if (!mb.isAwake && !mb.isDestroyed && mb.gameObject.activeInHierarchy) Activate(mb.gameObject, false, false);
             }
-            foreach (MonoBehaviour mb in lstBehaviours.ToList())
+            foreach (MonoBehaviour mb in lstBehaviours.Where(b => !b.isStarted).ToList())
             {
                 if (!mb.isStarted && mb.isAwake && mb.isActiveAndEnabled && !mb.isDestroyed)
                 {
@@ -130,20 +130,23 @@ namespace UnityEngine
         internal static string SceneForNewObject => strBuildingScene ?? strActiveScene;
         internal static string ActiveScene => strActiveScene;
 
-        /// <summary>アクティブになったオブジェクトに Awake（初回）と OnEnable を送る</summary>
-        internal static void Activate(GameObject root, bool subtree = true)
+        /// <summary>
+        /// まだ起きていないスクリプトに Awake と OnEnable を送る。becameActive（オブジェクトがアクティブになった）なら
+        /// 起きているスクリプトにも OnEnable を送る
+        /// </summary>
+        internal static void Activate(GameObject root, bool subtree, bool becameActive)
         {
             foreach (GameObject obj in subtree ? root.Subtree().ToList() : new List<GameObject> { root })
             {
                 foreach (MonoBehaviour mb in obj.components.OfType<MonoBehaviour>().ToList())
                 {
                     if (!obj.activeInHierarchy || mb.isDestroyed) break;
-                    if (mb.isAwake && subtree) continue;
                     if (!mb.isAwake)
                     {
                         mb.isAwake = true;
                         mb.Send("Awake");
                     }
+                    else if (!becameActive) continue;
                     if (mb.enabled && obj.activeInHierarchy) mb.Send("OnEnable");
                 }
             }
