@@ -223,9 +223,9 @@ namespace Assets.script
     /// </summary>
     public static float BuffItemGetFildUp(float fMagnet)
     {
-      // The shop value counts as a percentage and each buff level as 10%; the two multiply. For
-      // example, shop 20 and level 3 give ×1.2 × 1.3 = ×1.56.
-      return fMagnet * (1f + ShopCommon.ShopBuff_Magnet * 0.01f) * (1f + ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.MAGNET_ADD] * 0.1f);
+      // The shop multiplier and each buff level as 10% multiply. For example, shop 20 (×1.2)
+      // and level 3 give ×1.2 × 1.3 = ×1.56.
+      return fMagnet * ShopCommon.ShopBuff_Magnet * (1f + ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.MAGNET_ADD] * 0.1f);
     }//BuffItemGetFildUp
 
     /// <summary>

@@ -153,8 +153,12 @@ namespace Assets.script.Player_Character
                         lstDirection.Add(150);
                         lstDirection.Add(210);
                         break;
-                    // A count above 5 leaves the list empty.
+                    // A count above 5 spreads the boomerangs evenly all around.
                     default:
+                        for (int i = 0; i < intShotCnt; i++)
+                        {
+                            lstDirection.Add(360f / intShotCnt * i);
+                        }
                         break;
                 }
             }

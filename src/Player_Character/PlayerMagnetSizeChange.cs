@@ -10,9 +10,11 @@ namespace Assets.script.Player_Character
         /// </summary>
         private int oldLv = -1;
         private BoxCollider insCollider;
+        private Vector3 vec3BaseSize;
         private void Start()
         {
             insCollider = transform.GetComponent<BoxCollider>();
+            vec3BaseSize = insCollider.size;
         }
 
         private void Update()
@@ -21,10 +23,9 @@ namespace Assets.script.Player_Character
             if (oldLv != nowMagnetLv)
             {
                 Vector3 wrkScale = insCollider.size;
-                // Widens from the current size on each level change, so the increases compound
-                // rather than being set from a base size.
-                wrkScale.x = PasiveBuffAdd.BuffItemGetFildUp(wrkScale.x);
-                wrkScale.z = PasiveBuffAdd.BuffItemGetFildUp(wrkScale.z);
+                // Widens from the starting size on each level change.
+                wrkScale.x = PasiveBuffAdd.BuffItemGetFildUp(vec3BaseSize.x);
+                wrkScale.z = PasiveBuffAdd.BuffItemGetFildUp(vec3BaseSize.z);
                 insCollider.size = wrkScale;
                 oldLv = nowMagnetLv;
             }

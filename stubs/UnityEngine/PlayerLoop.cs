@@ -205,21 +205,26 @@ namespace UnityEngine
             return co;
         }
 
-        /// <summary>次の yield まで進める。入れ子の IEnumerator はその場で中へ入り、終われば外へ戻る</summary>
+        /// <summary>
+        /// 次の yield まで進める。入れ子の IEnumerator はその場で中へ入り、終われば外へ戻る。
+        /// ただし入れ子が一度も yield せずに終わったときは、外側は次のフレームから続ける（Unity と同じく 1 フレーム待つ）
+        /// </summary>
         static void Step(Coroutine co)
         {
             co.lastStepFrame = frameCount;
+            IEnumerator pushedNow = null;
             while (co.stack.Count > 0 && !co.isDone)
             {
                 IEnumerator top = co.stack.Peek();
                 if (!top.MoveNext())
                 {
                     co.stack.Pop();
+                    if (top == pushedNow && co.stack.Count > 0) return;
                     continue;
                 }
                 if (top.Current is IEnumerator nested)
                 {
-                    co.stack.Push(nested);
+                    co.stack.Push(pushedNow = nested);
                     continue;
                 }
                 return;

@@ -211,7 +211,7 @@ namespace Game.Tests
             var far = Object.Instantiate(Resources.Load<GameObject>("obj\\ItemExp_0"));
             far.transform.position = new Vector3(20, 0, 20);
             PlayerLoop.Frame();
-            far.SendMessage("OnTriggerEnter", insPlayer.transform.GetChild(4).GetComponent<SphereCollider>());
+            far.SendMessage("OnTriggerEnter", insPlayer.transform.GetChild(4).GetComponent<BoxCollider>());
             PlayerLoop.Run(30);
             Assert.True(Vector3.Distance(far.transform.position, new Vector3(0, 0, 0)) < 0.1f);
         }

@@ -28,7 +28,7 @@ namespace Game.Tests
         protected EnemyGeneratorParent insGenerators;
         protected readonly ObjPoolGenerator[] tblGenerators = new ObjPoolGenerator[4];
         protected Transform tranCanvas, tranEnemysPool, tranObjPool, tranItemPool;
-        protected GameObject objRevival, objTresureUi;
+        protected GameObject objRevival, objTresureUi, objLvUp;
         protected Text txtTimer;
 
         protected Stage(string sceneName = "Stage1") : base(sceneName)
@@ -82,11 +82,13 @@ namespace Game.Tests
             return obj;
         }
 
-        /// <summary>接触を届ける（エンジンが両方に送るのと同じ）</summary>
+        /// <summary>接触を届ける（エンジンと同じく、両方のコライダーが有効なときだけ両方に送る）</summary>
         protected static void Contact(Component a, Component b, string message = "OnTriggerEnter")
         {
-            a.SendMessage(message, b.GetComponent<Collider>());
-            b.SendMessage(message, a.GetComponent<Collider>());
+            Collider ca = a as Collider ?? a.GetComponent<Collider>(), cb = b as Collider ?? b.GetComponent<Collider>();
+            if (!ca.enabled || !cb.enabled) return;
+            a.SendMessage(message, cb);
+            b.SendMessage(message, ca);
         }
 
         /// <summary>ステージを組んでフレームを回し始める。intBossMinute の時刻にボス（なければ時間切れでクリア）</summary>
@@ -105,7 +107,16 @@ namespace Game.Tests
             var hit = Child<BoxCollider>(objPlayer, "DamegeCollider");
             hit.isTrigger = true;
             hit.gameObject.AddComponent<PlayerDamegeCollider>();
-            Child<SphereCollider>(objPlayer, "Magnet").tag = "PlayerMagnet";
+            var magnet = Child<BoxCollider>(objPlayer, "Magnet");
+            magnet.tag = "PlayerMagnet";
+            magnet.isTrigger = true;
+            magnet.size = new Vector3(4, 1, 4);
+            magnet.gameObject.AddComponent<PlayerMagnetSizeChange>();
+            var circle = Child<SphereCollider>(objPlayer, "MagicCircle");
+            circle.isTrigger = true;
+            circle.radius = 5;
+            circle.gameObject.AddComponent<LineRenderer>();
+            circle.gameObject.AddComponent<PlayerBuffMagicCircle>();
             objPlayer.AddComponent<Rigidbody>();
             objPlayer.AddComponent<BoxCollider>();
             insPlayer = objPlayer.AddComponent<Player>();
@@ -131,6 +142,7 @@ namespace Game.Tests
             // メインカメラとジェネレーター（LEFT, RIGHT, TOP, BOTTOM）
             var objCamera = new GameObject("Main Camera") { tag = "MainCamera" };
             objCamera.transform.position = new Vector3(0, 30, -27.5f);
+            objCamera.transform.rotation = Quaternion.Euler(47.5f, 0, 0);
             cam = objCamera.AddComponent<Camera>();
             GameObject objGenerators = Child(objCamera, "Generators");
             objGenerators.transform.position = Vector3.zero;
@@ -171,6 +183,37 @@ namespace Game.Tests
             objBaria.transform.GetChild(0).gameObject.AddComponent<Animator>();
             Set(attack, "objPreBaria", objBaria);
 
+            // 武器・バフの発生元（装備されるまで止まっている）と、装備の表示（装備されたものを動かす）
+            foreach (PlayerCreaterBase generator in new PlayerCreaterBase[] {
+                objPlayer.AddComponent<PlayerNormalShootGenerator>(), objPlayer.AddComponent<PlayerRotWeponGenerator>(),
+                objPlayer.AddComponent<PlayerHomingGenerator>(), objPlayer.AddComponent<PlayerBoomeranGenerator>(),
+                objPlayer.AddComponent<PlayerOctorShootGenerator>(), objPlayer.AddComponent<PlayerMeteoGenerator>(),
+                objPlayer.AddComponent<PlayerLaserGenerator>(), objPlayer.AddComponent<PlayerFireBootsGenerator>(),
+                objPlayer.AddComponent<PlayerBombGenerator>(), objPlayer.AddComponent<PlayerReflectGenerator>(),
+                objPlayer.AddComponent<PlayerThanderGeneretor>(), objPlayer.AddComponent<PlayerBarriaGeneretor>(),
+                objPlayer.AddComponent<PlayerDeliveryGenerator>() })
+            {
+                Set(generator, "insAttackCreater", attack);
+                generator.enabled = false;
+            }
+            var sickle = objPlayer.AddComponent<PlayerInfightAttackCreater>();
+            Set(sickle, "insAttackCreater", attack);
+            sickle.enabled = false;
+            GameObject objHeal = PlayerLoop.Prefab("RecoveryItem");
+            objHeal.AddComponent<SphereCollider>().isTrigger = true;
+            Set(objHeal.AddComponent<ItemCharcterRecovery>(), "preRecovery", Resources.Load<GameObject>("UI\\DamegeText"));
+            Set(insPlayer.GetComponent<PlayerDeliveryGenerator>(), "preRecveryItem", objHeal);
+            objPlayer.AddComponent<PlayerRegene>();
+            var drawWepon = Rect("EquipWepon", tranCanvas).gameObject.AddComponent<UI_DrawEquipWepon>();
+            Set(drawWepon, "objTbl", Slots("Wepon"));
+            Set(drawWepon, "insPlayer", insPlayer);
+            var drawBuff = Rect("EquipBuff", tranCanvas).gameObject.AddComponent<UI_DrawEquipBuff>();
+            Set(drawBuff, "objTbl", Slots("Buff"));
+            Set(drawBuff, "insPlayer", insPlayer);
+            LvUpScreen();
+            Set(objPlayer.AddComponent<PlayerLvup>(), "objLvUp", objLvUp);
+            TresureScreen();
+
             // 敵の置き場（大型は宝箱を落とす）
             var enemies = tranEnemysPool.gameObject.AddComponent<EnemyCreater>();
             Set(enemies, "objPreObj", EnemyPrefab<Enemy>("Enemy"));
@@ -190,6 +233,95 @@ namespace Game.Tests
             Set(clear, "intProgressMath", 2);
             Set(clear, "strNextSceneName", "InterMission");
             PlayerLoop.Run(2);
+        }
+
+        /// <summary>装備の 6 枠（子 0 にアイコン、子 1 にレベル）</summary>
+        GameObject[] Slots(string name)
+        {
+            var slots = new GameObject[6];
+            for (int i = 0; i < 6; i++)
+            {
+                slots[i] = Rect(name + i, tranCanvas).gameObject;
+                Rect("Icon", slots[i].transform).gameObject.AddComponent<Image>();
+                Rect("Lv", slots[i].transform).gameObject.AddComponent<Text>();
+            }
+            return slots;
+        }
+
+        /// <summary>レベルアップ画面（閉じている）: 窓/並び/候補 4 つ、リロールとスキップ、カーソル</summary>
+        void LvUpScreen()
+        {
+            objLvUp = Rect("LvUp", tranCanvas).gameObject;
+            objLvUp.SetActive(false);
+            var lvUp = objLvUp.AddComponent<UI_LvUp>();
+            var cursol = objLvUp.AddComponent<UI_LvUpCursolMove>();
+            Transform group = Rect("Group", Rect("Window", objLvUp.transform));
+            var targets = new RectTransform[6];
+            for (int i = 0; i < 4; i++)
+            {
+                targets[i] = Rect("Item" + i, group, 0, 200 - 100 * i);
+                var item = targets[i].gameObject.AddComponent<UI_LvUpItemSet>();
+                foreach (string field in new[] { "txtItemName", "txtLv", "txtNew", "txtComent" }) Set(item, field, Rect(field, targets[i]).gameObject.AddComponent<Text>());
+                Set(item, "imgItemIcon", Rect("Icon", targets[i]).gameObject.AddComponent<Image>());
+            }
+            targets[4] = Rect("Reroll", objLvUp.transform, -100, -300);
+            Rect("Text", targets[4]).gameObject.AddComponent<Text>();
+            Set(targets[4].gameObject.AddComponent<UI_ReloreSelect>(), "objTarget", objLvUp);
+            targets[5] = Rect("Skip", objLvUp.transform, 100, -300);
+            Set(targets[5].gameObject.AddComponent<UI_LvUpQuit>(), "objTarget", objLvUp);
+            RectTransform rectCursol = Rect("Cursol", objLvUp.transform);
+            Rect("Arrow", rectCursol);
+            Set(lvUp, "ItemGroupParent", group.gameObject);
+            Set(cursol, "TranTblCursol", targets);
+            Set(cursol, "tranCursolParent", rectCursol);
+        }
+
+        /// <summary>宝箱を開く画面のプレファブ: 箱の置き場、OK、メッセージ 3 つ、コイン、紙吹雪、箱（中身のプレファブ付き）</summary>
+        void TresureScreen()
+        {
+            objTresureUi = PlayerLoop.Prefab("TresureGet");
+            objTresureUi.AddComponent<RectTransform>();
+            objTresureUi.AddComponent<Animator>();
+            var proc = objTresureUi.AddComponent<UI_TresureGetProc>();
+            Rect("Window", objTresureUi.transform);
+            RectTransform open = Rect("Open", objTresureUi.transform);
+            Rect("Text", open).gameObject.AddComponent<Text>();
+            var msgs = new GameObject[3];
+            for (int i = 0; i < 3; i++)
+            {
+                msgs[i] = Rect("Msg" + i, objTresureUi.transform).gameObject;
+                var tips = msgs[i].AddComponent<UI_TresureTips>();
+                Set(tips, "txtItemName", Rect("Name", msgs[i].transform).gameObject.AddComponent<Text>());
+                Set(tips, "txtItemHint", Rect("Hint", msgs[i].transform).gameObject.AddComponent<Text>());
+            }
+            RectTransform coins = Rect("Coins", objTresureUi.transform);
+            Rect("Text", coins).gameObject.AddComponent<Text>();
+            coins.gameObject.SetActive(false);
+            RectTransform kami = Rect("Kamifubuku", objTresureUi.transform);
+            kami.gameObject.SetActive(false);
+
+            GameObject objItem = PlayerLoop.Prefab("TresureItem");
+            var item = objItem.AddComponent<UI_TresureItem>();
+            Set(item, "txtLv", objItem.AddComponent<Text>());
+            Set(item, "imgItem", Rect("Icon", objItem.transform).gameObject.AddComponent<Image>());
+            GameObject objBox = PlayerLoop.Prefab("UiTresureBox");
+            var box = objBox.AddComponent<UI_TresureBox>();
+            RectTransform chest = Rect("Chest", objBox.transform);
+            chest.gameObject.AddComponent<Image>();
+            Rect("Lid", chest);
+            Rect("Effect", chest);
+            RectTransform coinEffect = Rect("CoinEffect", objBox.transform), kirakira = Rect("Kirakira", objBox.transform);
+            coinEffect.gameObject.SetActive(false);
+            kirakira.gameObject.SetActive(false);
+            Set(box, "preGetItem", objItem);
+            Set(box, "objCoinEffect", coinEffect.gameObject);
+            Set(box, "objKirakira", kirakira.gameObject);
+
+            Set(proc, "objOpenWindow", open.gameObject);
+            Set(proc, "objTregereMsg", msgs);
+            Set(proc, "objCoinsTresure", coins.gameObject);
+            Set(proc, "objKamifubuku", kami.gameObject);
+            Set(proc, "preTresureBox", objBox);
         }
 
         /// <summary>プールの敵を一体出す（ジェネレーターと同じ手順）</summary>
