@@ -18,7 +18,7 @@ namespace Assets.script.Jem
         {
             transform.position = tranPlayer.position;//プレイヤー位置に
             // intPoint is a percent of max HP, e.g. 200 max HP at 10 gives 20.
-            int intRecovery = (int)(insPlayer.MaxHp * (intPoint * 0.01f));
+            int intRecovery = insPlayer.MaxHp * intPoint / 100;
             insPlayer.HpRecovery(intRecovery);//回復
             GameObject insUI = Instantiate(preRecovery);
             insUI.transform.SetParent(Common.SerchCanvas());

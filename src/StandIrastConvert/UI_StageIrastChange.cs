@@ -340,7 +340,7 @@ namespace Assets.script.StandIrastConvert
             //BGMを止める
             insAudioMake.StopBgm();
 
-            insAudioMake.PlayVoice(adcDefautedVoice, false, AudioControler.LOOP_VOICE_ID.GENERAL);
+            insAudioMake.PlayVoice(adcDefautedVoice, false, AudioControler.LOOP_VOICE_ID.PLAYER);
             Vector3 vec;
 
             //下に落ちる

@@ -1,5 +1,6 @@
 // Unity（ホスト）の代役: Animator。アニメーションは描かない。パラメーターと再生中のステートを記録し、
 // 有効な間は毎フレーム normalizedTime を進める（ステート 1 本 = 1 秒）。Play か SetTrigger でステートが替わり 0 に戻る。
+// オブジェクトが非アクティブになると最初のステートに戻る。
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -55,6 +56,13 @@ namespace UnityEngine
         public void SetBool(string name, bool value) => dicParams[name] = value;
         public bool GetBool(string name) => dicParams.TryGetValue(name, out object v) && (bool)v;
         public void SetInteger(string name, int value) => dicParams[name] = value;
+
+        internal void Rewind()
+        {
+            dicParams.Clear();
+            strState = "Entry";
+            fTime = 0;
+        }
 
         /// <summary>プレイヤーループから毎フレーム</summary>
         internal static void Tick()

@@ -50,6 +50,8 @@ namespace UnityEngine
 
         void Deactivated()
         {
+            // Unity と同じく、アニメーターは非アクティブになると最初のステートへ戻る
+            foreach (Animator anim in components.OfType<Animator>()) anim.Rewind();
             foreach (var mb in components.OfType<MonoBehaviour>().ToList())
             {
                 PlayerLoop.StopCoroutines(mb);

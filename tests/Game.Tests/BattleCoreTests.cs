@@ -98,6 +98,17 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void BossFromASideGenerator_StandsOnThatSide()
+        {
+            BuildStage();
+            GameObject objBoss = PlayerLoop.Prefab("Boss");
+            GameObject boss = tblGenerators[1].BossEnemyHorizontalMake(objBoss);
+            Assert.Equal(tblGenerators[1].transform.position.x, boss.transform.position.x, 3);
+            Assert.InRange(boss.transform.position.z, -20f, 20f);
+            Assert.Same(tranEnemysPool, boss.transform.parent);
+        }
+
+        [Fact]
         public void EnemyHit_ShowsDamage_AndDeathDropsItemsAndCounts()
         {
             BuildStage();
