@@ -20,7 +20,6 @@ namespace UnityEngine
         public T[] GetComponents<T>() => gameObjectOwner.GetComponents<T>();
         public T GetComponentInChildren<T>(bool includeInactive = false) => gameObjectOwner.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObjectOwner.GetComponentsInChildren<T>(includeInactive);
-        public bool CompareTag(string tag) => gameObjectOwner.CompareTag(tag);
         public void SendMessage(string methodName, object value = null) => gameObjectOwner.SendMessage(methodName, value);
     }
 
@@ -81,13 +80,11 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine) => PlayerLoop.StartCoroutine(this, routine);
         public void StopCoroutine(Coroutine routine) => PlayerLoop.StopCoroutine(routine);
         public void StopCoroutine(IEnumerator routine) => PlayerLoop.StopCoroutine(this, routine);
-        public void StopAllCoroutines() => PlayerLoop.StopCoroutines(this);
         public void Invoke(string methodName, float time) => PlayerLoop.AddInvoke(this, methodName, time);
         public void CancelInvoke(string methodName) => PlayerLoop.CancelInvoke(this, methodName);
-        public static void print(object message) => Debug.Log(message);
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
@@ -98,7 +95,6 @@ namespace UnityEngine
         public Transform parent { get => parentTransform; set => SetParent(value); }
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
-        public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
         public void SetParent(Transform parent) => SetParent(parent, true);
         public void SetParent(Transform parent, bool worldPositionStays)
@@ -128,7 +124,6 @@ namespace UnityEngine
         public Vector3 localPosition { get => vecLocalPosition; set => vecLocalPosition = value; }
         public Quaternion localRotation { get => quaLocalRotation; set => quaLocalRotation = value; }
         public Vector3 localScale { get => vecLocalScale; set => vecLocalScale = value; }
-        public Vector3 localEulerAngles { get => quaLocalRotation.eulerAngles; set => quaLocalRotation = Quaternion.Euler(value); }
 
         public Vector3 position
         {

@@ -99,8 +99,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) =>
             Subtree().Where(o => includeInactive || o.activeInHierarchy).SelectMany(o => o.GetComponents<T>()).ToArray();
 
-        public bool CompareTag(string tag) => this.tag == tag;
-
         /// <summary>名前で探す（アクティブなものだけ）。"親/子" の形はその道筋で探す</summary>
         public static GameObject Find(string name)
         {

@@ -121,7 +121,7 @@ namespace Game.Tests
             Assert.Equal(2, enemy.NowHp);
             Assert.Equal("1", GameObject.Find("DamegeText(Clone)").GetComponentInChildren<Text>().text);
             PlayerLoop.Frame();
-            Assert.True(enemy.transform.Cast<Transform>().First(t => t.name == "DamegeEffect(Clone)").gameObject.activeSelf);
+            Assert.True(Children(enemy.transform).First(t => t.name == "DamegeEffect(Clone)").gameObject.activeSelf);
             PlayerLoop.Run(12);
 
             for (int i = 0; i < 10; i++)

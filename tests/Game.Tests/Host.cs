@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using Assets.script.Audio;
 using UnityEngine;
@@ -83,6 +84,9 @@ namespace Game.Tests
             Input.SetAxis(axis, 0);
             PlayerLoop.Frame();
         }
+
+        /// <summary>子の並び</summary>
+        protected static IEnumerable<Transform> Children(Transform parent) => Enumerable.Range(0, parent.childCount).Select(parent.GetChild);
 
         /// <summary>ボタンを押して離す（押したフレームと離したフレーム）</summary>
         protected static void Press(string button)

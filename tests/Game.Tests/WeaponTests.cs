@@ -80,7 +80,7 @@ namespace Game.Tests
             Assert.Equal(isWepon ? 1 : 0, intSlot);
             Assert.Equal(isWepon ? 1 : 1, (isWepon ? ItemLv.tblWeponLv : ItemLv.tblBuffLv)[intPick]);
             PlayerLoop.Frame();
-            Transform slot = tranCanvas.Cast<Transform>().First(t => t.name == (isWepon ? "Wepon" : "Buff") + intSlot);
+            Transform slot = Children(tranCanvas).First(t => t.name == (isWepon ? "Wepon" : "Buff") + intSlot);
             Assert.Equal("Lv 1", slot.GetChild(1).GetComponent<Text>().text);
         }
 
