@@ -107,9 +107,8 @@ namespace Game.Tests
             Set(down, "fMath", 1f);
             PlayerLoop.Frame();
 
-            Input.SetMouseButton(0, true);
-            down.OnClick();
-            PlayerLoop.Run(10);
+            Click(down);
+            PlayerLoop.Run(8);
             Assert.Equal(UI_PauseMenuWindow.PAUSE_CTRL.INTER_MISSION, window.PauseCtrl);
             Assert.Equal(0f, VirtualKeyInput.VirtualVKey);
         }

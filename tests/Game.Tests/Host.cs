@@ -88,6 +88,23 @@ namespace Game.Tests
         /// <summary>子の並び</summary>
         protected static IEnumerable<Transform> Children(Transform parent) => Enumerable.Range(0, parent.childCount).Select(parent.GetChild);
 
+        /// <summary>マウスを乗せる（シーンの EventTrigger がつなぐ OnCursolIn）</summary>
+        protected static void Hover(Component target)
+        {
+            target.SendMessage("OnCursolIn");
+            PlayerLoop.Frame();
+        }
+
+        /// <summary>左クリック（シーンの EventTrigger がつなぐ OnClick）</summary>
+        protected static void Click(Component target)
+        {
+            Input.SetMouseButton(0, true);
+            target.SendMessage("OnClick");
+            PlayerLoop.Frame();
+            Input.SetMouseButton(0, false);
+            PlayerLoop.Frame();
+        }
+
         /// <summary>ボタンを押して離す（押したフレームと離したフレーム）</summary>
         protected static void Press(string button)
         {

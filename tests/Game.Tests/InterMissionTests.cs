@@ -157,21 +157,6 @@ namespace Game.Tests
             PlayerLoop.Frame();
         }
 
-        static void Hover(Component target)
-        {
-            target.SendMessage("OnCursolIn");
-            PlayerLoop.Frame();
-        }
-
-        static void Click(Component target)
-        {
-            Input.SetMouseButton(0, true);
-            target.SendMessage("OnClick");
-            PlayerLoop.Frame();
-            Input.SetMouseButton(0, false);
-            PlayerLoop.Frame();
-        }
-
         [Fact]
         public void StageSelect_PicksAmongOpenStages_AndConfirmHandsOverToTheLoadout()
         {

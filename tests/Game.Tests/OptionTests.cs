@@ -107,10 +107,8 @@ namespace Game.Tests
             Tilt("Horizontal", -1);
             insAudio.PlayBgs(new AudioClip());
             Component close = GameObject.Find("Row4").GetComponent<UI_OptionBtnText>();
-            close.SendMessage("OnCursolIn");
-            Input.SetMouseButton(0, true);
-            close.SendMessage("OnClick");
-            PlayerLoop.Frame();
+            Hover(close);
+            Click(close);
 
             Assert.Equal(new[] { "Title_1" }, PlayerLoop.LoadedScenes);
             Assert.False(insAudio.GetComponentInChildren<AudioControler>().isTrackBusy(AudioControler.AUDIO_INFO.BGS));

@@ -99,12 +99,10 @@ namespace Game.Tests
             GameObject objWindow = PauseMenu();
             Press("Pause");
             var option = objWindow.transform.GetChild(0).GetChild(2).GetComponent<UI_PauseBtnTxt>();
-            option.SendMessage("OnCursolIn");
-            Input.SetMouseButton(0, true);
-            option.SendMessage("OnClick");
-            Input.SetMouseButton(0, false);
             OnScene("Option", () => new GameObject("OptionParent").AddComponent<UI_OptionParent>());
-            PlayerLoop.Run(5);
+            Hover(option);
+            Click(option);
+            PlayerLoop.Run(3);
             Assert.True(UI_OptionParent.GetOptionOpen);
             Press("Pause");
             Assert.True(objWindow.activeSelf);

@@ -59,16 +59,6 @@ namespace Game.Tests
             return box;
         }
 
-        static void Click(Component target)
-        {
-            target.SendMessage("OnCursolIn");
-            Input.SetMouseButton(0, true);
-            target.SendMessage("OnClick");
-            PlayerLoop.Frame();
-            Input.SetMouseButton(0, false);
-            PlayerLoop.Frame();
-        }
-
         static bool SavedOpeningSwitch()
         {
             clsGameSwitch.GameSwitch = new bool[(int)clsGameSwitch.GAME_SWITCH_NO.MAX];
@@ -102,8 +92,10 @@ namespace Game.Tests
             lstRows[4].SendMessage("OnCursolIn");
             Assert.Equal(lstRows[4].position.y, rectCursol.position.y);
 
+            Hover(lstRows[0].GetComponent<UI_Title_0_MouseInput>());
             Click(lstRows[0].GetComponent<UI_Title_0_MouseInput>());
             UI_MsgBox box = WaitMessageBox();
+            Hover(box.transform.GetChild(1).GetComponent<UI_MsgYesNoButton>());
             Click(box.transform.GetChild(1).GetComponent<UI_MsgYesNoButton>());
 
             Assert.True(PlayerLoop.RunUntil(() => SceneManager.GetActiveScene().name == "Opning", 10));
@@ -142,6 +134,7 @@ namespace Game.Tests
         public void Title1_OptionOpensWithoutAFade_AndExitQuitsWithoutALoad()
         {
             Title<UI_Title_1>();
+            Hover(lstRows[3].GetComponent<UI_Title_1_MouseInput>());
             Click(lstRows[3].GetComponent<UI_Title_1_MouseInput>());
             Assert.Equal(new[] { "Title_1", "Option" }, PlayerLoop.LoadedScenes);
             Assert.Null(GameObject.Find("UI_FadeOut(Clone)"));
