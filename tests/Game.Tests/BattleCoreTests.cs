@@ -61,9 +61,13 @@ namespace Game.Tests
             Input.SetAxis("Horizontal", 0);
             Input.SetAxis("Vertical", 0);
             Input.SetAxis("R_Vertical", -1);
+            Input.SetAxis("Mouse ScrollWheel", 2);
             PlayerLoop.Frame();
             Assert.Equal(Common.DIRECTION.NONE, Common.gPlayerMoveHorizontal);
             Assert.True(Quaternion.Angle(Quaternion.Euler(90, 0, 90), insPlayer.transform.GetChild(1).rotation) < 0.1f);
+            Assert.Equal(48f - 10f, cam.fieldOfView);
+            PlayerLoop.Run(5);
+            Assert.Equal(24f, cam.fieldOfView);
         }
 
         [Fact]
