@@ -1,5 +1,5 @@
 // Unity（ホスト）の代役: AudioClip / AudioSource / AudioMixer。音は出さない。値を持ち、再生状態だけを時間で追う。
-// AudioSource は Play から Stop（ループでなければクリップの長さ）まで再生中。音は timeScale に関係なく進む。
+// AudioSource は Play / PlayOneShot から Stop（ループでなければクリップの長さ）まで再生中。音は timeScale に関係なく進む。
 using System;
 using System.Collections.Generic;
 

@@ -53,6 +53,7 @@ namespace UnityEngine
             frameCount = 0;
             Time.timeScale = 1;
             Input.Reset();
+            Resources.Clear();
             Application.isQuit = false;
         }
 

@@ -25,7 +25,7 @@ namespace UnityEngine
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
 
-        /// <summary>カメラ正面 1 単位先での、画面の半分の高さ</summary>
+        /// <summary>カメラから depth 先での、画面の半分の高さ</summary>
         float HalfHeight(float depth) => orthographic ? orthographicSize : Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad) * depth;
 
         public Vector3 WorldToViewportPoint(Vector3 position)
