@@ -88,6 +88,16 @@ namespace Game.Tests
         /// <summary>子の並び</summary>
         protected static IEnumerable<Transform> Children(Transform parent) => Enumerable.Range(0, parent.childCount).Select(parent.GetChild);
 
+        /// <summary>親の下に空の子を作る</summary>
+        protected static GameObject Child(GameObject parent, string name)
+        {
+            var obj = new GameObject(name);
+            obj.transform.SetParent(parent.transform, false);
+            return obj;
+        }
+
+        protected static T Child<T>(GameObject parent, string name) where T : Component => Child(parent, name).AddComponent<T>();
+
         /// <summary>マウスを乗せる（シーンの EventTrigger がつなぐ OnCursolIn）</summary>
         protected static void Hover(Component target)
         {

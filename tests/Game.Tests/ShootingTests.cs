@@ -33,13 +33,6 @@ namespace Game.Tests
         Player3D insPlayer;
         Text txtZanki;
 
-        static GameObject Child(GameObject parent, string name)
-        {
-            var obj = new GameObject(name);
-            obj.transform.SetParent(parent.transform, false);
-            return obj;
-        }
-
         static GameObject Shot<T>(string name, string tag) where T : MonoBehaviour
         {
             GameObject obj = PlayerLoop.Prefab(name);

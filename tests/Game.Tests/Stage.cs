@@ -51,15 +51,6 @@ namespace Game.Tests
             clsGameSwitch.GameSwitch = new bool[(int)clsGameSwitch.GAME_SWITCH_NO.MAX];
         }
 
-        protected static GameObject Child(GameObject parent, string name)
-        {
-            var obj = new GameObject(name);
-            obj.transform.SetParent(parent.transform, false);
-            return obj;
-        }
-
-        protected static T Child<T>(GameObject parent, string name) where T : Component => Child(parent, name).AddComponent<T>();
-
         /// <summary>武器のプレファブ: 子 0 に絵、当たりのトリガー、必要ならアニメーター</summary>
         static GameObject Weapon<T>(string name, bool isAnimator = false) where T : AttackObjBase
         {
