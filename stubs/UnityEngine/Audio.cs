@@ -1,5 +1,6 @@
 // Unity（ホスト）の代役: AudioClip / AudioSource / AudioMixer。音は出さない。値を持ち、再生状態だけを時間で追う。
 // AudioSource は Play / PlayOneShot から Stop（ループでなければクリップの長さ）まで再生中。音は timeScale に関係なく進む。
+// 無効のソースや、非アクティブのオブジェクトのソースは鳴らない。
 using System;
 using System.Collections.Generic;
 
@@ -38,6 +39,7 @@ namespace UnityEngine
         /// <summary>止まっている位置（Pause 後はそこ）から鳴らす</summary>
         public void Play()
         {
+            if (!isActiveAndEnabled) return;
             fStart = Now - fPos;
             fPos = 0;
         }
@@ -53,7 +55,7 @@ namespace UnityEngine
         }
         public void PlayOneShot(AudioClip clip)
         {
-            if (clip == null) return;
+            if (clip == null || !isActiveAndEnabled) return;
             lastOneShot = clip;
             fOneShotEnd = Math.Max(fOneShotEnd, Now + clip.length);
         }

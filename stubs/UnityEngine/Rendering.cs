@@ -63,7 +63,12 @@ namespace UnityEngine
             }
         }
 
-        public Ray ScreenPointToRay(Vector3 position) => new Ray();
+        /// <summary>カメラから画面の点を通る光線</summary>
+        public Ray ScreenPointToRay(Vector3 position)
+        {
+            Vector3 origin = ScreenToWorldPoint(new Vector3(position.x, position.y, 0));
+            return new Ray(origin, ScreenToWorldPoint(new Vector3(position.x, position.y, 1)) - origin);
+        }
     }
 
     public class Renderer : Component

@@ -1,5 +1,6 @@
 using Assets.script;
 using Assets.script.Audio;
+using Assets.script.CharacterSprite;
 using Assets.script.Input_Control;
 using Assets.script.UI;
 using Assets.script.UI_ButtonControl;
@@ -11,7 +12,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>M14 音（AudioMake と AudioPlayer）、M16 入力の補助</summary>
+    /// <summary>M14 音（AudioMake と AudioPlayer）、M16 入力の補助、M17 マウスでのユニット選択</summary>
     public class AudioInputTests : Host
     {
         public AudioInputTests() : base("Stage1")
@@ -155,6 +156,64 @@ namespace Game.Tests
             Input.SetKey(KeyCode.F3, false);
             PlayerLoop.Frame();
             Assert.False(texts[0].enabled);
+        }
+        [Fact]
+        public void AudioEventPlay_IsSilentUntilSeen()
+        {
+            var obj = new GameObject("Enemy");
+            AudioSource source = obj.AddComponent<AudioSource>();
+            Set(obj.AddComponent<AudioEventPlay>(), "adcAnimEvSe", new AudioClip());
+            PlayerLoop.Frame();
+            obj.SendMessage("EventPlaySe");
+            Assert.False(source.isPlaying);
+
+            obj.SendMessage("OnBecameVisible");
+            obj.SendMessage("EventPlaySe");
+            Assert.True(source.isPlaying);
+        }
+
+        static void MouseClick(int button)
+        {
+            Input.SetMouseButton(button, true);
+            PlayerLoop.Frame();
+            Input.SetMouseButton(button, false);
+            PlayerLoop.Frame();
+        }
+
+        [Fact]
+        public void Cursol_ClickSelectsAPlayerUnit_TheAxesMoveItInsideTheCircle_RightClickReleases()
+        {
+            LayerMask.SetLayerName(8, "Player");
+            GameObject cam = MainCamera();
+            cam.transform.position = new Vector3(0, 10, 0);
+            cam.transform.rotation = Quaternion.Euler(90, 0, 0);
+            var unit = new GameObject("Unit") { layer = 8 };
+            unit.transform.position = new Vector3(3, 0, 2);
+            unit.AddComponent<BoxCollider>();
+            var line = unit.AddComponent<LineRenderer>();
+            var control = unit.AddComponent<PlayerControl>();
+            Child<Animator>(unit, "Sprite").gameObject.AddComponent<SpritePlayerUnitControl>();
+            new GameObject("Cursol").AddComponent<Cursol>();
+            PlayerLoop.Frame();
+
+            Input.mousePosition = new Vector3(100, 100, 0);
+            MouseClick(0);
+            Assert.False(control.GetPlayerSelect);
+
+            Input.mousePosition = cam.GetComponent<Camera>().WorldToScreenPoint(unit.transform.position);
+            MouseClick(0);
+            Assert.True(control.GetPlayerSelect);
+            Assert.Equal(100, line.positionCount);
+            Input.SetAxis("Horizontal", 1);
+            PlayerLoop.Run(60);
+            Assert.Equal(new Vector3(9, 0, 2), unit.transform.position);
+            Assert.InRange(cam.transform.position.x, 1f, 9f);
+
+            MouseClick(1);
+            Assert.False(control.GetPlayerSelect);
+            Assert.Equal(0, line.positionCount);
+            PlayerLoop.Run(10);
+            Assert.Equal(new Vector3(9, 0, 2), unit.transform.position);
         }
     }
 }

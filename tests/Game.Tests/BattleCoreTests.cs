@@ -1,6 +1,7 @@
 using System.Linq;
 using Assets.script;
 using Assets.script.AttackObj;
+using Assets.script.CharacterSprite;
 using Assets.script.Enemy_Character;
 using Assets.script.EnemyGenerator;
 using Assets.script.Item_Character;
@@ -13,7 +14,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>2D バトルの基本: B1 開始、B2 移動、B4 敵の波、B5 敵の被弾と撃破、B6 プレイヤーの被弾と終わり、B7 拾う、B14 時間とクリア</summary>
+    /// <summary>2D バトルの基本: B1 開始、B2 移動、B4 敵の波、B5 敵の被弾と撃破、B6 プレイヤーの被弾と終わり、B7 拾う、B14 時間とクリア、M18 敵のスプライト</summary>
     public class BattleCoreTests : Stage
     {
         [Fact]
@@ -140,6 +141,28 @@ namespace Game.Tests
             Assert.Equal(10, Common.EnemyDestoroyCount);
             Assert.Equal(10, tranItemPool.GetComponentsInChildren<ItemCharacterExp>().Count(e => e.name == "ItemExp_0(Clone)"));
             Assert.NotEmpty(tranItemPool.GetComponentsInChildren<ItemCharacterCoin>());
+        }
+
+        [Fact]
+        public void EnemySprite_FacesTheCamera_AndTheEnemyGoesThreeSecondsOutOfView()
+        {
+            BuildStage();
+            insGenerators.gameObject.SetActive(false);
+            Enemy enemy = Spawn(new Vector3(5, 1, 5));
+            var sprite = enemy.GetComponentInChildren<SpriteRenderer>().gameObject.AddComponent<SpriteCameraFoword>();
+            PlayerLoop.Frame();
+            Assert.Equal(cam.transform.forward, sprite.transform.forward);
+
+            sprite.SendMessage("OnBecameInvisible");
+            PlayerLoop.Run(120);
+            sprite.SendMessage("OnBecameVisible");
+            PlayerLoop.Run(120);
+            Assert.True(enemy.gameObject.activeSelf);
+            sprite.SendMessage("OnBecameInvisible");
+            PlayerLoop.Run(170);
+            Assert.True(enemy.gameObject.activeSelf);
+            PlayerLoop.Run(20);
+            Assert.False(enemy.gameObject.activeSelf);
         }
 
         [Fact]
