@@ -33,6 +33,7 @@ public class InitLoad : MonoBehaviour
     Common.NextExp = 50;
     Common.Lv = 1;
     Common.gPlayerState = Common.OBJ_STATE.NORMAL;
+    Common.gTime = 0;
 
     SubWeponEffective.SetJemEffective();
     SubWeponEffective.SetSamonEffective();

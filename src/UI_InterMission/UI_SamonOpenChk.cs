@@ -48,7 +48,7 @@ namespace Assets.script.UI_InterMission
             yield return Common.WaitTimeStateNonStop(60);
             // Blocks until the player answers the box, after a short pause so the first press is
             // not taken as the answer.
-            while (insMsgBox.GetMessage == UI_MessageBox.UI_MsgBox.MESSAGE.NONE)
+            while (insMsgBox.GetMessage == UI_MessageBox.UI_MsgBox.MESSAGE.NONE || insMsgBox.GetMessage == UI_MessageBox.UI_MsgBox.MESSAGE.WAIT)
             {
                 yield return null;
             }

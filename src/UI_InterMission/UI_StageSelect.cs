@@ -927,8 +927,8 @@ namespace Assets.script.UI_InterMission
             Debug.Log("んあ？");
             if (mode == STAGE_TYPE.NORMAL)
             {
-                // Records the loaded scene name in KeepSceneName_Suviver as well as loading it.
-                SceneManager.LoadScene(insUi_SubWeponScene.KeepSceneName_Suviver = tblInsStageSelectChanges[((int)mode)].StageSelectChange[((int)stage)].GetNextStageName);
+                // Records the loaded scene name in KeepSceneName_Suviver, and for the gallery, as well as loading it.
+                SceneManager.LoadScene(UI_Gallery_Parent.gBeforeSceneName = insUi_SubWeponScene.KeepSceneName_Suviver = tblInsStageSelectChanges[((int)mode)].StageSelectChange[((int)stage)].GetNextStageName);
             }
             else if (mode == STAGE_TYPE.SHOTING)
             {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Assets.script;
+using Assets.script.Gallery;
 using Assets.script.Shop;
 using Assets.script.SubWeponInfo;
 using Assets.script.UI_ButtonControl;
@@ -220,7 +221,9 @@ namespace Game.Tests
             Set(chk, "OpenGameSwitch", clsGameSwitch.GAME_SWITCH_NO.OPEN_SAMON_SKILL);
             PlayerLoop.Frame();
             Assert.Equal(Common.GAME_STATE.MSG_BOX, Common.g_GameState);
-            Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("UI_MessageBox_OkOnly(Clone)")?.GetComponent<UI_MsgBox>().GetMessage == UI_MsgBox.MESSAGE.NONE, 200));
+            PlayerLoop.Run(300);
+            Assert.Equal(Common.GAME_STATE.MSG_BOX, Common.g_GameState);
+            Assert.NotNull(GameObject.Find("UI_MessageBox_OkOnly(Clone)"));
             Press("Fire1");
             Assert.True(PlayerLoop.RunUntil(() => Common.g_GameState == Common.GAME_STATE.GO, 30));
             clsGameSwitch.GameSwitch = new bool[(int)clsGameSwitch.GAME_SWITCH_NO.MAX];
@@ -236,6 +239,7 @@ namespace Game.Tests
         public void Loadout_WeponAmuletSamonThenStart()
         {
             InterMission(1, 2);
+            UI_Gallery_Parent.gBeforeSceneName = "Gallery"; // ギャラリーに寄ったあと
             Tilt("Horizontal", 1);
             ToLoadout();
 
@@ -267,6 +271,7 @@ namespace Game.Tests
             Tilt("Vertical", 1);
             Press("Fire1");
             Assert.True(PlayerLoop.RunUntil(() => SceneManager.GetActiveScene().name == "Stage2", 60));
+            Assert.Equal("Stage2", UI_Gallery_Parent.gBeforeSceneName);
         }
 
         [Fact]

@@ -35,8 +35,6 @@ namespace Game.Tests
         {
             Tables();
             Common.g_GameState = Common.GAME_STATE.GO;
-            Common.gPlayerState = Common.OBJ_STATE.NORMAL;
-            Common.gTime = 0;
             Common.Coins = Common.EnemyDestoroyCount = Common.EnemyActiveCount = 0;
             Common.intRezarecCount = 0;
             Common.ProgressStage = Common.ProgressSamonStage = 0;

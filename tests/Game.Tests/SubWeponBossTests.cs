@@ -212,7 +212,10 @@ namespace Game.Tests
         {
             var adcBgm = new AudioClip();
             var adcWarning = new AudioClip();
+            Common.gTime = 75; // 前のステージが 1 分を過ぎて終わった
+            Common.gPlayerState = Common.OBJ_STATE.DEFAUTED;
             BuildStage(1, BossPrefab(adcBgm, adcWarning));
+            Assert.Null(tranEnemysPool.GetComponentInChildren<BossEnemy>());
             GameObject objGage = Rect("UI_BossGage", tranCanvas).gameObject;
             objGage.SetActive(false);
             var gage = objGage.AddComponent<UI_BossGageSetting>();
