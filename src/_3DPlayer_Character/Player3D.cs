@@ -124,6 +124,7 @@ namespace Assets.script._3DPlayer_Character
                 Common.gPlayerState = Common.OBJ_STATE.DEFAUTED;
                 //やられ演出
                 enmAnimPattern = ANIMETION_PATERN.DEFAUTED; ;
+                intAnimeCount = 0;
                 // A defeat returns early so the DAMEGE state cannot replace DEFAUTED.
                 return;
             }
@@ -144,6 +145,7 @@ namespace Assets.script._3DPlayer_Character
         {
             base.StartProc();
 
+            Common.gPlayerState = Common.OBJ_STATE.NORMAL;
             rig = GetComponent<Rigidbody>();
 
             ShopCommon.GameStartShopBufSave();

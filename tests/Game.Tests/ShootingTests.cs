@@ -20,7 +20,6 @@ namespace Game.Tests
         public ShootingTests() : base("Samon1")
         {
             Common.g_GameState = Common.GAME_STATE.GO;
-            Common.gPlayerState = Common.OBJ_STATE.NORMAL;
             Common.NowShoot3D = 0;
             Common.ProgressSamonStage = 0;
             ShopCommon.ShopDetail = new int[(int)ShopCommon.SHOP_BUFF.MAX];
@@ -138,7 +137,7 @@ namespace Game.Tests
             insPlayer.SendMessage("OnTriggerEnter", tama.GetComponent<Collider>());
             Assert.Equal(70, insPlayer.NowHp);
 
-            PlayerLoop.Run(60);
+            PlayerLoop.Run(20);
             var wall = new GameObject("Wall") { tag = "Strcture" }.AddComponent<BoxCollider>();
             insPlayer.SendMessage("OnTriggerEnter", wall);
             PlayerLoop.Frame();
@@ -154,6 +153,13 @@ namespace Game.Tests
             Common.Zanki3D = 0;
             insPlayer.SendMessage("OnTriggerEnter", wall);
             Assert.True(PlayerLoop.RunUntil(() => SceneManager.GetActiveScene().name == "InterMission", 300));
+
+            // 次のシューティングステージは止まらずに始まる
+            PlayerLoop.Reset("Samon1");
+            Common.g_GameState = Common.GAME_STATE.GO;
+            Scene3D();
+            PlayerLoop.Run(10);
+            Assert.True(objCamera.transform.position.z > 0);
         }
 
         [Fact]
@@ -238,7 +244,6 @@ namespace Game.Tests
             {
                 PlayerLoop.Reset("Samon1");
                 Common.g_GameState = Common.GAME_STATE.GO;
-                Common.gPlayerState = Common.OBJ_STATE.NORMAL;
                 Common.ProgressSamonStage = 0;
                 Scene3D();
                 RectTransform rect = Rect("BossHp", GameObject.Find("Canvas").transform);
