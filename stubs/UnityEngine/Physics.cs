@@ -83,10 +83,10 @@ namespace UnityEngine
         /// <summary>光線の始まりから当たる所までの距離（当たらなければ -1）</summary>
         static float Distance(Collider col, Ray ray)
         {
-            Vector3 scale = Vector3.one;
-            for (Transform t = col.transform; t != null; t = t.parent) scale = Vector3.Scale(scale, t.localScale);
             if (col is SphereCollider sphere)
             {
+                Vector3 scale = Vector3.one;
+                for (Transform t = col.transform; t != null; t = t.parent) scale = Vector3.Scale(scale, t.localScale);
                 float r = sphere.radius * System.Math.Max(System.Math.Abs(scale.x), System.Math.Max(System.Math.Abs(scale.y), System.Math.Abs(scale.z)));
                 Vector3 oc = ray.origin - col.transform.position;
                 float b = Dot(oc, ray.direction), c = oc.sqrMagnitude - r * r, disc = b * b - c;
@@ -95,10 +95,9 @@ namespace UnityEngine
                 return near >= 0 ? near : (c <= 0 ? 0 : -1f);
             }
             if (!(col is BoxCollider box)) return -1f;
-            // 箱の向きに合わせた空間で、各軸の板の間を通る区間を重ねる
-            Quaternion inv = Quaternion.Inverse(col.transform.rotation);
-            Vector3 o = inv * (ray.origin - col.transform.position), d = inv * ray.direction, half = Vector3.Scale(box.size, scale) * 0.5f;
-            float[] tblO = { o.x, o.y, o.z }, tblD = { d.x, d.y, d.z }, tblHalf = { half.x, half.y, half.z };
+            // 箱の空間（位置・向き・拡大を戻した所）で、各軸の板の間を通る区間を重ねる。光線上の距離の比はその空間でも同じ
+            Vector3 o = col.transform.InverseTransformPoint(ray.origin), d = col.transform.InverseTransformPoint(ray.origin + ray.direction) - o;
+            float[] tblO = { o.x, o.y, o.z }, tblD = { d.x, d.y, d.z }, tblHalf = { box.size.x * 0.5f, box.size.y * 0.5f, box.size.z * 0.5f };
             float tMin = 0, tMax = float.MaxValue;
             for (int i = 0; i < 3; i++)
             {
