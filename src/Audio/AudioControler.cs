@@ -65,8 +65,10 @@ namespace Assets.script.Audio
         private static float fSaveClipPlayPos = 0f; //再生オーディオ位置
 
         private bool isOldPlayVoiceInfo =false;
+        private float[] tblVoiceSaveVolume = new float[(int)AUDIO_INFO.VOICE];  //ボイス前の SE・BGS の音量
 
         private Coroutine corBgmIntro;
+        private Coroutine corBgmFadeOut;
 
         private void Awake()
         {
@@ -111,6 +113,8 @@ namespace Assets.script.Audio
         //BGMの再生
         public void PlayBgm(AudioClip adcloop)
         {
+            // 前の序奏とその待ち、フェードアウトを止めてから
+            StopBgm();
             fBgmOriginalVolume = 1f;
             tblAds[(int)AUDIO_INFO.BGM_LOOP].volume = 1f;
                 // The same clip as the saved one resumes from the saved position and clears the
@@ -132,12 +136,9 @@ namespace Assets.script.Audio
         //BGM再生　序奏付き
         public void PlayBgm(AudioClip adcloop,AudioClip adcIntro, float fOffsetFrame)
         {
-            // A previous intro wait is stopped so it cannot start the new loop early.
-            if (corBgmIntro != null)
-            {
-                StopCoroutine(corBgmIntro);
-                corBgmIntro = null;
-            }
+            // A previous intro wait and fade-out are stopped so they cannot start the new loop
+            // early or silence it.
+            StopBgm();
             tblAds[(int)AUDIO_INFO.BGM_LOOP].volume = 1f;
             tblAds[(int)AUDIO_INFO.BGM_INTRO].volume = 1f;
             fBgmOriginalVolume = 1f;
@@ -184,6 +185,17 @@ namespace Assets.script.Audio
         //BGM 停止
         public void StopBgm()
         {
+            //序奏待ちとフェードアウトも止める
+            if (corBgmIntro != null)
+            {
+                StopCoroutine(corBgmIntro);
+                corBgmIntro = null;
+            }
+            if (corBgmFadeOut != null)
+            {
+                StopCoroutine(corBgmFadeOut);
+                corBgmFadeOut = null;
+            }
             tblAds[(int)AUDIO_INFO.BGM_LOOP].Stop();
             tblAds[(int)AUDIO_INFO.BGM_INTRO].Stop();
         }
@@ -219,6 +231,7 @@ namespace Assets.script.Audio
         //BGMのフェードイン
         public void FadeInBgm(AudioClip adcPlayMusic, float fFadeInTime = 0.03f, float fVolume = 1.0f)
         {
+            StopBgm();
             StartCoroutine(BgmFadeIn(adcPlayMusic, fFadeInTime, fVolume));
         }
 
@@ -242,7 +255,7 @@ namespace Assets.script.Audio
         //コルーチンでフェードアウトするメソッド
         public void FadeOutBgm()
         {
-            StartCoroutine(BgmFadeOut());
+            corBgmFadeOut = StartCoroutine(BgmFadeOut());
         }
 
         IEnumerator BgmFadeOut()
@@ -264,7 +277,7 @@ namespace Assets.script.Audio
             tblAds[(int)AUDIO_INFO.BGM_INTRO].Stop();//序曲停止
             // Saves only the loop's position; the intro is not resumed by SaveBgmReStart.
             fSaveBgmTime = tblAds[(int)AUDIO_INFO.BGM_LOOP].time;
-            tblAds[(int)AUDIO_INFO.BGM_LOOP].Stop();
+            StopBgm();
         }
 
         //BGM 再生 前と同じ座標で再生
@@ -578,11 +591,12 @@ namespace Assets.script.Audio
         //ボイス再生時、他の音量を半分にする
         public void PlayVoiceGainEtc()
         {
-            // Covers every slot before VOICE: BGM loop, intro, SE and both BGS tracks. All are set
-            // from the BGM volume, so their own volumes are lost.
+            // Covers every slot before VOICE: BGM loop, intro, SE and both BGS tracks. The BGM is
+            // halved from the BGM volume, the others from their own volume, which is kept.
             for (int iLP = 0; iLP < (int)AUDIO_INFO.VOICE; iLP++)
             {
-                tblAds[iLP].volume = fBgmOriginalVolume * 0.5f;
+                tblVoiceSaveVolume[iLP] = iLP <= (int)AUDIO_INFO.BGM_INTRO ? fBgmOriginalVolume : tblAds[iLP].volume;
+                tblAds[iLP].volume = tblVoiceSaveVolume[iLP] * 0.5f;
             }
         }
         //ボイス再生終了時、他の音量を戻す
@@ -590,7 +604,7 @@ namespace Assets.script.Audio
         {
             for (int iLP = 0; iLP < (int)AUDIO_INFO.VOICE; iLP++)
             {
-                tblAds[iLP].volume = fBgmOriginalVolume;
+                tblAds[iLP].volume = iLP <= (int)AUDIO_INFO.BGM_INTRO ? fBgmOriginalVolume : tblVoiceSaveVolume[iLP];
             }
 
         }

@@ -324,10 +324,13 @@ namespace Assets.script.FungusEventProc
                     Camera.main.orthographicSize = fCameraSize;
                 }
 
-                //移動完了判定
-                if ((vec3MyCameraPos.x - 0.01f < Vec3Target.x + 0.01f && vec3MyCameraPos.x + 0.01f > Vec3Target.x - 0.01f))
+                //移動完了判定（X・Y・ズームがそろったら）
+                if ((vec3MyCameraPos.x - 0.01f < Vec3Target.x + 0.01f && vec3MyCameraPos.x + 0.01f > Vec3Target.x - 0.01f)
+                    && Mathf.Abs(vec3MyCameraPos.y - Vec3Target.y) < 0.02f
+                    && Mathf.Abs((Camera.main.orthographic ? fCameraSize : vec3MyCameraPos.z) - fZoomSize) < 0.02f)
                 {
                     vec3MyCameraPos.x = Vec3Target.x;
+                    vec3MyCameraPos.y = Vec3Target.y;
                     fCameraSize = fZoomSize;
                     break;
                 }

@@ -274,8 +274,8 @@ namespace Assets.script.Shop
 			// slide.
 			vec3NowPos = Vector3.Lerp(vec3NowPos, vec3TargetPos, CURSOL_SPEED_TIME);
 			imgBuySaleCursol.transform.position = vec3NowPos;
-			if (vec3NowPos.x < vec3TargetPos.x - 0.01f && vec3NowPos.x > vec3TargetPos.x + 0.01f
-				&& vec3NowPos.y < vec3TargetPos.y - 0.01f && vec3NowPos.y > vec3TargetPos.y + 0.01f)
+			if (vec3NowPos.x < vec3TargetPos.x + 0.01f && vec3NowPos.x > vec3TargetPos.x - 0.01f
+				&& vec3NowPos.y < vec3TargetPos.y + 0.01f && vec3NowPos.y > vec3TargetPos.y - 0.01f)
 			{
 				imgBuySaleCursol.transform.position = vec3TargetPos;
 			}
@@ -478,8 +478,8 @@ namespace Assets.script.Shop
 				vec3NowSize = Vector3.Lerp(vec3NowSize, vec3TrgetSizeWrk, CURSOL_SPEED_TIME);
 				imgCursol.transform.position = vec3NowPos;
 				imgCursol.transform.localScale = vec3NowSize;
-				if (vec3NowPos.x < vec3TargetPosWrk.x - 0.01f && vec3NowPos.x > vec3TargetPosWrk.x + 0.01f
-					&& vec3NowPos.y < vec3TargetPosWrk.y - 0.01f && vec3NowPos.y > vec3TargetPosWrk.y + 0.01f)
+				if (vec3NowPos.x < vec3TargetPosWrk.x + 0.01f && vec3NowPos.x > vec3TargetPosWrk.x - 0.01f
+					&& vec3NowPos.y < vec3TargetPosWrk.y + 0.01f && vec3NowPos.y > vec3TargetPosWrk.y - 0.01f)
 				{
 					imgCursol.transform.position = vec3TargetPosWrk;
 					imgCursol.transform.localScale = vec3TrgetSizeWrk;

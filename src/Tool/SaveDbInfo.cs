@@ -20,6 +20,8 @@ namespace Assets.script.Tool
 			// int.Parse throws on a blank or non-numeric ID, and the ID must be a valid record
 			// index.
 			int num = int.Parse(this.insID.text);
+			// The limit is read before any field is written, so a non-numeric limit changes nothing.
+			int intLvLimit = int.Parse(this.insLvLimit.text);
 			if (this.enmAttri == ITEM_ATTRI.WEPON)
 			{
 				Database.WeponDatabase[num].Id = num;
@@ -30,9 +32,7 @@ namespace Assets.script.Tool
 				{
 					Database.WeponDatabase[num].CommentLv[i] = this.insLvComment[i].text;
 				}
-				// A non-numeric limit throws after the name and comments are already changed in
-				// memory, and nothing is saved.
-				Database.WeponDatabase[num].LvLimit = int.Parse(this.insLvLimit.text);
+				Database.WeponDatabase[num].LvLimit = intLvLimit;
 				SaveLoadDatabase.SaveDatabaseInfo(this.enmAttri, Database.WeponDatabase);
 				return;
 			}
@@ -45,7 +45,7 @@ namespace Assets.script.Tool
 				{
 					Database.BuffDatabase[num].CommentLv[j] = this.insLvComment[j].text;
 				}
-				Database.BuffDatabase[num].LvLimit = int.Parse(this.insLvLimit.text);
+				Database.BuffDatabase[num].LvLimit = intLvLimit;
 				SaveLoadDatabase.SaveDatabaseInfo(this.enmAttri, Database.BuffDatabase);
 			}
 		}

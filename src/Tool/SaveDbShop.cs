@@ -18,17 +18,24 @@ namespace Assets.script.Tool
 		{
 			// The ID must parse and be within ShopDatabase.
 			int num = int.Parse(this.insID.text);
+			// Every number is read before any field is written, so a bad number changes nothing.
+			int[] tblPrice = new int[5];
+			int[] tblPoint = new int[5];
+			for (int i = 0; i < 5; i++)
+			{
+				tblPrice[i] = int.Parse(this.insLvPrice[i].text);
+				tblPoint[i] = int.Parse(this.insLvPoint[i].text);
+			}
 			Database.ShopDatabase[num].LvLimit = int.Parse(this.insLvLimit.text);
 			Database.ShopDatabase[num].Id = num;
 			Database.ShopDatabase[num].ItemName = this.insFieldName.text;
 			Database.ShopDatabase[num].IconName = this.insFieldIcon.text;
-			// Five entries are always written, so Tips, Price and Point need length five; a bad
-			// number throws partway and skips the save.
+			// Five entries are always written, so Tips, Price and Point need length five.
 			for (int i = 0; i < 5; i++)
 			{
 				Database.ShopDatabase[num].Tips[i] = this.insLvComment[i].text;
-				Database.ShopDatabase[num].Price[i] = int.Parse(this.insLvPrice[i].text);
-				Database.ShopDatabase[num].Point[i] = int.Parse(this.insLvPoint[i].text);
+				Database.ShopDatabase[num].Price[i] = tblPrice[i];
+				Database.ShopDatabase[num].Point[i] = tblPoint[i];
 			}
 			SaveLoadDatabase.SaveDatabaseShop(Database.ShopDatabase);
 		}

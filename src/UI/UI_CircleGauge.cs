@@ -155,8 +155,7 @@ namespace Assets.script.UI
 			//通常サイズに戻す
 			targetScale = vec3InitScale;
 
-			// This loop has no yield, so the shrink back to normal size finishes within a single
-			// frame.
+			// Shrinks back to normal size over the following frames.
 			while (true)
 			{
 				outNum = rectParent.localScale;
@@ -169,6 +168,7 @@ namespace Assets.script.UI
 					rectParent.localScale = targetScale;
 					break;
 				}
+				yield return null;
 			}
 			yield return null;
 

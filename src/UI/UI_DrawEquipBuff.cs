@@ -119,6 +119,10 @@ namespace Assets.script.UI
                     {
                         wrkImage.enabled = false;
                     }
+                    // 枠の中身が変わったのでレベルも描き直す（空の枠は消す）
+                    Text wrkLv = objTbl[i].transform.GetChild(CHILD_TEXT).transform.GetComponent<Text>();
+                    wrkLv.enabled = Common.equipBuff[i] != 99;
+                    if (wrkLv.enabled) wrkLv.text = "Lv " + ItemLv.tblBuffLv[Common.equipBuff[i]].ToString();
                 }
             }
 

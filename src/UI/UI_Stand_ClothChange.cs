@@ -84,10 +84,9 @@ namespace Assets.script.UI
         }
 
         /// <summary>
-        /// Static, so every instance shares it; an instance that sees a change updates it and the
-        /// others then see no change.
+        /// Each portrait keeps its own last seen value, so every one of them sees a change.
         /// </summary>
-        private static int intOldClothLv = -1;
+        private int intOldClothLv = -1;
         IEnumerator InWordNya()
         {
             this.imgMyImage.transform.localRotation = Quaternion.Euler(0, 180, 0);
@@ -117,14 +116,13 @@ namespace Assets.script.UI
             this.imgMyImage.transform.localRotation = Quaternion.Euler(0, 0, 0);
             while (true)
             {
-                // Works in world position while the slide-in uses local position, so fLeft is read
-                // in two different spaces.
-                Vector3 wrk = myTran.transform.position;
+                // Works in local position like the slide-in, so fLeft is the same edge both ways.
+                Vector3 wrk = myTran.transform.localPosition;
                 wrk.x = Mathf.Lerp(wrk.x, fLeft, 0.1f);
-                myTran.transform.position = wrk;
+                myTran.transform.localPosition = wrk;
                 Debug.Log(myTran.transform.position);
                 // Stops within 1 unit of the left edge.
-                if (myTran.transform.position.x < fLeft + 1) {
+                if (myTran.transform.localPosition.x < fLeft + 1) {
                     wrk.x = fLeft;
                     break;
                 }

@@ -25,7 +25,7 @@ namespace Assets.script.UI
 			int iCoins = UnityEngine.Random.Range(60, 161);
 			iCoins = Mathf.FloorToInt((float)iCoins * ShopCommon.ShopBuff_Coin);
 			this.objOpenWindow.SetActive(false);
-			int num = PasiveBuffAdd.BuffLuckUp(2);
+			int num = PasiveBuffAdd.BuffLuckUp(this.intRarePersent);
 			// Roll of 0..100 inclusive; with num = 2 the triple-chest branch hits on 0, 1 or 2,
 			// about 3 in 101.
 			if (UnityEngine.Random.Range(0, 101) <= num)

@@ -50,6 +50,21 @@ namespace Assets.script.UI
 			return result;
 		}
 
+		/// <summary>
+		/// 装備欄が全て埋まり、どれもレベル上限か
+		/// </summary>
+		private bool isEquipAllMax(int[] tblEquip, int[] tblLv, DatabaseItem[] tblItem)
+		{
+			foreach (int num in tblEquip)
+			{
+				if (num == Common.NO_EQUIP_ID || tblLv[num] < tblItem[num].LvLimit)
+				{
+					return false;
+				}
+			}
+			return true;
+		}
+
 		private void Awake()
 		{
 		}
@@ -81,8 +96,8 @@ namespace Assets.script.UI
 			}
 			else
 			{
-				// With all slots full only equipped items can be upgraded; never ends if all
-				// equipped are capped.
+				// With all slots full only equipped items can be upgraded; Start has made sure one
+				// of them is below its cap.
 				do
 				{
 					int num3 = UnityEngine.Random.Range(0, Common.equipWepon.Length);
@@ -163,6 +178,17 @@ namespace Assets.script.UI
 			// Float Random.Range is cast to int, giving 0 or 1, plus 2 only in the rare case the
 			// max itself is returned, which neither branch handles.
 			ITEM_ATTRI item_ATTRI = (ITEM_ATTRI)UnityEngine.Random.Range(0f, 2f);
+			// 上げられる物が無い側は、もう片方から選ぶ（両方無ければ何も上げない）
+			bool isWeponMax = this.isEquipAllMax(Common.equipWepon, ItemLv.tblWeponLv, Database.WeponDatabase);
+			bool isBuffMax = this.isEquipAllMax(Common.equipBuff, ItemLv.tblBuffLv, Database.BuffDatabase);
+			if (isWeponMax && isBuffMax)
+			{
+				return;
+			}
+			if (isWeponMax || isBuffMax)
+			{
+				item_ATTRI = isWeponMax ? ITEM_ATTRI.BUFF : ITEM_ATTRI.WEPON;
+			}
 			if (item_ATTRI == ITEM_ATTRI.WEPON)
 			{
 				this.WeponItemGet();

@@ -154,8 +154,12 @@ namespace Assets.script.UI_MessageBox
 
         public void SelectConfirm()
         {
-            insAds.PlayOneShot(adcConfirmSe);
-            StartCoroutine(CloseWait());
+            //答えを待っている時だけ（開く途中や閉じ始めた後は受け付けない）
+            if (RetMsgIndex == MESSAGE.NONE)
+            {
+                insAds.PlayOneShot(adcConfirmSe);
+                StartCoroutine(CloseWait());
+            }
         }
 
         public void SetMessageBox(string strText)

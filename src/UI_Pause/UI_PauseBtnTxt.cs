@@ -26,8 +26,11 @@ namespace Assets.script.UI_Pause
         protected override void CursolEnterProc()
         {
             base.CursolEnterProc();
-            // Hovering writes the selection directly, even while the window is in STOP.
-            insPauseMenuWindow.PauseCtrl = enuPauseBtn;
+            // Hovering writes the selection directly, except while the window is in STOP.
+            if (insPauseMenuWindow.PauseCtrl != UI_PauseMenuWindow.PAUSE_CTRL.STOP)
+            {
+                insPauseMenuWindow.PauseCtrl = enuPauseBtn;
+            }
         }
 
         protected override void CursolClickProc()

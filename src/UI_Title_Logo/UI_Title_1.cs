@@ -34,7 +34,8 @@ namespace Assets.script.UI_Title_Logo
 
         override public void SceneSelect(SELECT_MODE enmSelectMode)
         {
-            if (Option.UI_OptionParent.GetOptionOpen)
+            // isSelect also stops a second mouse click once a scene change has started.
+            if (Option.UI_OptionParent.GetOptionOpen || isSelect)
             {
                 return;
             }

@@ -41,18 +41,58 @@ namespace Game.Tests
 
             insAudio.PlaySe(intro);
             insAudio.PlayBgs(intro);
+            insAudio.ChangeBgsVolume(0.4f);
             Assert.Same(intro, Track(AudioControler.AUDIO_INFO.SE).lastOneShot);
             Assert.True(insAudio.isTrackBusy(AudioControler.AUDIO_INFO.BGS));
             insAudio.PlayVoice(new AudioClip());
             PlayerLoop.Frame();
             Assert.True(insAudio.isVoiceBusy());
             Assert.Equal(0.5f, Track(AudioControler.AUDIO_INFO.BGM_LOOP).volume);
-            Assert.Equal(0.5f, Track(AudioControler.AUDIO_INFO.BGS).volume);
+            Assert.Equal(0.2f, Track(AudioControler.AUDIO_INFO.BGS).volume);
             PlayerLoop.Run(61);
             Assert.Equal(1f, Track(AudioControler.AUDIO_INFO.BGM_LOOP).volume);
+            Assert.Equal(0.4f, Track(AudioControler.AUDIO_INFO.BGS).volume);
 
             insAudio.StopBgm();
             Assert.False(insAudio.isPlayBgm());
+        }
+
+        [Fact]
+        public void Audio_AStoppedOrReplacedIntroStartsNoLoop_AndANewBgmEndsTheFadeOut()
+        {
+            AudioMake insAudio = MainCamera().GetComponent<AudioMake>();
+            var loop = new AudioClip();
+            var intro = new AudioClip();
+            PlayerLoop.Frame();
+
+            insAudio.PlayBgm(loop, intro);
+            PlayerLoop.Frame();
+            insAudio.StopBgm();
+            PlayerLoop.Run(61);
+            Assert.False(insAudio.isPlayBgm());
+
+            insAudio.PlayBgm(loop, intro);
+            PlayerLoop.Frame();
+            insAudio.BgmStopSave();
+            PlayerLoop.Run(61);
+            Assert.False(insAudio.isPlayBgm());
+            insAudio.ReStartBgm();
+            Assert.True(insAudio.isPlayBgm());
+
+            insAudio.PlayBgm(loop, intro);
+            PlayerLoop.Frame();
+            var boss = new AudioClip();
+            insAudio.PlayBgm(boss);
+            Assert.False(insAudio.isTrackBusy(AudioControler.AUDIO_INFO.BGM_INTRO));
+            PlayerLoop.Run(61);
+            Assert.Same(boss, Track(AudioControler.AUDIO_INFO.BGM_LOOP).clip);
+
+            insAudio.FadeOutBgm();
+            PlayerLoop.Run(10);
+            Assert.True(Track(AudioControler.AUDIO_INFO.BGM_LOOP).volume < 1f);
+            insAudio.PlayBgm(loop);
+            PlayerLoop.Run(30);
+            Assert.Equal(1f, Track(AudioControler.AUDIO_INFO.BGM_LOOP).volume);
         }
 
         [Fact]

@@ -148,6 +148,10 @@ namespace Game.Tests
             Assert.Equal("Laugh", anim.stateName);
             Assert.True(anim.GetBool("Run"));
             Assert.False(anim.enabled);
+
+            code.CameraScroolAndSize(new Vector3(5, 8, 0), 4, 0.2f);
+            PlayerLoop.Run(100);
+            Assert.Equal((5f, 8f, 4f), (cam.transform.position.x, cam.transform.position.y, cam.orthographicSize));
         }
 
         [Fact]

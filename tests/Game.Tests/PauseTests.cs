@@ -75,11 +75,15 @@ namespace Game.Tests
         [Fact]
         public void Pause_InterMissionAsksFirst_NoStaysAndYesLoadsIt()
         {
-            PauseMenu();
+            GameObject objWindow = PauseMenu();
             Press("Pause");
             Tilt("Vertical", 1);
             Press("Fire1");
             WaitAnswerable(GameObject.Find("UI_MessageBox(Clone)"));
+            Hover(objWindow.transform.GetChild(0).GetChild(0).GetComponent<UI_PauseBtnTxt>());
+            Assert.Equal(UI_PauseMenuWindow.PAUSE_CTRL.STOP, objWindow.GetComponent<UI_PauseMenuWindow>().PauseCtrl);
+            Press("Pause");
+            Assert.True(objWindow.activeSelf);
             Tilt("Horizontal", -1);
             Press("Fire1");
             PlayerLoop.Run(70);
@@ -159,13 +163,22 @@ namespace Game.Tests
         [Fact]
         public void MessageBox_LeftRightSelect_ConfirmAnswers_AndCancelAnswersNo()
         {
+            PlayerLoop.Frame();
             var box = Common.MessageBox().GetComponent<UI_MsgBox>();
             box.SetMessageBox("?");
+            var btnYes = box.transform.GetChild(2).GetComponent<UI_MsgYesNoButton>();
+            var btnNo = box.transform.GetChild(1).GetComponent<UI_MsgYesNoButton>();
+            Hover(btnYes);
+            Click(btnYes);
+            Assert.Equal(UI_MsgBox.MESSAGE.WAIT, box.GetMessage);
             WaitAnswerable(box.gameObject);
             Tilt("Horizontal", 1);
             Tilt("Horizontal", -1);
             Tilt("Horizontal", 1);
             Press("Fire1");
+            Assert.Equal(UI_MsgBox.MESSAGE.YES, box.GetMessage);
+            Hover(btnNo);
+            Click(btnNo);
             Assert.Equal(UI_MsgBox.MESSAGE.YES, box.GetMessage);
             Assert.True(PlayerLoop.RunUntil(() => !box.gameObject.activeSelf, 70));
 

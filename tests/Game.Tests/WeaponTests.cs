@@ -110,21 +110,49 @@ namespace Game.Tests
         {
             BuildStage();
             LargeEnemy large = tranEnemysPool.GetComponentsInChildren<LargeEnemy>(true).First();
-            var box = Object.Instantiate(Get<GameObject>(large, "preTresure")).GetComponent<ItemTresureBox>();
-            PlayerLoop.Frame();
+            int OpenChest()
+            {
+                var box = Object.Instantiate(Get<GameObject>(large, "preTresure")).GetComponent<ItemTresureBox>();
+                PlayerLoop.Frame();
+                Contact(box, insPlayer.GetComponent<BoxCollider>(), "OnTriggerStay");
+                Assert.Equal(Common.GAME_STATE.TREGER_GET, Common.g_GameState);
+                PlayerLoop.Run(62);
+                Press("Fire1");
+                PlayerLoop.Run(240);
+                int intChests = tranCanvas.GetComponentsInChildren<UI_TresureBox>().Length;
+                Press("Fire1");
+                Assert.Equal(Common.GAME_STATE.GO, Common.g_GameState);
+                Assert.Null(GameObject.Find("TresureGet(Clone)"));
+                return intChests;
+            }
             int intLevels = ItemLv.tblWeponLv.Sum() + ItemLv.tblBuffLv.Sum();
-            Contact(box, insPlayer.GetComponent<BoxCollider>(), "OnTriggerStay");
-            Assert.Equal(Common.GAME_STATE.TREGER_GET, Common.g_GameState);
-            PlayerLoop.Run(62);
-            Press("Fire1");
-            PlayerLoop.Run(240);
-            int intChests = tranCanvas.GetComponentsInChildren<UI_TresureBox>().Length;
+            int intChests = OpenChest();
             Assert.Equal(intLevels + intChests, ItemLv.tblWeponLv.Sum() + ItemLv.tblBuffLv.Sum());
-            Press("Fire1");
-            Assert.Equal(Common.GAME_STATE.GO, Common.g_GameState);
             int intRate = intChests == 3 ? 3 : 1;
             Assert.InRange(Common.Coins, 60 * intRate, 160 * intRate);
-            Assert.Null(GameObject.Find("TresureGet(Clone)"));
+
+            // 全ての装備欄が上限の側は上げず、もう片方を上げる
+            for (int i = 0; i < Common.WEPON_EQIP_MAX; i++)
+            {
+                Common.equipWepon[i] = i;
+                ItemLv.tblWeponLv[i] = Database.WeponDatabase[i].LvLimit;
+            }
+            int[] tblWeponLv = ItemLv.tblWeponLv.ToArray();
+            intLevels = ItemLv.tblBuffLv.Sum();
+            intChests = OpenChest();
+            Assert.Equal(tblWeponLv, ItemLv.tblWeponLv);
+            Assert.Equal(intLevels + intChests, ItemLv.tblBuffLv.Sum());
+
+            ItemLv.tblWeponLv[0] = 0;
+            for (int i = 0; i < Common.BUFF_EQIP_MAX; i++)
+            {
+                Common.equipBuff[i] = i;
+                ItemLv.tblBuffLv[i] = Database.BuffDatabase[i].LvLimit;
+            }
+            int[] tblBuffLv = ItemLv.tblBuffLv.ToArray();
+            intChests = OpenChest();
+            Assert.Equal(tblBuffLv, ItemLv.tblBuffLv);
+            Assert.Equal(intChests, ItemLv.tblWeponLv[0]);
         }
 
         [Fact]
