@@ -43,11 +43,13 @@ namespace Assets.script
                 // the selection unchanged.
                 if (isHit && LayerMask.LayerToName(hit.collider.gameObject.layer) == "Player")
                 {
-                    // A Player-layer hit without a PlayerControl gives null here, and the call
-                    // below then throws.
+                    // A Player-layer hit without a PlayerControl selects nothing.
                     insPlayerControl = hit.transform.GetComponent<PlayerControl>();
-                    isClick = true;
-                    insPlayerControl.CharacterSelected();
+                    if (insPlayerControl != null)
+                    {
+                        isClick = true;
+                        insPlayerControl.CharacterSelected();
+                    }
                 }
             }
             else if(Input.GetMouseButtonDown(1) && isClick == true && insPlayerControl != null)

@@ -37,10 +37,10 @@ public class FixedTileTexture : MonoBehaviour
   void UpdateTiling()
   {
     Vector3 myScale = transform.localScale;
-    // Tiling is inverse to scale: doubling the x scale halves the x tiling. A scale of zero
-    // divides by zero.
-    float x = baseTiling.x * (initialScale.x / myScale.x);
-    float y = baseTiling.y * (initialScale.y / myScale.y);
+    // Tiling follows scale: doubling the x scale doubles the x tiling, so each tile keeps its
+    // size. A start scale of zero divides by zero.
+    float x = baseTiling.x * (myScale.x / initialScale.x);
+    float y = baseTiling.y * (myScale.y / initialScale.y);
 
     // Renderer.material creates a per-object material instance, so objects that share a material
     // don't affect each other.

@@ -95,8 +95,8 @@ namespace Assets.script
     public static int BuffCoolDownDec(int intDelay)
     {
       float fRate = 0f;
-      // Levels 1 to 8 add 20% per level, for example level 3 with delay 100 gives 160. Level 9
-      // drops back to 20%. Level 0 and levels above 9 add nothing.
+      // Levels 1 to 8 add 20% per level, for example level 3 with delay 100 gives 160. Level 9,
+      // the top level, adds 200%. Level 0 and levels above 9 add nothing.
       switch((LV_NO)ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.DELAY_DOWN])
       {
         case LV_NO.ONE:
@@ -110,7 +110,7 @@ namespace Assets.script
           fRate = ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.DELAY_DOWN] * 0.2f;
           break;
         case LV_NO.NINE:
-          fRate = 0.2f;
+          fRate = 2f;
           break;
       }
       int intResult = intDelay + Mathf.FloorToInt(intDelay * fRate);
@@ -137,7 +137,7 @@ namespace Assets.script
           fRate = ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.DELAY_DOWN] * 0.2f;
           break;
         case LV_NO.NINE:
-          fRate = 0.2f;
+          fRate = 2f;
           break;
       }
       // Same level table as BuffCoolDownDec, without the shop reduction.

@@ -53,7 +53,11 @@ public class PlayerControl : MonoBehaviour
 
         insLineRenderer.widthMultiplier = .05f;
         insLineRenderer.positionCount = intSegment;
-        insLineRenderer.material = new Material(Shader.Find("Sprites/Default"));
+        if (matLine == null)
+        {
+            matLine = new Material(Shader.Find("Sprites/Default"));
+        }
+        insLineRenderer.material = matLine;
         insLineRenderer.startColor = Color.blue;
         insLineRenderer.endColor = Color.blue;
 
@@ -124,6 +128,7 @@ public class PlayerControl : MonoBehaviour
     }
 
     LineRenderer insLineRenderer;
+    Material matLine;   //選ぶたびに作らない
     bool isSelected = false;
 
     Vector2 vec2CircleCenter = Vector2.zero;

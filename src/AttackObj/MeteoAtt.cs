@@ -71,6 +71,7 @@ namespace Assets.script.AttackObj
 
             // Balances the increment made in SetMeteo.
             Common.BurretActiveCount--;
+            isCountUp = false;
 
             transform.position = vec3InitPos;
 
@@ -126,6 +127,20 @@ namespace Assets.script.AttackObj
         }
 
         private bool isFallEnd;
+        private bool isCountUp;     //SetMeteo で数えて、まだ戻していない
+
+        /// <summary>
+        /// 爆発の終わる前に非アクティブになった時も、数えた分を戻す
+        /// </summary>
+        protected override void OnDisableProc()
+        {
+            base.OnDisableProc();
+            if (isCountUp)
+            {
+                Common.BurretActiveCount--;
+                isCountUp = false;
+            }
+        }
         protected override void UpdateProc()
         {
             base.UpdateProc();
@@ -177,6 +192,7 @@ namespace Assets.script.AttackObj
             fMoveSpeed = fFallSpeed;
 
             Common.BurretActiveCount++;
+            isCountUp = true;
         }
     }
 }

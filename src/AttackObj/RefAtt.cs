@@ -135,8 +135,8 @@ namespace Assets.script.AttackObj
         protected override void OnEnableProc()
         {
             base.OnEnableProc();
-            // Compared against intReflectCount; if SetReflect runs after enable with a non-zero
-            // count, the first frame makes one extra turn.
+            // Compared against intReflectCount; SetReflect after enable sets both to its count, so
+            // the first frame keeps the aim.
             intOldReflectCount=0;
             Common.BurretActiveCount++;
         }
@@ -163,6 +163,7 @@ namespace Assets.script.AttackObj
 
             // Count set here is also the value the next ReflectProc compares against.
             intReflectCount = intSetReflectCount;
+            intOldReflectCount = intSetReflectCount;
             fSpeed = PasiveBuffAdd.BuffShotSpeedUp(fMoveSpeed);
         }
     }

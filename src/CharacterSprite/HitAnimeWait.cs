@@ -31,11 +31,11 @@ namespace Assets.script.CharacterSprite
             //アニメーションが終了したら元にもどって無効にする
             if (anim.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1f)
             {
-                // Position is reset before reparenting, so the next enable starts at the original
-                // parent's origin.
+                // Position is reset, and the parent is set back without keeping the world position,
+                // so the next enable starts at the original parent's origin.
                 transform.localPosition=Vector3.zero;
                 transform.gameObject.SetActive(false);
-                transform.SetParent(tranMakeParent);
+                transform.SetParent(tranMakeParent, false);
             }
 	    }
     }

@@ -25,12 +25,12 @@ namespace Assets.script.CharacterSprite
                             Invoke("DelObj", 3f);
                         }
                     }
-                }
-                else
-                {
-                    //消えたから削除まで
-                    //消える時点で削除かける　消えてから3秒後だじゃ
-                    Invoke("DelObj", 3f);
+                    else
+                    {
+                        //消えたから削除まで
+                        //消える時点で削除かける　消えてから3秒後だじゃ
+                        Invoke("DelObj", 3f);
+                    }
                 }
             }
         }

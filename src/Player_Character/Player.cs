@@ -537,8 +537,8 @@ namespace Assets.script.Player_Character
                 // Operator order gives start + 20 + 10×level − 1, e.g. level 2 gives start + 39.
                 // This runs only at level 1 or above.
                 MaxHp = intStartMaxHp + 20 + 10 * ItemLv.tblBuffLv[12]-1;
-                // The shop HP bonus is added again on top of intStartMaxHp, which StartProc
-                // already built from MaxHp including that bonus.
+                // The shop HP bonus is added on top of intStartMaxHp, which StartProc keeps
+                // without that bonus, so it counts once.
                 MaxHp += ShopCommon.ShopBuff_HP;
             }
         }
@@ -674,12 +674,12 @@ namespace Assets.script.Player_Character
         }
         protected override void StartProc()
         {
-            // The shop HP bonus is applied before base.StartProc, and the sum is then stored as
-            // intStartMaxHp.
+            // The shop HP bonus is applied before base.StartProc; intStartMaxHp keeps the value
+            // without it, since AddMaxHpChk adds it again.
             MaxHp += ShopCommon.ShopBuff_HP;
             NowHp = MaxHp;
             base.StartProc();
-            intStartMaxHp = MaxHp;
+            intStartMaxHp = MaxHp - ShopCommon.ShopBuff_HP;
             insCharaSprite.LoadSprite_SprWait("sprite\\Player\\" + PLAYER_WAIT_ANIME_NAME);
             insCharaSprite.LoadSprite_SprMove("sprite\\Player\\" + PLAYER_MOVE_ANIME_NAME);
             insCharaSprite.LoadSprite_SprDefauted("sprite\\Player\\" + PLAYER_DEFAUTED_ANIME_NAME);

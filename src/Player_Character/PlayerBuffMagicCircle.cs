@@ -22,6 +22,7 @@ namespace Assets.script.Player_Character
         private Vector2 vec2CircleCenter = Vector2.zero;
 
         private LineRenderer insLineRenderer;
+        private Material matLine;   //ラインのマテリアル（毎フレーム作らない）
         private SphereCollider sphCol;
 
         private AudioMake insAudioMake;
@@ -122,7 +123,11 @@ namespace Assets.script.Player_Character
             insLineRenderer.loop = true;
             insLineRenderer.widthMultiplier = .05f;
             insLineRenderer.positionCount = intSegment;
-            insLineRenderer.material = new Material(Shader.Find("Sprites/Default"));
+            if (matLine == null)
+            {
+                matLine = new Material(Shader.Find("Sprites/Default"));
+            }
+            insLineRenderer.material = matLine;
             insLineRenderer.startColor = Color.white;
             insLineRenderer.endColor = Color.white;
         }

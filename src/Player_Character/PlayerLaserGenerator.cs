@@ -120,7 +120,7 @@ namespace Assets.script.Player_Character
                     wrkBullet.transform.localScale = new Vector3(fSize, 1.0f, 1.0f);
                     wrkBullet.transform.GetComponent<LaserAtt>().SetLaser(intAttackPower,
                                                                           insPlayer.getDirection.y + 90.0f,
-                                                                          360 / (i + 1),
+                                                                          360f / intSumMakeCount * i,
                                                                           fTarningSpeed);
                 }
             }

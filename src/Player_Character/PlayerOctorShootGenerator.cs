@@ -130,7 +130,7 @@ namespace Assets.script.Player_Character
         protected override void Lv2Setting()
         {
             base.Lv2Setting();
-            intAttackPower = 3;
+            intAttackPower = 2;
         }
 
         /// <summary>

@@ -22,7 +22,7 @@ namespace Assets.script.Player_Character
         /// <summary>
         /// 効果の更新確認
         /// </summary>
-        private int intOldLv;
+        private int intOldLv = -1;
 
         /// <summary>
         /// 回復ポイント
@@ -78,12 +78,13 @@ namespace Assets.script.Player_Character
         void Update()
         {
             int intWrLv = ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.LIFE_RECOERY];
-            // intOldLv is never updated, so once the level is nonzero the point value is
-            // recalculated every frame.
+            // intOldLv starts at -1, so the first frame sets the point value even at level 0,
+            // where only the shop bonus counts.
             if (this.intOldLv != intWrLv)
             {
                 //ポイントの更新
                 this.fRegenePoint = REGENE_ADD_POINT*ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.LIFE_RECOERY] + ShopCommon.ShopBuff_Regene;
+                this.intOldLv = intWrLv;
             }
         }
     }

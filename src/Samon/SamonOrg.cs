@@ -22,8 +22,8 @@ namespace Assets.script.Samon
 		public void SetOrg(Vector3 vec3Pos)
 		{
 			transform.position = vec3Pos;
-			// The current sprite is stored so it can be put back after each jump.
-			InitSprite = sprRend.sprite;
+			// The sprite is stored once, before any jump, so it can be put back after each jump.
+			if (InitSprite == null) InitSprite = sprRend.sprite;
 			if (cor != null)
 			{
 				StopCoroutine(cor);

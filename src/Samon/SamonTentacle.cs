@@ -8,6 +8,7 @@ namespace Assets.script.Samon
 	public class SamonTentacle : SamonBase
 	{
 		private Coroutine ColAtt = default;
+		private Coroutine corRot = default;		//回転だけのコルーチン
 		public void SetTentacle(Vector3 pos)
 		{
 			sprRend.color = Color.white;
@@ -15,6 +16,11 @@ namespace Assets.script.Samon
 			{
 				StopCoroutine(ColAtt);
 				ColAtt = null;
+			}
+			if(corRot != null)
+			{
+				StopCoroutine(corRot);
+				corRot = null;
 			}
 			Vector3 wrkPos;
 			wrkPos.x = pos.x;
@@ -48,7 +54,7 @@ namespace Assets.script.Samon
 			}
 			// RotOnly keeps spinning at full speed while this coroutine handles the wait and the
 			// fade, and it ends when the object is disabled.
-			StartCoroutine(RotOnly(fRotSpeed));
+			corRot = StartCoroutine(RotOnly(fRotSpeed));
 			yield return Common.WaitTime(300);
 			while(true)
 			{

@@ -346,6 +346,8 @@ namespace Assets.script._3DEnemy_Character
             // where the circling will pick up.
             vec3StartSpherPos = RotetePath();
             intMoveCount = 0;
+            // 通常攻撃の途中の数えを次の攻撃へ持ち越さない
+            intAttackCnt = 0;
             enmAttPtn = ATTACK_PATTERN.NONE;
             // One time in three the boss charges 3 to 5 times, otherwise it dives to Vec3Center;
             // either way the next orbit runs in the opposite direction.

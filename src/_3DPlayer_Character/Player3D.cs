@@ -334,7 +334,7 @@ namespace Assets.script._3DPlayer_Character
             // Kinematic mode keeps physics from pulling the player down again while it glides
             // back.
             rig.isKinematic = true;
-            Vector3 vec3 = default(Vector3);
+            Vector3 vec3 = this.transform.localPosition;
 
             ReviveCommonProc();
 
@@ -536,8 +536,8 @@ namespace Assets.script._3DPlayer_Character
                     sprRend.flipX = !sprRend.flipX;
                 }
             }
-            // アニメーションインデックスに合わせてスプライト管理
-            sprNowSprite = tblDownSprite[intAnimeIndex];
+            // アニメーションインデックスに合わせてスプライト管理（AB でなければ通常のやられ）
+            sprNowSprite = isAB ? tblDownSprite[intAnimeIndex] : tblDownSpriteNormal[intAnimeIndex];
         }
 
         /// <summary>

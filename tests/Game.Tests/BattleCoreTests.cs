@@ -163,6 +163,45 @@ namespace Game.Tests
             Assert.True(enemy.gameObject.activeSelf);
             PlayerLoop.Run(20);
             Assert.False(enemy.gameObject.activeSelf);
+
+            var objPlain = new GameObject("Plain");
+            var plain = new GameObject("Sprite").AddComponent<SpriteCameraFoword>();
+            plain.transform.SetParent(objPlain.transform);
+            PlayerLoop.Frame();
+            plain.SendMessage("OnBecameInvisible");
+            PlayerLoop.Run(190);
+            Assert.False(objPlain.activeSelf);
+        }
+
+        [Fact]
+        public void HitEffect_ComesBackAtTheObjectItHit()
+        {
+            var objEnemy = new GameObject("Enemy");
+            objEnemy.transform.SetParent(new GameObject("Field").transform);
+            objEnemy.transform.position = new Vector3(10, 0, 0);
+            var objHit = new GameObject("Hit");
+            objHit.SetActive(false);
+            objHit.AddComponent<Animator>();
+            objHit.AddComponent<HitAnimeWait>();
+            objHit.transform.SetParent(objEnemy.transform, false);
+            for (int i = 0; i < 2; i++)
+            {
+                objHit.SetActive(true);
+                Assert.Equal(objEnemy.transform.position, objHit.transform.position);
+                Assert.True(PlayerLoop.RunUntil(() => !objHit.activeSelf, 120));
+            }
+        }
+
+        [Fact]
+        public void FixedTileTexture_TilesMoreAsTheObjectGrows()
+        {
+            var rend = new GameObject("Floor").AddComponent<Renderer>();
+            rend.gameObject.AddComponent<FixedTileTexture>();
+            PlayerLoop.Frame();
+            Assert.Equal(new Vector2(3, 1), rend.material.mainTextureScale);
+            rend.transform.localScale = new Vector3(2, 1, 1);
+            PlayerLoop.Frame();
+            Assert.Equal(new Vector2(6, 1), rend.material.mainTextureScale);
         }
 
         [Fact]

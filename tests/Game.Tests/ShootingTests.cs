@@ -63,6 +63,7 @@ namespace Game.Tests
             Set(insPlayer, "objPreAttack", Shot<Player3DAttack>("Shot", "PlayerTama"));
             Set(insPlayer, "objSlider", Child(objPlayer, "Slider"));
             Set(insPlayer, "tblDownSprite", new[] { new Sprite(), new Sprite(), new Sprite(), new Sprite() });
+            Set(insPlayer, "tblDownSpriteNormal", new[] { new Sprite(), new Sprite(), new Sprite(), new Sprite() });
             Set(insPlayer, "lstDamegeVoice", new List<AudioClip> { new AudioClip() });
 
             txtZanki = Rect("Zanki", canvas).gameObject.AddComponent<Text>();
@@ -138,6 +139,7 @@ namespace Game.Tests
             Assert.Equal(70, insPlayer.NowHp);
 
             PlayerLoop.Run(20);
+            float fZ = insPlayer.transform.localPosition.z;
             var wall = new GameObject("Wall") { tag = "Strcture" }.AddComponent<BoxCollider>();
             insPlayer.SendMessage("OnTriggerEnter", wall);
             PlayerLoop.Frame();
@@ -150,6 +152,19 @@ namespace Game.Tests
             Assert.Equal("4", txtZanki.text);
 
             Assert.True(PlayerLoop.RunUntil(() => !insPlayer.Imotal, 200));
+
+            // 地面から離れて落ちたやられは、後ろから元の位置へ戻る
+            insPlayer.SendMessage("OnTriggerEnter", wall);
+            var ground = new GameObject("Ground") { tag = "Ground" }.AddComponent<BoxCollider>();
+            insPlayer.SendMessage("OnTriggerExit", ground);
+            PlayerLoop.Run(25);
+            insPlayer.transform.localPosition = new Vector3(0, -1, fZ);
+            Assert.True(PlayerLoop.RunUntil(() => Common.Zanki3D == 3, 400));
+            Assert.True(PlayerLoop.RunUntil(() => Common.gPlayerState == Common.OBJ_STATE.NORMAL, 100));
+            PlayerLoop.Run(60);
+            Assert.Equal(fZ, insPlayer.transform.localPosition.z, 1);
+            Assert.True(PlayerLoop.RunUntil(() => !insPlayer.Imotal, 200));
+            insPlayer.SendMessage("OnTriggerEnter", ground);
             Common.Zanki3D = 0;
             insPlayer.SendMessage("OnTriggerEnter", wall);
             Assert.True(PlayerLoop.RunUntil(() => SceneManager.GetActiveScene().name == "InterMission", 300));
@@ -235,6 +250,22 @@ namespace Game.Tests
             PlayerLoop.Run(2);
             Assert.NotNull(GameObject.Find("UI_Clear(Clone)"));
             Assert.True(PlayerLoop.RunUntil(() => SceneManager.GetActiveScene().name == "Ending", 260));
+        }
+
+        [Fact]
+        public void Boss3DDragon_TheFirstChargeAfterCirclingFiresItsWholeVolley()
+        {
+            Scene3D(0);
+            Slider slider = Rect("BossHp", GameObject.Find("Canvas").transform).gameObject.AddComponent<Slider>();
+            var boss = Boss<Enemy3DBoss_Dragon>(20, slider, new AudioClip());
+            boss.Vec3Center = boss.transform.position;
+            boss.speed = 10;
+            Set(boss, "ObjPreStreatShot", Shot<Enemy3DAttack>("Streat", "EnemyTama"));
+            boss.GetComponentInChildren<SpriteRenderer>().isVisible = true;
+            Assert.True(PlayerLoop.RunUntil(() => Get<object>(boss, "enmMovePtn").ToString() == "PATTEN_3", 30000));
+            int intCharges = Get<int>(boss, "intChaseAttackCnt");
+            Assert.True(PlayerLoop.RunUntil(() => Get<int>(boss, "intChaseAttackCnt") < intCharges, 600));
+            Assert.Equal(3, Children(boss.transform.parent).Count(t => t.name == "Streat(Clone)"));
         }
 
         [Fact]

@@ -156,11 +156,33 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void PooledShots_AReflectShotKeepsItsAim_AndAMeteorGoneBeforeItsBlastGivesItsCountBack()
+        {
+            BuildStage();
+            var creater = tranObjPool.GetComponent<AttackObjCreater>();
+            GameObject objRef = creater.ReflectTransfar();
+            objRef.SetActive(true);
+            objRef.transform.position = insPlayer.transform.position;
+            objRef.GetComponent<RefAtt>().SetReflect(1, 3, 10, 90);
+            PlayerLoop.Frame();
+            Assert.Equal(90f, objRef.transform.rotation.eulerAngles.y, 1);
+
+            int intCount = Common.BurretActiveCount;
+            GameObject objMeteo = creater.MeteoWeponTransfar();
+            objMeteo.SetActive(true);
+            objMeteo.GetComponent<MeteoAtt>().SetMeteo(1, 12);
+            objMeteo.SetActive(false);
+            Assert.Equal(intCount, Common.BurretActiveCount);
+        }
+
+        [Fact]
         public void PassiveBuffs_ChangeTheValuesTheyName_TogetherWithTheShop()
         {
             ShopCommon.ShopDetail[(int)ShopCommon.SHOP_BUFF.ATTACK] = 1;
             ShopCommon.ShopDetail[(int)ShopCommon.SHOP_BUFF.MAGNET] = 2;
+            ShopCommon.ShopDetail[(int)ShopCommon.SHOP_BUFF.REGENE] = 5;
             BuildStage();
+            insPlayer.NowHp = 50;
             int[] tblLv = { 2, 3, 4, 5, 0, 0, 3, 2, 0, 0, 5, 1, 0, 2, 0 };
             tblLv.CopyTo(ItemLv.tblBuffLv, 0);
             Assert.Equal(1 + 3 + 1, PasiveBuffAdd.BuffAttackUp(1));
@@ -168,6 +190,9 @@ namespace Game.Tests
             Assert.Equal(20, PasiveBuffAdd.BuffExpUp(10));
             Assert.Equal(2 + 15, PasiveBuffAdd.BuffLuckUp(2));
             Assert.Equal(140, PasiveBuffAdd.BuffCoolDownDec(100));
+            ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.DELAY_DOWN] = 9;
+            Assert.Equal(300, PasiveBuffAdd.BuffCoolDownDec(100));
+            ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.DELAY_DOWN] = 2;
             Assert.Equal(9f, PasiveBuffAdd.BuffPlayerSpeedUp(6), 3);
             Assert.Equal(25.02f, PasiveBuffAdd.BuffShotSpeedUp(25), 3);
             Assert.Equal(4 * 1.2f * 1.2f, PasiveBuffAdd.BuffItemGetFildUp(4), 3);
@@ -176,11 +201,14 @@ namespace Game.Tests
             Input.SetAxis("Horizontal", 1);
             PlayerLoop.Run(60);
             Assert.Equal(9f, insPlayer.transform.position.x, 2);
+            PlayerLoop.Run(60);
+            Assert.Equal(51, insPlayer.NowHp);
         }
 
         [Fact]
         public void PassiveBuffs_DriveTheirPlayerParts()
         {
+            ShopCommon.ShopDetail[(int)ShopCommon.SHOP_BUFF.HP] = 1;
             BuildStage();
             insPlayer.NowHp = 50;
             Common.equipBuff[0] = (int)ItemLv.BUFF_ID.IMOTAL_ITEM;
@@ -194,13 +222,17 @@ namespace Game.Tests
             Assert.True(insPlayer.BuffImotal);
             PlayerLoop.Run(60);
             Assert.Equal(51, insPlayer.NowHp);
+            LineRenderer line = insPlayer.GetComponentInChildren<LineRenderer>();
+            Material matCircle = line.material;
+            PlayerLoop.Frame();
+            Assert.Same(matCircle, line.material);
             Assert.True(PlayerLoop.RunUntil(() => GameObject.Find("RecoveryItem(Clone)") != null, 700));
 
             Common.Exp = Common.NextExp;
             PlayerLoop.Run(2);
             Press("Fire1");
             Assert.Equal(1, Common.intRezarecCount);
-            Assert.Equal(100 + 20 + 10 * 2 - 1, insPlayer.MaxHp);
+            Assert.Equal(100 + 10 + 20 + 10 * 2 - 1, insPlayer.MaxHp);
         }
     }
 }
