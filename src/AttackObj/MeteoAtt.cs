@@ -69,10 +69,6 @@ namespace Assets.script.AttackObj
                 yield return null;
             }
 
-            // Balances the increment made in SetMeteo.
-            Common.BurretActiveCount--;
-            isCountUp = false;
-
             transform.position = vec3InitPos;
 
 
@@ -130,7 +126,7 @@ namespace Assets.script.AttackObj
         private bool isCountUp;     //SetMeteo で数えて、まだ戻していない
 
         /// <summary>
-        /// 爆発の終わる前に非アクティブになった時も、数えた分を戻す
+        /// SetMeteo で数えた分を、爆発の終わりでも途中で消えた時も、非アクティブになる時に戻す
         /// </summary>
         protected override void OnDisableProc()
         {

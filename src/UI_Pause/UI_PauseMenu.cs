@@ -55,8 +55,8 @@ namespace Assets.script.UI_Pause
             {
                 // While options or a confirm box are open (the window is in STOP), the pause button
                 // does not close the menu behind them.
-                if (!objPauseWindow.transform.GetComponent<UI_PauseMenuWindow>().OptionOpenChk
-                    && objPauseWindow.transform.GetComponent<UI_PauseMenuWindow>().PauseCtrl != UI_PauseMenuWindow.PAUSE_CTRL.STOP)
+                UI_PauseMenuWindow insPauseWindow = objPauseWindow.transform.GetComponent<UI_PauseMenuWindow>();
+                if (!insPauseWindow.OptionOpenChk && insPauseWindow.PauseCtrl != UI_PauseMenuWindow.PAUSE_CTRL.STOP)
                 {
                     if (Input_Control.PadKeyInput.PausePush())
                     {
