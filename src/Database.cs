@@ -1,4 +1,5 @@
 using UnityEngine;
+using Assets.script.Shop;
 namespace Assets.script
 {
     /// <summary>
@@ -17,9 +18,9 @@ namespace Assets.script
         /// Each fixed size allows this many entries until a load replaces the array; the slots stay
         /// null until then.
         /// </summary>
-        static DatabaseItem[] tblBuffDetabase = new DatabaseItem[15];
-        static DatabaseItem[] tblWeponDetabase = new DatabaseItem[12];
-        static DatabaseShopItem[] tblShopDatabase = new DatabaseShopItem[20];
+        static DatabaseItem[] tblBuffDetabase = new DatabaseItem[(int)ItemLv.BUFF_ID.MAX];
+        static DatabaseItem[] tblWeponDetabase = new DatabaseItem[(int)ItemLv.WEPON_ID.MAX];
+        static DatabaseShopItem[] tblShopDatabase = new DatabaseShopItem[(int)ShopCommon.SHOP_BUFF.MAX];
         public static DatabaseItem[] BuffDatabase { get => tblBuffDetabase; set => tblBuffDetabase = value; }
         public static DatabaseItem[] WeponDatabase { get => tblWeponDetabase; set => tblWeponDetabase = value; }
         public static DatabaseShopItem[] ShopDatabase { get => tblShopDatabase; set => tblShopDatabase = value; }

@@ -74,7 +74,7 @@ public class GameDataSaveLoad : MonoBehaviour {
   public static void ShopBuffLoad()
   {
       // Defaults to 20 zeroed slots when nothing is saved.
-      ShopCommon.ShopDetail = ES3.Load<int[]>("tblShopDetail",GameDataFilePath , new int[20]);
+      ShopCommon.ShopDetail = ES3.Load<int[]>("tblShopDetail",GameDataFilePath , new int[(int)ShopCommon.SHOP_BUFF.MAX]);
       ShipMonneyLoad();
   }//ShopBuffLoad
 

@@ -30,7 +30,7 @@ public class InitLoad : MonoBehaviour
     // The weapon in slot 0 starts at level 1. Its code must be a valid index into tblWeponLv.
     ItemLv.tblWeponLv[Common.equipWepon[0]] = 1;
     Common.Exp = 0;
-    Common.NextExp = 50;
+    Common.NextExp = Common.INIT_MAX_EXP;
     Common.Lv = 1;
     Common.gPlayerState = Common.OBJ_STATE.NORMAL;
     Common.gTime = 0;

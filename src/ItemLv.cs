@@ -10,12 +10,12 @@ namespace Assets.script
     /// <summary>
     /// 武器レベル
     /// </summary>
-    public static int[] tblWeponLv = new int[12];
+    public static int[] tblWeponLv = new int[(int)WEPON_ID.MAX];
 
     /// <summary>
     /// バフレベル
     /// </summary>
-    public static int[] tblBuffLv = new int[15];
+    public static int[] tblBuffLv = new int[(int)BUFF_ID.MAX];
 
     /// <summary>
     /// バフID

@@ -31,7 +31,7 @@ namespace Assets.script.CameraCtrl
                     Vector3 newvec3 = transform.position;
                     // Moves 10 units per second along Z, only while the game state is GO and the
                     // player is not defeated.
-                    newvec3.z += 10f * Time.deltaTime;
+                    newvec3.z += Common.SCROOL_SPEED_3D * Time.deltaTime;
 
                         transform.position = newvec3;
                 }
