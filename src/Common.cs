@@ -356,11 +356,11 @@ namespace Assets.script
 
             // Unscaled time keeps the reading independent of Time.timeScale, so pausing with
             // timeScale 0 does not freeze it.
-            intDeltaTime += ((Time.unscaledDeltaTime - intDeltaTime) * 0.1f);
+            fDeltaTime += ((Time.unscaledDeltaTime - fDeltaTime) * 0.1f);
 
             // Before the average has moved off 0 this divides by zero; float division gives
             // infinity, which RoundToInt then converts.
-            return Mathf.RoundToInt(1f / intDeltaTime);
+            return Mathf.RoundToInt(1f / fDeltaTime);
         }
         public static float BGM_Volume { get => fBgmVolume; set => fBgmVolume = value; }
         public static float SE_Volume { get => fSeVolume; set => fSeVolume = value; }
@@ -372,7 +372,7 @@ namespace Assets.script
         private static float fBgsVolume = 0.8f;
         private static float fVoiceVolume = 0.8f;
 
-        static float intDeltaTime = 0.0f;
+        static float fDeltaTime = 0.0f;
 
 
         static int intProgressStage = 0;
@@ -414,10 +414,10 @@ namespace Assets.script
         /// state first.
         /// </summary>
         public static GAME_STATE g_GameState = GAME_STATE.GO;
-        static OBJ_STATE comPlayerState = OBJ_STATE.NORMAL;
+        static OBJ_STATE enmPlayerState = OBJ_STATE.NORMAL;
         static DIRECTION enmPlayerMoveHorizontal = DIRECTION.NONE;
         static DIRECTION enmPlayerMoveVertical = DIRECTION.NONE;
-        public static OBJ_STATE gPlayerState { get => comPlayerState; set => comPlayerState = value; }
+        public static OBJ_STATE gPlayerState { get => enmPlayerState; set => enmPlayerState = value; }
         public static int MakeCounts { get => intMakeCount; set => intMakeCount = value; }
 
         public static Transform SerchCanvas()

@@ -47,7 +47,7 @@ public class Creture : MonoBehaviour
     /// Damage is ignored while the invulnerability coroutine runs. A hit starts intImoTime frames
     /// of invulnerability, e.g. 10 frames at 60 fps is about a sixth of a second.
     /// </summary>
-    protected void HpGain(int _intPoint)
+    protected void HpLoss(int _intPoint)
     {
         if (corImoTime == null)
         {

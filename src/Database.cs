@@ -18,11 +18,11 @@ namespace Assets.script
         /// Each fixed size allows this many entries until a load replaces the array; the slots stay
         /// null until then.
         /// </summary>
-        static DatabaseItem[] tblBuffDetabase = new DatabaseItem[(int)ItemLv.BUFF_ID.MAX];
-        static DatabaseItem[] tblWeponDetabase = new DatabaseItem[(int)ItemLv.WEPON_ID.MAX];
+        static DatabaseItem[] tblBuffDatabase = new DatabaseItem[(int)ItemLv.BUFF_ID.MAX];
+        static DatabaseItem[] tblWeponDatabase = new DatabaseItem[(int)ItemLv.WEPON_ID.MAX];
         static DatabaseShopItem[] tblShopDatabase = new DatabaseShopItem[(int)ShopCommon.SHOP_BUFF.MAX];
-        public static DatabaseItem[] BuffDatabase { get => tblBuffDetabase; set => tblBuffDetabase = value; }
-        public static DatabaseItem[] WeponDatabase { get => tblWeponDetabase; set => tblWeponDetabase = value; }
+        public static DatabaseItem[] BuffDatabase { get => tblBuffDatabase; set => tblBuffDatabase = value; }
+        public static DatabaseItem[] WeponDatabase { get => tblWeponDatabase; set => tblWeponDatabase = value; }
         public static DatabaseShopItem[] ShopDatabase { get => tblShopDatabase; set => tblShopDatabase = value; }
     }
 }

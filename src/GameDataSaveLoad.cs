@@ -75,10 +75,10 @@ public class GameDataSaveLoad : MonoBehaviour {
   {
       // Defaults to 20 zeroed slots when nothing is saved.
       ShopCommon.ShopDetail = ES3.Load<int[]>("tblShopDetail",GameDataFilePath , new int[(int)ShopCommon.SHOP_BUFF.MAX]);
-      ShipMonneyLoad();
+      ShopMoneyLoad();
   }//ShopBuffLoad
 
-  public static void ShipMonneyLoad()
+  public static void ShopMoneyLoad()
   {
       ShopCommon.ShopMoney = ES3.Load<int>("tblShopCoin" , GameDataFilePath , 0);
   }

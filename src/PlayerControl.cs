@@ -108,7 +108,7 @@ public class PlayerControl : MonoBehaviour
         LineRenderSet();
         SetCenter();
         DrawCircle();
-        corCamera = StartCoroutine(enmCameraMove());
+        corCamera = StartCoroutine(CameraMove());
         isSelected = true;
     }
 
@@ -133,7 +133,7 @@ public class PlayerControl : MonoBehaviour
 
     Vector2 vec2CircleCenter = Vector2.zero;
 
-    IEnumerator enmCameraMove()
+    IEnumerator CameraMove()
     {
         Vector3 vec3CameraPos = Camera.main.transform.position;
         while (true)

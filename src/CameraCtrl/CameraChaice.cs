@@ -83,19 +83,19 @@ namespace Assets.script.CameraCtrl
         //ズーム　マウスホイールで視野角を変える
         private void ZoomCtrl()
         {
-            float iliewZoom = cam.fieldOfView;
+            float fViewZoom = cam.fieldOfView;
             // Each wheel unit changes the field of view by 5 degrees; scrolling forward zooms in.
             // The result is clamped to 24..48.
-            iliewZoom -= Input_Control.PadKeyInput.MouseScrollWheel()*5;
-            if (iliewZoom < ZOOM_IN_MAX)
+            fViewZoom -= Input_Control.PadKeyInput.MouseScrollWheel()*5;
+            if (fViewZoom < ZOOM_IN_MAX)
             {
-                iliewZoom = ZOOM_IN_MAX;
+                fViewZoom = ZOOM_IN_MAX;
             }
-            else if (iliewZoom > ZOOM_OUT_MAX)
+            else if (fViewZoom > ZOOM_OUT_MAX)
             {
-                iliewZoom = ZOOM_OUT_MAX;
+                fViewZoom = ZOOM_OUT_MAX;
             }
-            cam.fieldOfView = iliewZoom;
+            cam.fieldOfView = fViewZoom;
         }
 
 

@@ -1,5 +1,5 @@
 using UnityEngine;
-using RcsStickInput = Assets.script.Input_Control.PadKeyInput;
+using Assets.script.Input_Control;
 namespace Assets.script.CameraCtrl
 {
     //--------------------------------
@@ -23,7 +23,7 @@ namespace Assets.script.CameraCtrl
 
         void Update()
         {
-            float inStikeVertical = RcsStickInput.RightStickVertical();
+            float inStikeVertical = PadKeyInput.RightStickVertical();
             float fView= insCamera.fieldOfView;
             // Pushing the stick up widens the view, which zooms out.
             fView += inStikeVertical* ZOOM_SPEED* Time.deltaTime;

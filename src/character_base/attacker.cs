@@ -27,7 +27,7 @@ namespace Assets.script.character_base
         }
         public void Damege(int DamegePoint)
         {
-            HpGain(DamegePoint);
+            HpLoss(DamegePoint);
         }
 
         public void CatchDamege()

@@ -167,7 +167,7 @@ namespace Game.Tests
             Assert.Equal((30, 0), (ShopCommon.ShopMoney, Common.Coins));
             Assert.Equal(Common.GAME_STATE.GO, Common.g_GameState);
             ShopCommon.ShopMoney = 0;
-            GameDataSaveLoad.ShipMonneyLoad();
+            GameDataSaveLoad.ShopMoneyLoad();
             Assert.Equal(30, ShopCommon.ShopMoney);
 
             for (int i = 0; i < 4; i++) Tilt("Horizontal", 1);
