@@ -310,24 +310,16 @@ namespace Assets.script
         /// </summary>
         public static void UI_FadeInMake()
         {
-            GameObject obj = Instantiate(Resources.Load<GameObject>(RESOURCE_FADE_IN));
+            Instantiate(Resources.Load<GameObject>(RESOURCE_FADE_IN));
         }
-        /// <summary>
-        /// The colour passed to SetFade is col unchanged, so fDefalut with its alpha set to 0 has
-        /// no effect.
-        /// </summary>
         public static void UI_FadeOutMake(Color col)
         {
             GameObject obj = Instantiate(Resources.Load<GameObject>(RESOURCE_FADE_OUT));
-            Color fDefalut = col;
-            fDefalut.a = 0;
             obj.GetComponent<UI_SceneFade>().SetFade(col);
         }
         public static void UI_FadeOutMake()
         {
             GameObject obj = Instantiate(Resources.Load<GameObject>(RESOURCE_FADE_OUT));
-            Color fDefalut = Color.black;
-            fDefalut.a = 0;
             obj.GetComponent<UI_SceneFade>().SetFade(Color.black);
         }
 

@@ -208,7 +208,7 @@ namespace Assets.script
       }
       // The level amount is added to the speed before the shop multiplier; a shop multiplier of 0
       // gives a speed of 0.
-      return (fShotSpeed * 1f + fAdd) * ShopCommon.ShopBuff_ShotSpeed;
+      return (fShotSpeed + fAdd) * ShopCommon.ShopBuff_ShotSpeed;
     }//BuffShotSpeedUp
 
     /// <summary>

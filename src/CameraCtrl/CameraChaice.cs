@@ -44,7 +44,7 @@ namespace Assets.script.CameraCtrl
             //テーブルの初期化
             for (int iLP = 0; iLP < (int)GENERATOR_INFO.MAX; iLP++)
             {
-                tblObjPoolGenerator[iLP] = transform.GetChild(GENERATOR_PARENT).GetChild(iLP).transform.
+                tblObjPoolGenerator[iLP] = transform.GetChild(GENERATOR_PARENT).GetChild(iLP).
                     GetComponent<ObjPoolGenerator>();
             }
         }
@@ -54,7 +54,7 @@ namespace Assets.script.CameraCtrl
             // Depends on an object named exactly "Player" existing when Start runs.
             trnPlayer = GameObject.Find("Player").transform;
             Common.LoadDatabase();
-            cam = Camera.main.GetComponent<Camera>();
+            cam = Camera.main;
         }
 
         void Update()
