@@ -67,17 +67,16 @@ public class AttackObjCreater : MonoBehaviour
    void Start()
    {
       //弾セット
-      const int MAX_BURET = 25;
       // 25 bullets; when all are active, BurretTransfar returns null and the caller must handle
       // it.
-      for (int i = 0; i < MAX_BURET; i++)
+      for (int i = 0; i < Common.MAX_BURET_EFEECT; i++)
       {
          //弾を作成
-         lstAttackObj.Add((GameObject)Instantiate(objBuret));
+         lstAttackObj.Add(Instantiate(objBuret));
          // The false argument keeps the prefab's local transform under this object instead of its
          // world position.
          lstAttackObj[i].transform.SetParent(transform, false);
-         lstAttackObj[i].gameObject.name = "BuretID_" + i;
+         lstAttackObj[i].name = "BuretID_" + i;
          // Each prefab must carry its matching component, or GetComponent returns null and this
          // line throws.
          lstAttackObj[i].GetComponent<BuretAtt>().SetInitPos = transform.position;
@@ -87,150 +86,139 @@ public class AttackObjCreater : MonoBehaviour
       }
 
       //---------------------武器セット----------------------
-      const int MAX_INFIGHT = 4;
-      for (int i = 0; i < MAX_INFIGHT; i++)
+      for (int i = 0; i < Common.MAX_INFIGHT_EFEECT; i++)
       {
          //剣を作成
-         lstInfightObj.Add((GameObject)Instantiate(objInfightWepon));
+         lstInfightObj.Add(Instantiate(objInfightWepon));
          lstInfightObj[i].transform.SetParent(transform, false);
-         lstInfightObj[i].gameObject.name = "InfightID_" + i;
+         lstInfightObj[i].name = "InfightID_" + i;
          lstInfightObj[i].GetComponent<InfightAtt>().SetInitPos = transform.position;
          //作ったオブジェクトを消して誤動作を防ぐ.
          lstInfightObj[i].SetActive(false);
          Common.BurretMakeCount++;
       }
 
-      const int MAX_ROTWEPON = 5;
-      for (int i = 0; i < MAX_ROTWEPON; i++)
+      for (int i = 0; i < Common.MAX_ROTWEPON_EFEECT; i++)
       {
          //回転物を作成
-         lstWipsObj.Add((GameObject)Instantiate(objRotWepon));
+         lstWipsObj.Add(Instantiate(objRotWepon));
          lstWipsObj[i].transform.SetParent(transform, false);
-         lstWipsObj[i].gameObject.name = "WipsID_" + i;
+         lstWipsObj[i].name = "WipsID_" + i;
          lstWipsObj[i].GetComponent<WipsAtt>().SetInitPos = transform.position;
          //作ったオブジェクトを消して誤動作を防ぐ.
          lstWipsObj[i].SetActive(false);
          Common.BurretMakeCount++;
       }
-      const int MAX_HOMINGBULE = 5;
-      for (int i = 0; i < MAX_HOMINGBULE; i++)
+      for (int i = 0; i < Common.MAX_HOMING_EFEECT; i++)
       {
          //ホーミングを作成
-         lstHomingObj.Add((GameObject)Instantiate(objHomingWepon));
+         lstHomingObj.Add(Instantiate(objHomingWepon));
          lstHomingObj[i].transform.SetParent(transform, false);
-         lstHomingObj[i].gameObject.name = "HomingID_" + i;
+         lstHomingObj[i].name = "HomingID_" + i;
          lstHomingObj[i].GetComponent<HomingAtt>().SetInitPos = transform.position;
          //作ったオブジェクトを消して誤動作を防ぐ.
          lstHomingObj[i].SetActive(false);
          Common.BurretMakeCount++;
       }
 
-      const int MAX_BOMERANBULE = 7;
-      for (int i = 0; i < MAX_BOMERANBULE; i++)
+      for (int i = 0; i < Common.MAX_BOMERAN_EFEECT; i++)
       {
          //ブーメランを作成
-         lstBoomeranObj.Add((GameObject)Instantiate(objBomeranWepon));
+         lstBoomeranObj.Add(Instantiate(objBomeranWepon));
          lstBoomeranObj[i].transform.SetParent(transform, false);
-         lstBoomeranObj[i].gameObject.name = "BoomeID_" + i;
+         lstBoomeranObj[i].name = "BoomeID_" + i;
          lstBoomeranObj[i].GetComponent<BomeranAtt>().SetInitPos = transform.position;
          //作ったオブジェクトを消して誤動作を防ぐ.
          lstBoomeranObj[i].SetActive(false);
          Common.BurretMakeCount++;
       }
 
-      const int MAX_OCTBULE = 17;
-      for (int i = 0; i < MAX_OCTBULE; i++)
+      for (int i = 0; i < Common.MAX_OCTOR_HEX_SHOT; i++)
       {
          //弾を作成
-         lstOctHexObj.Add((GameObject)Instantiate(objOctWepon));
+         lstOctHexObj.Add(Instantiate(objOctWepon));
          lstOctHexObj[i].transform.SetParent(transform, false);
-         lstOctHexObj[i].gameObject.name = "OctHexID_" + i;
+         lstOctHexObj[i].name = "OctHexID_" + i;
          // The side weapon pool uses BuretAtt, the same component type as the plain bullets.
          lstOctHexObj[i].GetComponent<BuretAtt>().SetInitPos = transform.position;
          //作ったオブジェクトを消して誤動作を防ぐ.
          lstOctHexObj[i].SetActive(false);
          Common.BurretMakeCount++;
       }
-      const int MAX_METEOBULE = 5;
-      for (int i = 0; i < MAX_METEOBULE; i++)
+      for (int i = 0; i < Common.MAX_METEO; i++)
       {
          //弾を作成
-         lstMeteoObj.Add((GameObject)Instantiate(objMeteoWepon));
+         lstMeteoObj.Add(Instantiate(objMeteoWepon));
          lstMeteoObj[i].transform.SetParent(transform, false);
-         lstMeteoObj[i].gameObject.name = "MeteoID_" + i;
+         lstMeteoObj[i].name = "MeteoID_" + i;
          lstMeteoObj[i].GetComponent<MeteoAtt>().SetInitPos = transform.position;
          //作ったオブジェクトを消して誤動作を防ぐ.
          lstMeteoObj[i].SetActive(false);
          Common.BurretMakeCount++;
       }
 
-      const int MAX_LASERBULE = 2;
-      for (int i = 0; i < MAX_LASERBULE; i++)
+      for (int i = 0; i < Common.MAX_LASER; i++)
       {
          //弾を作成
-         lstLaserObj.Add((GameObject)Instantiate(objLaserWepon));
+         lstLaserObj.Add(Instantiate(objLaserWepon));
          lstLaserObj[i].transform.SetParent(transform, false);
-         lstLaserObj[i].gameObject.name = "LaserID_" + i;
+         lstLaserObj[i].name = "LaserID_" + i;
          lstLaserObj[i].GetComponent<LaserAtt>().SetInitPos = transform.position;
          //作ったオブジェクトを消して誤動作を防ぐ.
          lstLaserObj[i].SetActive(false);
          Common.BurretMakeCount++;
       }
-      const int MAX_BOOTSFIRE = 16;
-      for (int i = 0; i < MAX_BOOTSFIRE; i++)
+      for (int i = 0; i < Common.MAX_FIRE_RUN; i++)
       {
          //作成
-         lstBootsFireObj.Add((GameObject)Instantiate(objFireBootsWepon));
+         lstBootsFireObj.Add(Instantiate(objFireBootsWepon));
          lstBootsFireObj[i].transform.SetParent(transform, false);
-         lstBootsFireObj[i].gameObject.name = "FiRunID_" + i;
+         lstBootsFireObj[i].name = "FiRunID_" + i;
          lstBootsFireObj[i].GetComponent<FireRunAtt>().SetInitPos = transform.position;
          //作ったオブジェクトを消して誤動作を防ぐ.
          lstBootsFireObj[i].SetActive(false);
          Common.BurretMakeCount++;
       }
 
-      const int MAX_BOMBER = 4;
-      for (int i = 0; i < MAX_BOMBER; i++)
+      for (int i = 0; i < Common.MAX_BOMB; i++)
       {
          //作成
-         lstBomberObj.Add((GameObject)Instantiate(objBombWepon));
+         lstBomberObj.Add(Instantiate(objBombWepon));
          lstBomberObj[i].transform.SetParent(transform, false);
-         lstBomberObj[i].gameObject.name = "BomID_" + i;
+         lstBomberObj[i].name = "BomID_" + i;
          lstBomberObj[i].GetComponent<BomAtt>().SetInitPos = transform.position;
          //作ったオブジェクトを消して誤動作を防ぐ.
          lstBomberObj[i].SetActive(false);
          Common.BurretMakeCount++;
       }
 
-      const int MAX_REFLECT = 5;
-      for (int i = 0; i < MAX_REFLECT; i++)
+      for (int i = 0; i < Common.MAX_REFLECT_OBJ; i++)
       {
          //作成
-         lstReflectObj.Add((GameObject)Instantiate(objReflectWepon));
+         lstReflectObj.Add(Instantiate(objReflectWepon));
          lstReflectObj[i].transform.SetParent(transform, false);
-         lstReflectObj[i].gameObject.name = "RefID_" + i;
+         lstReflectObj[i].name = "RefID_" + i;
          lstReflectObj[i].GetComponent<RefAtt>().SetInitPos = transform.position;
          //作ったオブジェクトを消して誤動作を防ぐ.
          lstReflectObj[i].SetActive(false);
          Common.BurretMakeCount++;
       }
 
-      const int MAX_THANDER = 4;
-      for (int i = 0; i < MAX_THANDER; i++)
+      for (int i = 0; i < Common.MAX_THANDER; i++)
       {
          //作成
-         lstThanderObj.Add((GameObject)Instantiate(objThanderWepon));
+         lstThanderObj.Add(Instantiate(objThanderWepon));
          lstThanderObj[i].transform.SetParent(transform, false);
-         lstThanderObj[i].gameObject.name = "ThandID_" + i;
+         lstThanderObj[i].name = "ThandID_" + i;
          lstThanderObj[i].GetComponent<ThanderAtt>().SetInitPos = transform.position;
          //作ったオブジェクトを消して誤動作を防ぐ.
          lstThanderObj[i].SetActive(false);
          Common.BurretMakeCount++;
       }
       //--------------------バリアセット---------------------
-      objBariaEffect = (GameObject)Instantiate(objPreBaria);
+      objBariaEffect = Instantiate(objPreBaria);
       objBariaEffect.transform.SetParent(transform, false);
-      objBariaEffect.gameObject.name = "BariaID_0";
+      objBariaEffect.name = "BariaID_0";
       objBariaEffect.GetComponent<BariaAtt>().SetInitPos = transform.position;
       //作ったオブジェクトを消して誤動作を防ぐ.
       objBariaEffect.SetActive(false);

@@ -11,7 +11,7 @@ namespace Assets.script.AttackObj
         /// <summary>
         /// 移動できる時間
         /// </summary>
-        private float freturnDelay = 0.5f;
+        private float fReturnDelay = 0.5f;
 
         /// <summary>
         /// Units per second along forward; SetBomeran replaces it with the buffed speed before each
@@ -40,7 +40,7 @@ namespace Assets.script.AttackObj
         private void BoomeranMove()
         {
             // Counts only time since enable, because OnEnableProc zeroes it; the turn happens
-            // after freturnDelay seconds, 0.5 by default.
+            // after fReturnDelay seconds, 0.5 by default.
             fTimer += Time.deltaTime;
 
             Vector3 posXZ = transform.position;
@@ -52,11 +52,9 @@ namespace Assets.script.AttackObj
             {
                 posXZ += transform.forward * fMoveSpeed * Time.deltaTime;
 
-                float fDistance = Vector3.Distance(vec3FireStartPos, posXZ);
-
                 // The turn is time-based, not distance-based; at speed 40 and delay 0.5 the
                 // outward leg is about 20 units.
-                if (fTimer >= freturnDelay)
+                if (fTimer >= fReturnDelay)
                 {
                     isReverse = true;
                 }

@@ -24,7 +24,7 @@ namespace Assets.script.AttackObj
         private const float ZLIMIT = 30;
 
 
-        private bool ViewInPot()
+        private bool ViewInPlayerArea()
         {
             bool isView = false;
             var player = GameObject.Find("Player").transform;
@@ -41,7 +41,7 @@ namespace Assets.script.AttackObj
 
         private bool isOldVisible;
 
-        bool ViewInPot2()
+        bool ViewInScreen()
         {
             Vector3 vec3ScreenPos = Camera.main.WorldToViewportPoint(transform.position);
             // Viewport coordinates 0..1 on both axes and positive depth mean the point is in front
@@ -62,7 +62,7 @@ namespace Assets.script.AttackObj
 
         private void OutOfRangeProc()
         {
-            bool isView = ViewInPot2();
+            bool isView = ViewInScreen();
 
             //画面外にいった時
             if (isView == false)
