@@ -62,7 +62,7 @@ public class AttackObjBase : MonoBehaviour
       // Every attack object needs a main camera with AudioMake, and a first child holding the
       // sprite.
       insAudioMake = Camera.main.GetComponent<AudioMake>();
-      insSprend = transform.GetChild(CHILD_SPRITE_OBJ).transform.GetComponent<SpriteRenderer>();
+      insSprend = transform.GetChild(CHILD_SPRITE_OBJ).GetComponent<SpriteRenderer>();
    }
 
    /// <summary>
@@ -101,7 +101,7 @@ public class AttackObjBase : MonoBehaviour
    void Awake()
    {
       // Runs before AwakeProc so that subclasses can already use insSetRotFoword there.
-      insSetRotFoword = transform.GetChild(CHILD_SPRITE_OBJ).transform.GetComponent<ShootSpriteCameraFoword>();
+      insSetRotFoword = transform.GetChild(CHILD_SPRITE_OBJ).GetComponent<ShootSpriteCameraFoword>();
       AwakeProc();
    }
 

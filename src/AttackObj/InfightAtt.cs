@@ -60,11 +60,11 @@ namespace Assets.script.AttackObj
             intAttackPoint = PasiveBuffAdd.BuffAttackUp(intPoint);
 
 
-            Vector3 vec3ChildSprRot = transform.GetChild(0).transform.rotation.eulerAngles;
+            Vector3 vec3ChildSprRot = transform.GetChild(0).rotation.eulerAngles;
 
             // Child sprite gets a random Y tilt from -10 to 9, since the int overload of
             // Random.Range excludes the maximum.
-            transform.GetChild(0).transform.localRotation = Quaternion.Euler(vec3ChildSprRot.x , Random.Range(-10,10), fChildSprZRot);
+            transform.GetChild(0).localRotation = Quaternion.Euler(vec3ChildSprRot.x , Random.Range(-10,10), fChildSprZRot);
         }
     }
 }

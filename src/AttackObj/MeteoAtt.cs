@@ -83,9 +83,9 @@ namespace Assets.script.AttackObj
 
             insSpriteAnim = transform.GetChild(CHILD_METEO_BODY_INDEX).GetComponent<Animator>();
 
-            tranMeteoBody = transform.GetChild(CHILD_METEO_BODY_INDEX).transform;
+            tranMeteoBody = transform.GetChild(CHILD_METEO_BODY_INDEX);
 
-            srndMeteoSpr = tranMeteoBody.transform.GetChild(0).transform.GetComponent<SpriteRenderer>();
+            srndMeteoSpr = tranMeteoBody.GetChild(0).GetComponent<SpriteRenderer>();
         }
 
         protected override void OnEnableProc()

@@ -21,7 +21,7 @@ namespace Assets.script.CharacterSprite
         {
             // On enable the effect moves up to its grandparent, so it stays where it was spawned
             // instead of moving with the hit object.
-            transform.SetParent(transform.parent.transform.parent.transform);
+            transform.SetParent(transform.parent.parent);
         }
 	    void Start () {
 		

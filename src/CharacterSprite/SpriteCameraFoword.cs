@@ -16,9 +16,9 @@ namespace Assets.script.CharacterSprite
                 // for removal after 3 seconds.
                 if (transform != null)
                 {
-                    if (transform.parent.transform.GetComponent<character_base.CharacterAnimetion>() != null)
+                    if (transform.parent.GetComponent<character_base.CharacterAnimetion>() != null)
                     {
-                        if (transform.parent.transform.GetComponent<character_base.CharacterAnimetion>().getCharId != Common.CHARACTER_ID.BOSS_ENEMY)
+                        if (transform.parent.GetComponent<character_base.CharacterAnimetion>().getCharId != Common.CHARACTER_ID.BOSS_ENEMY)
                         {
                             //消えたから削除まで
                             //消える時点で削除かける　消えてから3秒後だじゃ

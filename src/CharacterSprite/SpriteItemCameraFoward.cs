@@ -16,7 +16,7 @@ namespace Assets.script.CharacterSprite
         {
             insSprRend = GetComponent<SpriteRenderer>();
             // The collider is on the parent, so off-screen items cannot be picked up either.
-            insCollider = transform.parent.transform.GetComponent<Collider>();
+            insCollider = transform.parent.GetComponent<Collider>();
         }
         //-----------------------------------
         //画面内か判定して表示と当たり判定を切り替える

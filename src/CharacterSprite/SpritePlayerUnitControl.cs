@@ -12,7 +12,7 @@ namespace Assets.script.CharacterSprite
             base.StartProc();
             // PlayerControl is expected on the parent; without it UpdateProc throws on the first
             // frame.
-            insPlayerControl = transform.parent.transform.GetComponent<PlayerControl>();
+            insPlayerControl = transform.parent.GetComponent<PlayerControl>();
         }
         protected override void  UpdateProc()
         {

@@ -132,7 +132,7 @@ namespace Assets.script.EnemyGenerator
             {
                 // Expects at least four children, in LEFT, RIGHT, TOP, BOTTOM order, each with an
                 // ObjPoolGenerator.
-                tblGenerator[i] = transform.GetChild(i).transform.GetComponent<ObjPoolGenerator>();
+                tblGenerator[i] = transform.GetChild(i).GetComponent<ObjPoolGenerator>();
                 tblGenerator[i].SetEnemyMakeTime = intEnemyMakeTimeDelay;
 
             }

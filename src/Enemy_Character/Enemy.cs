@@ -248,7 +248,7 @@ namespace Assets.script.Enemy_Character
             {
                 insAudioMake.PlaySe(adcHitEffectSe);
                 objDamegeEffect.SetActive(true);
-                Vector3 vec3setpos = transform.GetChild(0).transform.position;
+                Vector3 vec3setpos = transform.GetChild(0).position;
                 // ヒットエフェクトのサイズ設定
                 objDamegeEffect.transform.localScale = Vector3.one * 5f;
                 vec3setpos.z -= 0.4f;

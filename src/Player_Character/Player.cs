@@ -225,7 +225,7 @@ namespace Assets.script.Player_Character
             // This first position is overwritten two lines later; the final spot is 3.5 above the
             // hit point on y and 0.2 in front of child 0 on z.
             objDamegeEffect.transform.position = tran.position;
-            float z = this.transform.GetChild(0).transform.position.z;
+            float z = this.transform.GetChild(0).position.z;
             objDamegeEffect.transform.position = new Vector3(tran.transform.position.x, tran.transform.position.y + 3.5f, z - 0.2f);
             objDamegeEffect.transform.localScale = new Vector3(5, 5, 5);
             objDamegeEffect.SetActive(true);

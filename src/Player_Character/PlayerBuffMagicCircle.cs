@@ -136,7 +136,7 @@ namespace Assets.script.Player_Character
         /// </summary>
         private void Awake()
         {
-            insAudioMake = Camera.main.transform.transform.GetComponent<AudioMake>();
+            insAudioMake = Camera.main.transform.GetComponent<AudioMake>();
         }
         /// <summary>
         /// 初回処理

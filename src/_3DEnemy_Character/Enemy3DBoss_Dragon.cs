@@ -190,7 +190,7 @@ namespace Assets.script._3DEnemy_Character
                                                         transform.position.y,
                                                         transform.position.z + fOffsetZ);
             //弾の親を覚えさせる記憶
-            insBullet.transform.parent = transform.parent.transform;
+            insBullet.transform.parent = transform.parent;
             // The bullet is given this boss's attack power and is parented to the boss's parent so
             // it does not move with the boss.
             insBullet.transform.GetComponent<Enemy3DAttack>().SetPow = GetAttackPoint;

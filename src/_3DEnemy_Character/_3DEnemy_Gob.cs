@@ -119,7 +119,7 @@ namespace Assets.script._3DEnemy_Character
             insBullet.transform.position = new Vector3(transform.position.x,
                                                         transform.position.y,
                                                         transform.position.z + fOffsetZ);
-            insBullet.transform.parent = transform.parent.transform;
+            insBullet.transform.parent = transform.parent;
             insBullet.transform.GetComponent<Enemy3DAttack>().SetPow = GetAttackPoint;
         }
         protected override void MovePattern1()

@@ -173,7 +173,7 @@ namespace Assets.script._3DPlayer_Character
                                                        transform.position.z + fOffsetZ);
             // Shots are parented to the enemy's parent rather than the enemy, so they keep flying
             // after the enemy is destroyed.
-            objEffect.transform.parent = transform.parent.transform;
+            objEffect.transform.parent = transform.parent;
             // The shot carries this enemy's attack value so the player takes damage equal to
             // GetAttackPoint on contact.
             objEffect.transform.GetComponent<Enemy3DAttack>().SetPow = GetAttackPoint;
@@ -278,10 +278,10 @@ namespace Assets.script._3DPlayer_Character
             // 当たった中心に出現
             objDamegeEffect.transform.position = tran.position;
             // クリップ
-            float fOffsetZ = this.transform.GetChild(0).transform.position.z;   //影の位置
+            float fOffsetZ = this.transform.GetChild(0).position.z;   //影の位置
             // The effect is parented to the first child, which is treated as the shadow, so it
             // follows that child's movement.
-            objDamegeEffect.transform.parent = this.transform.GetChild(0).transform;
+            objDamegeEffect.transform.parent = this.transform.GetChild(0);
             // 影より少し前面に出るように
             objDamegeEffect.transform.position = new Vector3(tran.transform.position.x,
                                                              tran.transform.position.y + 0.1f,
@@ -378,7 +378,7 @@ namespace Assets.script._3DPlayer_Character
                 // the parent, so it is no longer carried by the enemy's transform.
                 sprRend.enabled = true;
                 srndShadow.enabled = true;
-                srndShadow.transform.parent = transform.parent.transform;
+                srndShadow.transform.parent = transform.parent;
             }
             intMoveCount++;
         }

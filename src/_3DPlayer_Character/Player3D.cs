@@ -100,7 +100,7 @@ namespace Assets.script._3DPlayer_Character
             // 当たった中心に出現
             objDamegeEffect.transform.position = tran.position;
             // クリップ
-            float fOffsetZ = transform.GetChild(0).transform.position.z;   //影の位置
+            float fOffsetZ = transform.GetChild(0).position.z;   //影の位置
                                                                            // 影より少し前面に出るように
             objDamegeEffect.transform.position = new Vector3(tran.transform.position.x,
                                                              tran.transform.position.y + 0.0125f,
@@ -264,7 +264,7 @@ namespace Assets.script._3DPlayer_Character
             // parent so it does not follow later player movement.
             objEffect.transform.SetParent(transform);
             objEffect.transform.localPosition = Vector3.zero;
-            objEffect.transform.parent = transform.parent.transform;
+            objEffect.transform.parent = transform.parent;
             yield return Common.WaitTime(6);
             // Clearing the handle after a 6-tick wait is what limits the fire rate in PlayerShoot.
             corShoot = null;

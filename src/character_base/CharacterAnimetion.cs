@@ -119,7 +119,7 @@ namespace Assets.script.character_base
             // Needs a main camera with an AudioMake component, and sprite child 0 with a
             // SpriteRenderer.
             insAudioMake = Camera.main.transform.GetComponent<AudioMake>();
-            sprRend = transform.GetChild(CHILD_SPRITE).transform.GetComponent<SpriteRenderer>();
+            sprRend = transform.GetChild(CHILD_SPRITE).GetComponent<SpriteRenderer>();
             preDamege = Resources.Load<GameObject>(DAMEGE_TEXT_PATH);
             adcHitEffectSe = Common.DamegeSeLoad();
             tranParentCanvas = Common.SerchCanvas();
