@@ -106,9 +106,9 @@ namespace Assets.script.EnemyGenerator
         int intStackIndex = 0;
         int oldSec = -1;
 
-        private int intRargeEnemyDelay = 0;
+        private int intLargeEnemyDelay = 0;
         bool isMakeBoss = false;
-        bool MakeStop = false;
+        bool isMakeStop = false;
 
         /// <summary>
         ///アウエイクプロシージャ
@@ -141,7 +141,7 @@ namespace Assets.script.EnemyGenerator
             // 120/2=60 seconds for large enemies, 120/4=30 seconds per stack change, and 120
             // seconds between speed-ups. intEnemyChangeSpn of 0 makes these zero and the later
             // modulo throws.
-            intRargeEnemyDelay = intEnemyChangeSpn * 60 / (tblEnemyStack.Length / 2);
+            intLargeEnemyDelay = intEnemyChangeSpn * 60 / (tblEnemyStack.Length / 2);
 
             intChangeDelay = intEnemyChangeSpn * 60 / tblEnemyStack.Length;
 
@@ -262,10 +262,10 @@ namespace Assets.script.EnemyGenerator
             if (Common.GetMinute < intBossEncountTime && Common.GetMinute > 0)
             {
 
-                if (!MakeStop)
+                if (!isMakeStop)
                 {
                     // ジェネレーターの時間割り出し
-                    if (Common.gTime % intRargeEnemyDelay == 0)
+                    if (Common.gTime % intLargeEnemyDelay == 0)
                     {
                         // 生成用インデックス取得
                         INDEX_GENERETOR enmGenelateGroup = (INDEX_GENERETOR)Random.Range(0, (int)INDEX_GENERETOR.MAX);
@@ -280,7 +280,7 @@ namespace Assets.script.EnemyGenerator
                             tblGenerator[(int)enmGenelateGroup].LargeEnemyVirticalMake();
                         }
 
-                        MakeStop = true;
+                        isMakeStop = true;
                         Invoke("StopWait", 10);
                     }
                 }
@@ -293,7 +293,7 @@ namespace Assets.script.EnemyGenerator
         private void StopWait()
         {
             Debug.Log("生成停止解除");
-            MakeStop = false;
+            isMakeStop = false;
         }
 
         /// <summary>

@@ -52,7 +52,7 @@ namespace Assets.script.Enemy_Character
             
                 insAudioMake.StopBgm();
                 //動きを止める
-                insCor.enabled = false;
+                insCollider.enabled = false;
                 //アイテムドロップ
                 ItemDrop();
 
@@ -67,11 +67,11 @@ namespace Assets.script.Enemy_Character
             }
 
 
-            GameObject objObj;
+            GameObject objEffect;
             // A new effect object is made on every call, so each frame of the shrink adds another
             // one.
-            objObj = Instantiate(objAllDed, tranTargeObj);
-            objObj.transform.localPosition = Vector3.zero;
+            objEffect = Instantiate(objAllDed, tranTargeObj);
+            objEffect.transform.localPosition = Vector3.zero;
 
             Color colObjColor = sprRend.color;
             colObjColor.a = Mathf.Lerp(colObjColor.a, 0, 0.1f);

@@ -34,7 +34,7 @@ namespace Assets.script.Enemy_Character
         /// <summary>対象となるオブジェクト</summary>
         protected Transform tranTargeObj = null;
 
-        protected Collider insCor = null;
+        protected Collider insCollider = null;
 
 
         /// <summary>ダメージシーケンス開始位置</summary>
@@ -130,18 +130,18 @@ namespace Assets.script.Enemy_Character
 
             // Random.Range with ints excludes the upper bound, so values run 0..100 and "<= 30"
             // gives 31 of 101 outcomes, about a 31% coin chance.
-            float fgap = 0f;
+            float fGap = 0f;
             if (Random.Range(0, 101) <= 30)
             {
                 // When a coin drops, the coin and the experience item are offset 0.5 to opposite
                 // sides so they do not overlap. With no coin the experience item sits at the
                 // enemy's centre.
-                fgap = 0.5f;
+                fGap = 0.5f;
                 // The item is first parented to the enemy so localPosition places it relative to
                 // the enemy. It is then moved under "ItemPool" so it outlives this enemy being
                 // disabled. SetParent keeps the world position.
                 var insCoin = Instantiate<GameObject>(Resources.Load<GameObject>(COIN_PATH + 0.ToString()), transform);
-                insCoin.transform.localPosition = new Vector3(fgap, 0f, 0f);
+                insCoin.transform.localPosition = new Vector3(fGap, 0f, 0f);
 
                 insCoin.transform.SetParent(GameObject.Find("ItemPool").transform);
 
@@ -149,7 +149,7 @@ namespace Assets.script.Enemy_Character
 
             // The experience item always drops. Its prefab is chosen by the current ItemDropLv.
             var insExp = Instantiate<GameObject>(Resources.Load<GameObject>(EXP_PATH + ItemDropLv), transform);
-            insExp.transform.localPosition = new Vector3(-fgap, 0f, 0f);
+            insExp.transform.localPosition = new Vector3(-fGap, 0f, 0f);
 
             insExp.transform.SetParent(GameObject.Find("ItemPool").transform);
 
@@ -206,7 +206,7 @@ namespace Assets.script.Enemy_Character
                 insRigidbody.isKinematic = true;
                 // The collider stays off until OnEnableProc turns it back on for the next use from
                 // the pool.
-                insCor.enabled = false;
+                insCollider.enabled = false;
                 ItemDrop();
                 intPlayIndex = DAMEGE_ANIME_START_INDEX;
                 sprNowSprite = insCharaSprite.MoveSprite[intPlayIndex];
@@ -221,14 +221,14 @@ namespace Assets.script.Enemy_Character
             col.a = Mathf.Lerp(col.a, 0f, 0.1f);
             sprRend.color = col;
 
-            Vector3 sc = transform.localScale;
+            Vector3 vec3Scale = transform.localScale;
 
             //yのスケール変更してやっつける
-            sc.y = Mathf.Lerp(sc.y, 0f, 0.25f);
-            transform.localScale = sc;
+            vec3Scale.y = Mathf.Lerp(vec3Scale.y, 0f, 0.25f);
+            transform.localScale = vec3Scale;
             // Disabling rather than destroying returns the enemy to the pool; OnDisableProc
             // restores colour, scale and position.
-            if (sc.y < 0.001f)
+            if (vec3Scale.y < 0.001f)
             {
                 // オブジェクトを非アクティブに
                 transform.gameObject.SetActive(false);
@@ -292,7 +292,7 @@ namespace Assets.script.Enemy_Character
             // defeat sequence are ignored, which gives 10 frames of immunity after each hit.
             if (enmAnimPattern == ANIMETION_PATERN.MOVE || enmAnimPattern == ANIMETION_PATERN.WAIT)
             {
-                // 体力ゲイン
+                // 体力減算
                 base.DamegeProc(intDamegePoint);
                 // ダメージポップアップ生成
                 var insDamgeText = GameObject.Instantiate<GameObject>(preDamege);
@@ -399,7 +399,7 @@ namespace Assets.script.Enemy_Character
             // The Rigidbody and Collider are cached once at Awake; OnEnableProc and the defeat
             // sequence rely on them being present.
             insRigidbody = transform.GetComponent<Rigidbody>();
-            insCor = transform.GetComponent<Collider>();
+            insCollider = transform.GetComponent<Collider>();
             // A GameObject named "Player" must exist when the enemy awakes, or this throws.
             tranTargeObj = GameObject.Find("Player").transform;
         }
@@ -428,7 +428,7 @@ namespace Assets.script.Enemy_Character
             // the live enemies drawn from the pool.
             Common.EnemyActiveCount++;
             insRigidbody.isKinematic = false;
-            insCor.enabled = true;
+            insCollider.enabled = true;
 
             // スプライトをリセットしてキャラクターごとに読み込み直す
             insCharaSprite.ResetSprits();

@@ -15,7 +15,7 @@ namespace Assets.script.Player_Character
             //初期の攻撃力
             intAttackPow = 3;
             //初期の発射の遅延時間
-            intDelayShootDeray = 120;
+            intShootDelay = 120;
             //弾の速度
             fMoveSpeed = 50f;
             //プレイヤーの撃つものはEnemyになる

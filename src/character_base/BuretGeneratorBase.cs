@@ -15,7 +15,7 @@ namespace Assets.script.character_base
         /// <summary>攻撃力</summary>
         protected int intAttackPow = 1;
         /// <summary>弾生成　1f(フレーム)毎に (60)が1秒</summary>
-        protected int intDelayShootDeray = 360;
+        protected int intShootDelay = 360;
 
         /// <summary>
         /// Creator object that the derived generators use to spawn their attack objects.

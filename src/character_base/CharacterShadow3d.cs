@@ -44,10 +44,10 @@ namespace Assets.script.character_base
         private void ShadowPosSet()
         {
             //影の座標
-            Vector3 shaderPos = transform.position;
-            shaderPos.y = SHADOW_DEFALT_POS;
+            Vector3 shadowPos = transform.position;
+            shadowPos.y = SHADOW_DEFALT_POS;
             // Only Y is overwritten; X and Z keep following the parent.
-            transform.position = shaderPos;
+            transform.position = shadowPos;
         }
 
 
