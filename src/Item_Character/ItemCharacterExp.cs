@@ -11,11 +11,11 @@ namespace Assets.script.Item_Character
         {
             // At level 100 or above the pickup gives nothing and plays no sound, but the item is
             // still consumed.
-            if (Common.Lv < 100)
+            if (Common.Lv < Common.MAX_LV)
             {
                 base.PlayerItemHit(other);
 
-                if (Common.Lv < 100)
+                if (Common.Lv < Common.MAX_LV)
                 {
                     insAudioMake.PlaySe(adcGetSe);
                     Common.Exp += PasiveBuffAdd.BuffExpUp(intPoint);

@@ -37,17 +37,17 @@ namespace Assets.script.Item_Character
         protected override void PlayerItemHit(Collider other)
         {
             base.PlayerItemHit(other);
-            Assets.script.Player_Character.Player p = other.transform.GetComponent<Assets.script.Player_Character.Player>();
+            Assets.script.Player_Character.Player insPlayer = other.transform.GetComponent<Assets.script.Player_Character.Player>();
             Debug.Log("回復!");
             // Heals 15% of max HP plus the shop bonus, rounded down, e.g. 100 HP with 0.05 bonus
             // gives 20.
-            int intRecovery = Mathf.FloorToInt(p.MaxHp * (0.15f + Shop.ShopCommon.ShopBuff_AddRecovery));//回復量計算
-            p.HpRecovery(intRecovery);
+            int intRecovery = Mathf.FloorToInt(insPlayer.MaxHp * (0.15f + Shop.ShopCommon.ShopBuff_AddRecovery));//回復量計算
+            insPlayer.HpRecovery(intRecovery);
             insAudioMake.PlaySe(adcGetSe);
 
             GameObject insUI = Instantiate(preRecovery);
             insUI.transform.SetParent(Common.SerchCanvas());
-            insUI.GetComponent<Assets.script.UI.UI_DamegePopUp>().SetPopUpOut(intRecovery, Color.green, p.transform);
+            insUI.GetComponent<Assets.script.UI.UI_DamegePopUp>().SetPopUpOut(intRecovery, Color.green, insPlayer.transform);
         }
     }
 }

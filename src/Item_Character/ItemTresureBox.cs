@@ -26,9 +26,9 @@ namespace Assets.script.Item_Character
         {
             base.PlayerItemHit(other);
             // The UI is created under the canvas found in StartProc and centred on it.
-            GameObject LvUp = Instantiate(preLvUpObj,tranCanvas);
-            LvUp.transform.localPosition = Vector3.zero;
-            Assets.script.UI.UI_TresureGetProc insUI = LvUp.transform.GetComponent<Assets.script.UI.UI_TresureGetProc>();
+            GameObject objTresure = Instantiate(preLvUpObj,tranCanvas);
+            objTresure.transform.localPosition = Vector3.zero;
+            Assets.script.UI.UI_TresureGetProc insUI = objTresure.transform.GetComponent<Assets.script.UI.UI_TresureGetProc>();
             insUI.SetCoins = intPoint;
             insUI.SetPersent = intPersent;
         }

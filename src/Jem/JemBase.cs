@@ -23,7 +23,7 @@ namespace Assets.script.Jem
         {
             // Needs a scene object named "Player" with a Player component; the lookup runs in
             // Awake, before AwakeProc, so subclasses can use it there.
-            tranPlayer = GameObject.Find("Player").GetComponent<Transform>();
+            tranPlayer = GameObject.Find("Player").transform;
             insPlayer = tranPlayer.GetComponent<Assets.script.Player_Character.Player>();
             AwakeProc();
         }

@@ -226,7 +226,7 @@ namespace Assets.script.Player_Character
             // hit point on y and 0.2 in front of child 0 on z.
             objDamegeEffect.transform.position = tran.position;
             float z = this.transform.GetChild(0).position.z;
-            objDamegeEffect.transform.position = new Vector3(tran.transform.position.x, tran.transform.position.y + 3.5f, z - 0.2f);
+            objDamegeEffect.transform.position = new Vector3(tran.position.x, tran.position.y + 3.5f, z - 0.2f);
             objDamegeEffect.transform.localScale = new Vector3(5, 5, 5);
             objDamegeEffect.SetActive(true);
         }
@@ -279,8 +279,8 @@ namespace Assets.script.Player_Character
                 && collision.contactCount > 0)
             {
                 //当たった場所からはみ出す
-                Vector3 a = collision.contacts[0].normal * fMoveSpeed / 2 * Time.deltaTime;
-                transform.position += a;
+                Vector3 vec3Push = collision.contacts[0].normal * fMoveSpeed / 2 * Time.deltaTime;
+                transform.position += vec3Push;
             }
         }
         private IEnumerator DefautedEffect()
@@ -381,13 +381,13 @@ namespace Assets.script.Player_Character
         /// </summary>
         private void MoveSpeedLvChange()
         {
-            // Slot 10 of the buff table is the move-speed level; speed is recomputed from the base
+            // PLAYER_SPEED_UP is the move-speed level; speed is recomputed from the base
             // value only when that level changes, so repeated buffs do not compound.
-            int a = ItemLv.tblBuffLv[10];
-            if (oldMoveLv != a)
+            int intMoveLv = ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.PLAYER_SPEED_UP];
+            if (oldMoveLv != intMoveLv)
             {
                 this.fMoveSpeed = PasiveBuffAdd.BuffPlayerSpeedUp(fStartMoveSpeed);
-                oldMoveLv = a;
+                oldMoveLv = intMoveLv;
             }
         }
         /// <summary>
@@ -532,11 +532,11 @@ namespace Assets.script.Player_Character
         //体力アップアイテム
         public void AddMaxHpChk()
         {
-            if(ItemLv.tblBuffLv[12] >= 1)
+            if(ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.PLAYER_LIFE_UP] >= 1)
             {
                 // Operator order gives start + 20 + 10×level − 1, e.g. level 2 gives start + 39.
                 // This runs only at level 1 or above.
-                MaxHp = intStartMaxHp + 20 + 10 * ItemLv.tblBuffLv[12]-1;
+                MaxHp = intStartMaxHp + 20 + 10 * ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.PLAYER_LIFE_UP]-1;
                 // The shop HP bonus is added on top of intStartMaxHp, which StartProc keeps
                 // without that bonus, so it counts once.
                 MaxHp += ShopCommon.ShopBuff_HP;
@@ -680,14 +680,14 @@ namespace Assets.script.Player_Character
             NowHp = MaxHp;
             base.StartProc();
             intStartMaxHp = MaxHp - ShopCommon.ShopBuff_HP;
-            insCharaSprite.LoadSprite_SprWait("sprite\\Player\\" + PLAYER_WAIT_ANIME_NAME);
-            insCharaSprite.LoadSprite_SprMove("sprite\\Player\\" + PLAYER_MOVE_ANIME_NAME);
-            insCharaSprite.LoadSprite_SprDefauted("sprite\\Player\\" + PLAYER_DEFAUTED_ANIME_NAME);
+            insCharaSprite.LoadSprite_SprWait(PLAYER_PATH + PLAYER_WAIT_ANIME_NAME);
+            insCharaSprite.LoadSprite_SprMove(PLAYER_PATH + PLAYER_MOVE_ANIME_NAME);
+            insCharaSprite.LoadSprite_SprDefauted(PLAYER_PATH + PLAYER_DEFAUTED_ANIME_NAME);
            
             insCameraChaise = Camera.main.GetComponent<CameraChaice>();
             //壁の情報を取得
             tranLeftWall = insCameraChaise.GetWallInfo(CameraChaice.GENERATOR_INFO.LEFT).transform;
-            tranRightWall = insCameraChaise.GetWallInfo(CameraChaice.GENERATOR_INFO.RIGHT).transform; ;
+            tranRightWall = insCameraChaise.GetWallInfo(CameraChaice.GENERATOR_INFO.RIGHT).transform;
             tranUpWall = insCameraChaise.GetWallInfo(CameraChaice.GENERATOR_INFO.UP).transform;
             tranDownWall = insCameraChaise.GetWallInfo(CameraChaice.GENERATOR_INFO.DOWN).transform;
             // Both values include the shop speed multiplier. Later item buffs rebuild speed from
@@ -697,7 +697,7 @@ namespace Assets.script.Player_Character
 
             // The shop's first item forces the DRESS costume from the start; later low HP can
             // still switch to AB.
-            if (ShopCommon.ShopDetail[0] == 1)
+            if (ShopCommon.ShopDetail[(int)ShopCommon.SHOP_BUFF.COSTUME_CHANGE] == 1)
             {
                 enmClothPaten = CLOTH_PATERN.DRESS;
             }

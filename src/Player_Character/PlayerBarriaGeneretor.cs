@@ -69,9 +69,9 @@ namespace Assets.script.Player_Character{
             yield return null;
         }
         protected override void UpdateProc(){
-            // Slot 9 of the buff table is the barrier level; it is read every frame before the
+            // IMOTAL_ITEM is the barrier level; it is read every frame before the
             // base applies level settings.
-            intNowLv = ItemLv.tblBuffLv[9];
+            intNowLv = ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.IMOTAL_ITEM];
             base.UpdateProc();
         }
     }

@@ -46,10 +46,10 @@ namespace Assets.script.Player_Character
         {
             base.Lv7Setting();
             //7レベルになったときの設定
-            int diff = INIT_SHOOT_DELAY - (int)Mathf.FloorToInt(72f);
+            int diff = INIT_SHOOT_DELAY - Mathf.FloorToInt(72f);
             // At Lv4 the fuse is 180 - 36 = 144 and the cycle is 144 + 144 = 288. At Lv7 both
             // become 108, so the cycle is 216.
-            intExplodeDelay = INIT_SHOOT_DELAY - (int)Mathf.FloorToInt(72f);
+            intExplodeDelay = INIT_SHOOT_DELAY - Mathf.FloorToInt(72f);
             // The cycle delay is the sum of the two values, replacing the Lv1 cycle of 360.
             intDelayTime = diff + intExplodeDelay;
         }
@@ -78,8 +78,8 @@ namespace Assets.script.Player_Character
         {
             base.Lv4Setting();
             //4レベルになったときの設定
-            int diff = INIT_SHOOT_DELAY - (int)Mathf.FloorToInt(36f);
-            intExplodeDelay = INIT_SHOOT_DELAY - (int)Mathf.FloorToInt(36f);
+            int diff = INIT_SHOOT_DELAY - Mathf.FloorToInt(36f);
+            intExplodeDelay = INIT_SHOOT_DELAY - Mathf.FloorToInt(36f);
             intDelayTime = diff + intExplodeDelay;
         }
         /// <summary>

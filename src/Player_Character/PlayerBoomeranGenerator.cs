@@ -70,7 +70,7 @@ namespace Assets.script.Player_Character
         {
             base.Lv5Setting();
             //5レベルになったときの設定
-            fMoveSpeed = INIT_MOVE_SPEED + (int)Mathf.FloorToInt(3f);
+            fMoveSpeed = INIT_MOVE_SPEED + Mathf.FloorToInt(3f);
         }
         /// <summary>
         /// Lv4になっているか
@@ -79,7 +79,7 @@ namespace Assets.script.Player_Character
         {
             base.Lv4Setting();
             //4レベルになったときの設定
-            intDelayTime = INIT_DELAY_TIME - (int)Mathf.FloorToInt(65);
+            intDelayTime = INIT_DELAY_TIME - Mathf.FloorToInt(65);
         }
         /// <summary>
         /// Lv3になっているか

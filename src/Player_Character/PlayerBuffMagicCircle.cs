@@ -18,7 +18,7 @@ namespace Assets.script.Player_Character
         private int intSegment = 100;
         private int intDamegePoint = 1;
         private int intOldLv;
-        private float fStartRediuse;
+        private float fStartRadius;
         private Vector2 vec2CircleCenter = Vector2.zero;
 
         private LineRenderer insLineRenderer;
@@ -99,14 +99,14 @@ namespace Assets.script.Player_Character
         /// <summary>
         /// 範囲の描画
         /// </summary>
-        private void DrawCircle(float fReduse)
+        private void DrawCircle(float fRadius)
         {
             for (int i = 0; i < intSegment; i++)
             {
                 // The circle is drawn with 100 points, 3.6 degrees apart, at height 0.1.
                 var theta = 2 * Mathf.PI * i / intSegment;
-                var x = vec2CircleCenter.x + fReduse * Mathf.Cos(theta);
-                var z = vec2CircleCenter.y + fReduse * Mathf.Sin(theta);
+                var x = vec2CircleCenter.x + fRadius * Mathf.Cos(theta);
+                var z = vec2CircleCenter.y + fRadius * Mathf.Sin(theta);
                 insLineRenderer.SetPosition(i, new Vector3(x, 0.1f, z));
             }
         }
@@ -146,7 +146,7 @@ namespace Assets.script.Player_Character
             //開始円の設定
             sphCol = this.GetComponent<SphereCollider>();
             sphCol.enabled = false;
-            fStartRediuse = sphCol.radius;
+            fStartRadius = sphCol.radius;
             for(int i = 0; i < 128; i++)
             {
                 tblBufferEnemyName[i] = "";
@@ -159,12 +159,12 @@ namespace Assets.script.Player_Character
         private void Update()
         {
             //レベルが切り替わった場合
-            int intbufferMCircle = ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.DAMEGE_FIELD];
-            if (intOldLv != intbufferMCircle)
+            int intNowLv = ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.DAMEGE_FIELD];
+            if (intOldLv != intNowLv)
             {
                 // Only the exact new level is applied. Skipping a level would skip that level's
                 // change, for example the collider staying disabled if level 1 is never seen.
-                switch (intbufferMCircle)
+                switch (intNowLv)
                 {
                     case 1://一つ目の設定
                         sphCol.enabled = true;
@@ -174,36 +174,35 @@ namespace Assets.script.Player_Character
                         // Radii scale from the radius captured in Start, not from the current one,
                         // so they do not compound. For example 1.1, then 1.2 times the start
                         // radius.
-                        sphCol.radius = fStartRediuse * 1.1f;
+                        sphCol.radius = fStartRadius * 1.1f;
                         break;
                     case 3:
                         intDamegePoint = 2;
                         break;
                     case 4:
-                        sphCol.radius = fStartRediuse * 1.2f;
+                        sphCol.radius = fStartRadius * 1.2f;
                         break;
                     case 5:
-                        sphCol.radius = fStartRediuse * 1.3f;
+                        sphCol.radius = fStartRadius * 1.3f;
                         break;
                     case 6:
                         intDamegePoint = 3;
                         break;
                     case 7:
-                        sphCol.radius = fStartRediuse * 1.4f;
+                        sphCol.radius = fStartRadius * 1.4f;
                         break;
                     case 8:
-                        sphCol.radius = fStartRediuse * 1.5f;
+                        sphCol.radius = fStartRadius * 1.5f;
                         break;
                     case 9:
                         intDamegePoint = 4;
                         break;
                 }
-                intOldLv = intbufferMCircle;
+                intOldLv = intNowLv;
             }
             if (sphCol.enabled)
             {
-                // Reconfigures the renderer every frame, which also creates a new Material each
-                // frame.
+                // Reconfigures the renderer every frame; the Material is made only once.
                 LineRenderSet();
                 DrawCircle(sphCol.radius);
             }

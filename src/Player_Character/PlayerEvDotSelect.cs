@@ -8,7 +8,7 @@ namespace Assets.script.Player_Character
         private Animator anim;
 
         /// <summary>
-        /// Picks the walk animation name from the HAIR shop value. 1 and 0 have their own poses,
+        /// Picks the walk animation name from the COSTUME_CHANGE shop value. 1 and 0 have their own poses,
         /// and any other value gets the third pose.
         /// </summary>
         protected override void OnEnableProc()

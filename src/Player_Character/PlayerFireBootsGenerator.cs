@@ -128,15 +128,15 @@ namespace Assets.script.Player_Character
             {
                 if (cor == null)
                 {
-                    GameObject wrkFile = insAttackCreater.FireBootsTransfar();
-                    if (wrkFile != null)
+                    GameObject wrkFire = insAttackCreater.FireBootsTransfar();
+                    if (wrkFire != null)
                     {
-                        wrkFile.SetActive(true);
-                        wrkFile.transform.position = new Vector3(transform.position.x,
+                        wrkFire.SetActive(true);
+                        wrkFire.transform.position = new Vector3(transform.position.x,
                                                                  transform.position.y + 0.3f,
                                                                  transform.position.z);
-                        wrkFile.transform.GetComponent<FireRunAtt>().SetFireBoots(intAttackPower, intExistTime,"Enemy");
-                        wrkFile.transform.localScale = new Vector3(fSize, fSize, fSize);
+                        wrkFire.transform.GetComponent<FireRunAtt>().SetFireBoots(intAttackPower, intExistTime,"Enemy");
+                        wrkFire.transform.localScale = new Vector3(fSize, fSize, fSize);
                         cor = StartCoroutine(MakeStopWait());
                     }
                 }

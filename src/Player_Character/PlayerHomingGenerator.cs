@@ -10,15 +10,15 @@ namespace Assets.script.Player_Character
     /// </summary>
     public class PlayerHomingGenerator : PlayerCreaterBase
     {
-        private const int SECOND_DERAY = 10;
-        private const float INIT_HOMONG_SPEED = 20.0f;
+        private const int SECOND_DELAY = 10;
+        private const float INIT_HOMING_SPEED = 20.0f;
         private const int DELAY_SHOOT = 180;
         private const int INIT_SHOOT_MAX = 1;
         private const int INIT_SHOOT_POWER = 3;
-        private const float INIT_HOMONG_OFFSET_Y = 2.0f;
+        private const float INIT_HOMING_OFFSET_Y = 2.0f;
         private const float INIT_ROT_SPEED = 500.0f;
 
-        private float fMoveSpeed = INIT_HOMONG_SPEED;
+        private float fMoveSpeed = INIT_HOMING_SPEED;
         private float fRotSpeed = INIT_ROT_SPEED;
         /// <summary>
         /// Lv9になっているか
@@ -83,7 +83,7 @@ namespace Assets.script.Player_Character
         {
             base.Lv3Setting();
             //3レベルになったときの設定
-            intDelayTime = DELAY_SHOOT - (int)Mathf.FloorToInt(36f);
+            intDelayTime = DELAY_SHOOT - Mathf.FloorToInt(36f);
         }
         /// <summary>
         /// Lv2になっているか
@@ -92,7 +92,7 @@ namespace Assets.script.Player_Character
         {
             base.Lv2Setting();
             //2レベルになったときの設定
-            intDelayTime = DELAY_SHOOT - (int)Mathf.FloorToInt(18f);
+            intDelayTime = DELAY_SHOOT - Mathf.FloorToInt(18f);
         }
         /// <summary>
         /// Lv1になっているか
@@ -103,7 +103,7 @@ namespace Assets.script.Player_Character
             //1レベルなったときの設定
             intAttackPower = INIT_SHOOT_POWER;
             intDelayTime = DELAY_SHOOT;
-            fMoveSpeed = INIT_HOMONG_SPEED;
+            fMoveSpeed = INIT_HOMING_SPEED;
             intShootMax = INIT_SHOOT_MAX;
             fRotSpeed = INIT_ROT_SPEED;
         }
@@ -124,14 +124,14 @@ namespace Assets.script.Player_Character
                 {
                     wrkBullet.SetActive(true);
                     wrkBullet.transform.position = new Vector3(this.transform.position.x,
-                                                               this.transform.position.y + INIT_HOMONG_OFFSET_Y,
+                                                               this.transform.position.y + INIT_HOMING_OFFSET_Y,
                                                                this.transform.position.z);
                     wrkBullet.transform.GetComponent<HomingAtt>().SetHoming(intAttackPower, fMoveSpeed, fRotSpeed);
                     Common.BurretActiveCount++;
                 }
 
                 //次の生成までの待ち時間
-                yield return Common.WaitTime(SECOND_DERAY);
+                yield return Common.WaitTime(SECOND_DELAY);
             }
             yield return null;
         }

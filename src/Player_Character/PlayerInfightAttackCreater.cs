@@ -117,7 +117,7 @@ namespace Assets.script.Player_Character
             }
             if (ItemLv.tblWeponLv[(int)ItemLv.WEPON_ID.SICKLE] >= 3)
             {
-                intDelayTime = INIT_SWORD_DELAY - (int)Mathf.FloorToInt(7f);
+                intDelayTime = INIT_SWORD_DELAY - Mathf.FloorToInt(7f);
             }
             if (ItemLv.tblWeponLv[(int)ItemLv.WEPON_ID.SICKLE] >= 4)
             {
@@ -129,7 +129,7 @@ namespace Assets.script.Player_Character
             }
             if (ItemLv.tblWeponLv[(int)ItemLv.WEPON_ID.SICKLE] >= 6)
             {
-                intDelayTime = INIT_SWORD_DELAY - (int)Mathf.FloorToInt(14f);
+                intDelayTime = INIT_SWORD_DELAY - Mathf.FloorToInt(14f);
             }
             if (ItemLv.tblWeponLv[(int)ItemLv.WEPON_ID.SICKLE] >= 7)
             {
@@ -137,7 +137,7 @@ namespace Assets.script.Player_Character
             }
             if (ItemLv.tblWeponLv[(int)ItemLv.WEPON_ID.SICKLE] >= 8)
             {
-                intDelayTime = INIT_SWORD_DELAY - (int)Mathf.FloorToInt(21f);
+                intDelayTime = INIT_SWORD_DELAY - Mathf.FloorToInt(21f);
             }
             if (ItemLv.tblWeponLv[(int)ItemLv.WEPON_ID.SICKLE] >= 9)
             {

@@ -25,7 +25,7 @@ namespace Assets.script.Player_Character
         {
             base.Lv9Setting();
             //9レベルになったときの設定
-            fTarningSpeed = 0.05f + 0.1f;
+            fTarningSpeed = INIT_TARNING_SPEED + 0.1f;
         }
         /// <summary>
         /// Lv8になっているか
@@ -43,7 +43,7 @@ namespace Assets.script.Player_Character
         {
             base.Lv7Setting();
             //7レベルになったときの設定
-            intDelayTime = INIT_DELAY - (int)Mathf.FloorToInt(52f);
+            intDelayTime = INIT_DELAY - Mathf.FloorToInt(52f);
         }
         /// <summary>
         /// Lv6になっているか
@@ -70,7 +70,7 @@ namespace Assets.script.Player_Character
         {
             base.Lv4Setting();
             //4レベルになったときの設定
-            fTarningSpeed = INIT_SIZE;
+            fTarningSpeed = 0.1f;
         }
         /// <summary>
         /// Lv3になっているか
@@ -87,7 +87,7 @@ namespace Assets.script.Player_Character
         protected override void Lv2Setting()
         {
             //2レベルになったときの設定
-            intDelayTime = INIT_DELAY - (int)Mathf.FloorToInt(26f);
+            intDelayTime = INIT_DELAY - Mathf.FloorToInt(26f);
             base.Lv2Setting();
         }
         /// <summary>

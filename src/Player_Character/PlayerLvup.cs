@@ -38,7 +38,7 @@ namespace Assets.script.Player_Character
             Common.Lv += 1;
             // Surplus experience carries over, and each level needs 100 more than the last.
             Common.Exp = Common.Exp - Common.NextExp;
-            Common.NextExp += 100;
+            Common.NextExp += Common.LVUP_ADD_EXP;
             corLvUp = null;
             yield break;
         }

@@ -76,7 +76,7 @@ namespace Assets.script.Player_Character
                         insPlayer.getDirection.y + 90.0f
                         ));
                     // Shots spawn just above and ahead of the player.
-                    insBurret.transform.position = new Vector3(transform.position.x, transform.position.y + 1.05f, transform.position.z + 1.00f); ;
+                    insBurret.transform.position = new Vector3(transform.position.x, transform.position.y + 1.05f, transform.position.z + 1.00f);
                     Common.BurretActiveCount++;
                 }
 
@@ -91,7 +91,7 @@ namespace Assets.script.Player_Character
                         insBurretWrk.transform.GetComponent<BuretAtt>().SetBurret("Enemy", -fMoveSpeed, intAttackPower, (
                             insPlayer.getDirection.y + 90.0f
                             ));
-                        insBurretWrk.transform.position = new Vector3(transform.position.x, transform.position.y + 1.05f, transform.position.z + 1.00f); ;
+                        insBurretWrk.transform.position = new Vector3(transform.position.x, transform.position.y + 1.05f, transform.position.z + 1.00f);
                         Common.BurretActiveCount++;
                     }
                 }
@@ -141,7 +141,7 @@ namespace Assets.script.Player_Character
             base.Lv3Setting();
             // Integer 90 times 0.2 is 18, so the cooldown becomes 72.
             intDelayTime = INIT_DELAY_TIME - Mathf.FloorToInt(
-                ((INIT_DELAY_TIME / 1 * DELAY_DEC))
+                ((INIT_DELAY_TIME * DELAY_DEC))
                 );
         }
 
@@ -168,14 +168,14 @@ namespace Assets.script.Player_Character
         {
             base.Lv7Setting();
             // 25 * 0.25 = 6.25 floors to 6, giving speed 31.
-            fMoveSpeed = INIT_MOVE_SPEED + Mathf.FloorToInt((INIT_MOVE_SPEED * MOVE_SPEED_ADD_PER) * 1);
+            fMoveSpeed = INIT_MOVE_SPEED + Mathf.FloorToInt(INIT_MOVE_SPEED * MOVE_SPEED_ADD_PER);
         }
 
         protected override void Lv8Setting()
         {
             // Level 8 does not call the base, so the cooldown becomes 90 - 36 = 54.
             intDelayTime = INIT_DELAY_TIME - Mathf.FloorToInt(
-                ((INIT_DELAY_TIME / 1 * DELAY_DEC))
+                ((INIT_DELAY_TIME * DELAY_DEC))
                  * 2
                 );
         }
@@ -183,7 +183,7 @@ namespace Assets.script.Player_Character
         protected override void Lv9Setting()
         {
             // Level 9 does not call the base and sets power to 3.
-            intAttackPower = intAttackPower = INIT_ATTACK_POWER * 3;
+            intAttackPower = INIT_ATTACK_POWER * 3;
         }
     }
 }

@@ -40,7 +40,7 @@ namespace Assets.script.Player_Character
         /// <summary>
         /// 発射限界
         /// </summary>
-        private int[] retTable = {
+        private int[] tblShootCount = {
             1,2,4,8,16
         };
 
@@ -155,7 +155,7 @@ namespace Assets.script.Player_Character
             GameObject insBurret;
             // The shot count doubles with each step of the table: index 1 gives 2 directions, 2
             // gives 4, 3 gives 8. Past the end of the table the last step (16) is kept.
-            int intMaxMake = retTable[Mathf.Min(intShootMax+ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.SHOOT_ADD], retTable.Length - 1)];
+            int intMaxMake = tblShootCount[Mathf.Min(intShootMax+ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.SHOOT_ADD], tblShootCount.Length - 1)];
             // The shots are spread evenly, for example 8 shots are 45 degrees apart.
             int intAngle = 360 / intMaxMake;
             // All shots leave in the same frame, with no delay between them.

@@ -157,16 +157,16 @@ namespace Assets.script.Player_Character
             Debug.Log("反射弾>"+intWrShootCnt.ToString());
             for (int i = 0; i < intWrShootCnt; i++)
             {
-                GameObject insReflBret = insAttackCreater.ReflectTransfar();
-                if (insReflBret != null)
+                GameObject objReflect = insAttackCreater.ReflectTransfar();
+                if (objReflect != null)
                 {
-                    insReflBret.SetActive(true);
+                    objReflect.SetActive(true);
                     // The int overload of Random.Range excludes the upper bound, so the angle is a
                     // whole number from 0 to 360 inclusive.
-                    float intAngle = UnityEngine.Random.Range(0, 360 + 1);
-                    insReflBret.transform.position = new Vector3(transform.position.x, transform.position.y + 2f, transform.position.z);
-                    insReflBret.transform.GetComponent<RefAtt>().SetReflect
-                        (intAttackPower,intReflectCnt,fMoveSpeed,intAngle);
+                    float fAngle = UnityEngine.Random.Range(0, 360 + 1);
+                    objReflect.transform.position = new Vector3(transform.position.x, transform.position.y + 2f, transform.position.z);
+                    objReflect.transform.GetComponent<RefAtt>().SetReflect
+                        (intAttackPower,intReflectCnt,fMoveSpeed,fAngle);
                 }
                 // Successive shots are spaced by the next-shot delay.
                 yield return Common.WaitTime(NEXT_SHOOT_DELAY);

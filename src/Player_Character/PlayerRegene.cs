@@ -43,8 +43,8 @@ namespace Assets.script.Player_Character
                 fRegeneSum += fRegenePoint;
                 // Only the whole part is healed. For example, 0.2 per tick heals 1 HP every fifth
                 // tick.
-                int intWrGather = (int)Mathf.FloorToInt(fRegeneSum);
-                insMyAttcker.HpRecovery(intWrGather);
+                int intRecovery = Mathf.FloorToInt(fRegeneSum);
+                insMyAttcker.HpRecovery(intRecovery);
                 // The fractional remainder is kept for the next tick.
                 fRegeneSum = fRegeneSum % 1;
                 

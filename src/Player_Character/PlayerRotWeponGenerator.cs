@@ -142,21 +142,21 @@ namespace Assets.script.Player_Character
             {
                 //始めのショット数分生成
                 int intMaxShot = intShootMax+ItemLv.tblBuffLv[(int)ItemLv.BUFF_ID.SHOOT_ADD];
-                GameObject insRegGener;
-                for (int intWrCntLoopWidth = 0; intWrCntLoopWidth < intMaxShot; intWrCntLoopWidth++)
+                GameObject objRotWepon;
+                for (int i = 0; i < intMaxShot; i++)
                 {
-                    insRegGener = insAttackCreater.RotWeponTransfar();
-                    if (insRegGener != null)
+                    objRotWepon = insAttackCreater.RotWeponTransfar();
+                    if (objRotWepon != null)
                     {
-                        insRegGener.SetActive(true);
+                        objRotWepon.SetActive(true);
                         //プレイヤーに合わせて動かす
-                        insRegGener.transform.SetParent(this.transform, false);
-                        insRegGener.transform.localPosition = new Vector3(0, 3.05f, 1.47f);
+                        objRotWepon.transform.SetParent(this.transform, false);
+                        objRotWepon.transform.localPosition = new Vector3(0, 3.05f, 1.47f);
                         
                             // The angle comes from lstRotTbl, which BeforeUpdateProc rebuilds
                             // whenever the count changes, so the index stays in range.
-                            insRegGener.transform.GetComponent<WipsAtt>().
-                            SetWips(intAttackPower, lstRotTbl[intWrCntLoopWidth], fRotSpeed, intDuration);
+                            objRotWepon.transform.GetComponent<WipsAtt>().
+                            SetWips(intAttackPower, lstRotTbl[i], fRotSpeed, intDuration);
 
                             Common.BurretActiveCount++;
 
@@ -203,7 +203,7 @@ namespace Assets.script.Player_Character
                 {
                     // 360 is split evenly with integer division, for example 3 blades sit at 0,
                     // 120 and 240 degrees. A count of 0 would give no entries.
-                    lstRotTbl.Add((float)(i * (INIT_DELAY_TIME / intWrShootMax)));
+                    lstRotTbl.Add(i * (360 / intWrShootMax));
                 }
                 // The count is cached so the table is only rebuilt when the shot count or buff
                 // changes.

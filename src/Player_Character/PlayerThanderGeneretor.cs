@@ -70,7 +70,7 @@ namespace Assets.script.Player_Character
         {
             base.Lv6Setting();
             // 200 - 40 = 160.
-            intDelayTime = INIT_DELAY - Mathf.FloorToInt((200/5)*1);
+            intDelayTime = INIT_DELAY - Mathf.FloorToInt((INIT_DELAY / 5) * 1);
         }
 
 
@@ -111,7 +111,7 @@ namespace Assets.script.Player_Character
         {
             base.Lv2Setting();
             // 200 - 20 = 180.
-            intDelayTime = INIT_DELAY - Mathf.FloorToInt((200 / 10) * 1);
+            intDelayTime = INIT_DELAY - Mathf.FloorToInt((INIT_DELAY / 10) * 1);
         }
 
         /// <summary>
@@ -121,10 +121,10 @@ namespace Assets.script.Player_Character
         {
             base.Lv1Setting();
 
-            intAttackPower = 2;
+            intAttackPower = INIT_POWER;
             intDelayTime = INIT_DELAY;
-            intShootMax = 1;
-            fSize = 0.5f;
+            intShootMax = INIT_SHOOT_MAX;
+            fSize = INIT_SIZE;
         }
 
         /// <summary>
@@ -140,12 +140,12 @@ namespace Assets.script.Player_Character
                 GameObject insMakeObj = insAttackCreater.ThanderTransfar();
                 if (insMakeObj != null)
                 {
-                    insMakeObj.gameObject.SetActive(true);
+                    insMakeObj.SetActive(true);
                     // Only x and z are resized, so the bolt keeps its height and grows in width.
-                    Vector3 loc = insMakeObj.transform.localScale;
-                    loc.x = fSize;
-                    loc.z = fSize;
-                    insMakeObj.transform.localScale = loc;
+                    Vector3 vec3Scale = insMakeObj.transform.localScale;
+                    vec3Scale.x = fSize;
+                    vec3Scale.z = fSize;
+                    insMakeObj.transform.localScale = vec3Scale;
                     insMakeObj.GetComponent<ThanderAtt>().SetThander(intAttackPower);
                 }
                 // Bolts are spaced by a short delay.
