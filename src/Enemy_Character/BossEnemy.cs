@@ -99,7 +99,7 @@ namespace Assets.script.Enemy_Character
             Time.timeScale = 0;
             GameObject objFlash = Common.UI_FlashMake();
             yield return Common.WaitTimeStateNonStop(60);
-            Destroy(objFlash.transform.gameObject);
+            Destroy(objFlash);
 
             Time.timeScale = 1;
             Common.g_GameState = Common.GAME_STATE.GO;
@@ -145,7 +145,7 @@ namespace Assets.script.Enemy_Character
 
             yield return Common.WaitTime(210);
 
-            Destroy(objBossEnCount.transform.gameObject);
+            Destroy(objBossEnCount);
             
             //ボスBGM再生
             if (adcBossBgmIntro == null)
@@ -212,7 +212,7 @@ namespace Assets.script.Enemy_Character
             //ボス戦バトル解禁
             Common.BossTalk = false;
 
-            Destroy(objTalkWindow.transform.gameObject);
+            Destroy(objTalkWindow);
         }
     }
 

@@ -13,17 +13,17 @@ namespace Assets.script.Samon
         protected int intSamonPow = 10;                                 //召喚獣攻撃力　表示用 本当の計算は各コンポーネントで制御を取るので計算させたら具合が悪い
         protected Collider insCollider = default;                                        //本体コリジョン
         protected SpriteRenderer sprRend = default;                                      //本体
-        protected SamonCameraForword insCamerForward = default;
+        protected SamonCameraForword insCameraForward = default;
 
         private void Awake()
         {
             // The first child must carry the SpriteRenderer; SamonCameraForword there is optional,
-            // so insCamerForward can stay null.
+            // so insCameraForward can stay null.
             sprRend = transform.GetChild(0).GetComponent<SpriteRenderer>();
 
             if (transform.GetChild(0).GetComponent<SamonCameraForword>() != null)
             {
-                insCamerForward = transform.GetChild(0).GetComponent<SamonCameraForword>();
+                insCameraForward = transform.GetChild(0).GetComponent<SamonCameraForword>();
             }
 
             AwakeProc();

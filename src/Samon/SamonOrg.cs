@@ -9,7 +9,7 @@ namespace Assets.script.Samon
 	public class SamonOrg : SamonBase
 	{
 		private int intJump = 0;						//ジャンプ待機時間
-		private Sprite InitSprite = default;			//大元のスプライト
+		private Sprite sprInit = default;			//大元のスプライト
 		[SerializeField]
 		[Tooltip("ジャンプスプライト")]
 		private Sprite sprJump = default;				//ジャンプスプライト
@@ -23,7 +23,7 @@ namespace Assets.script.Samon
 		{
 			transform.position = vec3Pos;
 			// The sprite is stored once, before any jump, so it can be put back after each jump.
-			if (InitSprite == null) InitSprite = sprRend.sprite;
+			if (sprInit == null) sprInit = sprRend.sprite;
 			if (cor != null)
 			{
 				StopCoroutine(cor);
@@ -40,7 +40,7 @@ namespace Assets.script.Samon
 			yield return Common.WaitTime(60);
 			// Off-screen removal is turned off from here on, so the ogre can jump out of view
 			// without being removed.
-			insCamerForward.DelOn = false;
+			insCameraForward.DelOn = false;
 			// Ten jumps, each followed by 45 frames of rest, then one last jump out.
 			for (int i = 0; i < 10; i++)
 			{
@@ -65,7 +65,7 @@ namespace Assets.script.Samon
 				yield return null;
 			}
 
-			sprRend.sprite = InitSprite;
+			sprRend.sprite = sprInit;
 			cor = null;
 			transform.gameObject.SetActive(false);
 		}//初動制御
@@ -115,7 +115,7 @@ namespace Assets.script.Samon
 				}
 				yield return null;
 			}
-			sprRend.sprite = InitSprite;
+			sprRend.sprite = sprInit;
 		}//jump制御
 	}
 }

@@ -7,15 +7,15 @@ namespace Assets.script.Samon
 	/// </summary>
 	public class SamonTentacle : SamonBase
 	{
-		private Coroutine ColAtt = default;
+		private Coroutine corAttack = default;
 		private Coroutine corRot = default;		//回転だけのコルーチン
 		public void SetTentacle(Vector3 pos)
 		{
 			sprRend.color = Color.white;
-			if(ColAtt != null)
+			if(corAttack != null)
 			{
-				StopCoroutine(ColAtt);
-				ColAtt = null;
+				StopCoroutine(corAttack);
+				corAttack = null;
 			}
 			if(corRot != null)
 			{
@@ -27,7 +27,7 @@ namespace Assets.script.Samon
 			wrkPos.z = pos.z;
 			wrkPos.y = transform.position.y;
 			transform.position = wrkPos;
-			ColAtt = StartCoroutine(AttackAnime());
+			corAttack = StartCoroutine(AttackAnime());
 		}
 
 		private IEnumerator AttackAnime()
@@ -70,7 +70,7 @@ namespace Assets.script.Samon
 				yield return null;
 			}
 			transform.gameObject.SetActive(false);
-			ColAtt = null;
+			corAttack = null;
 		}
 		private IEnumerator RotOnly(float fRotSpeed)
 		{

@@ -46,8 +46,8 @@ namespace Assets.script.Samon{
         /// Restores the start-visible, loop-hidden layout so the next enable plays from the start.
         /// </summary>
         private void OnDisable() {
-            objStartBress.transform.gameObject.SetActive(true);
-            objLoopBress.transform.gameObject.SetActive(false);
+            objStartBress.SetActive(true);
+            objLoopBress.SetActive(false);
             if(cor!= null){
                 StopCoroutine(cor);
                 cor=null;
@@ -61,15 +61,15 @@ namespace Assets.script.Samon{
                 yield return null;
             }
             yield return null;
-            objStartBress.transform.gameObject.SetActive(false);
-            objLoopBress.transform.gameObject.SetActive(true);
+            objStartBress.SetActive(false);
+            objLoopBress.SetActive(true);
             yield return Common.WaitTime(60);
-            var WrkImgCol = imgUi.color;
+            var wrkImgCol = imgUi.color;
             // Fades alpha by 0.01 per frame, about 100 frames, then hides the panel.
-            while(WrkImgCol.a>0){
-                WrkImgCol = imgUi.color;
-                WrkImgCol.a -= 0.01f;
-                imgUi.color = WrkImgCol;
+            while(wrkImgCol.a>0){
+                wrkImgCol = imgUi.color;
+                wrkImgCol.a -= 0.01f;
+                imgUi.color = wrkImgCol;
                 yield return null;
             }
 

@@ -114,7 +114,7 @@ namespace Assets.script._3DEnemy_Character
             // The flash stays up for this many ticks of the unscaled timer while the scene is
             // frozen.
             yield return Common.WaitTimeStateNonStop(60);
-            Destroy(objFlash.transform.gameObject);
+            Destroy(objFlash);
             //強演出スタート地点
             Time.timeScale = 1f;
             Common.g_GameState = Common.GAME_STATE.GO;
