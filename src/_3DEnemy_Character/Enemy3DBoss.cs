@@ -282,7 +282,7 @@ namespace Assets.script._3DEnemy_Character
             float y = Mathf.Sin(timeElapsed * frequency * 2f) * amplitudeY;
 
             //規定値より奥にいける
-            if (ApplochLimit(1.5f))
+            if (ApproachLimit(1.5f))
             {
                 //ここで共通移動をやめる
                 isCommonMove = false;
@@ -341,7 +341,7 @@ namespace Assets.script._3DEnemy_Character
                 myRig.AddForce(20f, 0f, 0f, ForceMode.Impulse);
                 myRig.AddTorque(0f, 0f, -50, ForceMode.Impulse);
 
-                Destroy(targetSlider.transform.gameObject);
+                Destroy(targetSlider);
 
                 srndShadow.enabled = false;
             }

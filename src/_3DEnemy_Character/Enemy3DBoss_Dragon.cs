@@ -81,10 +81,10 @@ namespace Assets.script._3DEnemy_Character
         protected override void AwakeProc()
         {
             // StartProc is called from Awake here so the Rigidbody and start position exist before
-            // RotetePath picks the first orbit point.
+            // RotatePath picks the first orbit point.
             StartProc();
             //周回する楕円軌道の楕円基準
-            vec3StartSpherPos = RotetePath();
+            vec3StartSpherPos = RotatePath();
         }
         //動作更新
         protected override void UpdateProc()
@@ -208,12 +208,12 @@ namespace Assets.script._3DEnemy_Character
                 {
                     //移動指示が出た時点で動かなくする
                     fSpeed = 0f;
-                    vec3Pos = RotetePath();
+                    vec3Pos = RotatePath();
 
                     //軌道終了したら攻撃をはじめる
                     enmAttPtn = ATTACK_PATTERN.ATTACK_1;
                     //targetSlider表示
-                    targetSlider.gameObject.SetActive(true);
+                    targetSlider.SetActive(true);
                 }
                 else
                 {
@@ -264,9 +264,9 @@ namespace Assets.script._3DEnemy_Character
                     //プレイヤーを見て突撃
                     if (intMoveCount % 10 == 0)
                     {
-                        vec3TargetPos = new Vector3(tranPlayer.transform.position.x,
-                                                    tranPlayer.transform.position.y,
-                                                    tranPlayer.transform.position.z + 0.4f);
+                        vec3TargetPos = new Vector3(tranPlayer.position.x,
+                                                    tranPlayer.position.y,
+                                                    tranPlayer.position.z + 0.4f);
                     }
                     //少し待ってから突撃
                     if (intMoveCount > 20)
@@ -309,7 +309,7 @@ namespace Assets.script._3DEnemy_Character
         /// ギュイギュイ回転の軌跡
         /// </summary>
         /// <returns></returns>
-        private Vector3 RotetePath()
+        private Vector3 RotatePath()
         {
             if (isCounterClock == false)
             {
@@ -344,7 +344,7 @@ namespace Assets.script._3DEnemy_Character
 
             // The point where the next orbit starts is taken now, so the return flight aims at
             // where the circling will pick up.
-            vec3StartSpherPos = RotetePath();
+            vec3StartSpherPos = RotatePath();
             intMoveCount = 0;
             // 通常攻撃の途中の数えを次の攻撃へ持ち越さない
             intAttackCnt = 0;

@@ -45,7 +45,7 @@ namespace Assets.script._3DEnemy_Character
         private int intAttackAnime = 0;
         private int intAnimeCount = 0;
 
-        private Vector3 Vec3InitPos;
+        private Vector3 vec3InitPos;
         private bool isChageStop = false;
 
         private ATTACK_PATTERN enmAttPtn = ATTACK_PATTERN.NONE;
@@ -56,7 +56,7 @@ namespace Assets.script._3DEnemy_Character
         protected override void StartProc()
         {
             base.StartProc();
-            Vec3InitPos = transform.position;
+            vec3InitPos = transform.position;
         }
         protected override void UpdateProc()
         {
@@ -164,11 +164,11 @@ namespace Assets.script._3DEnemy_Character
                     //アニメスピード戻す
                     myAnim.speed = 1f;
                     //戻る
-                    vec3Pos = Vector3.MoveTowards(vec3Pos, Vec3InitPos,
+                    vec3Pos = Vector3.MoveTowards(vec3Pos, vec3InitPos,
                                                 fMoveSpeedChage * Time.deltaTime);
 
                     //戻った
-                    if (Vec3InitPos == vec3Pos)
+                    if (vec3InitPos == vec3Pos)
                     {
                         //戻り終了
                         isReturnPos = false;

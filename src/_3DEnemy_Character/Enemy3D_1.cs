@@ -20,7 +20,7 @@ namespace Assets.script._3DEnemy_Character
         private float fEtcSpeed = 0.25f;
 
         /// <summary>移動するテーブル</summary>
-        private float[] MoveTable = {-2.0f,-2.0f,-2.0f,-2.0f,-2.0f,
+        private float[] tblMove = {-2.0f,-2.0f,-2.0f,-2.0f,-2.0f,
                                      2.0f, 2.0f, 2.0f, 2.0f, 2.0f,
                                      2.0f, 2.0f, 2.0f, 2.0f, 2.0f,
                                     -2.0f,-2.0f,-2.0f,-2.0f,-2.0f,};
@@ -75,7 +75,7 @@ namespace Assets.script._3DEnemy_Character
 
             //直接移動せずテーブルをよみ加算
             //テーブル最後まで進んだか
-            if (MoveTable.Length - 1 > intTblIndex)
+            if (tblMove.Length - 1 > intTblIndex)
             {
                 intTblIndex++;
             }
@@ -83,7 +83,7 @@ namespace Assets.script._3DEnemy_Character
             {
                 intTblIndex = 0;
             }
-            vec3Pos.x += MoveTable[intTblIndex] * Time.deltaTime;
+            vec3Pos.x += tblMove[intTblIndex] * Time.deltaTime;
             //だいぶ待って
             if (intMoveCount > 240)
             {

@@ -52,7 +52,7 @@ namespace Assets.script._3DEnemy_Character
             vec3Pos.y = Mathf.Lerp(vec3Pos.y, vec3TargetPos.y, fMoveSpdY);
 
             //規定値より奥にいける
-            if (ApplochLimit(1f))
+            if (ApproachLimit(1f))
             {
                 //ここで共通移動をやめる
                 isCommonMove = false;

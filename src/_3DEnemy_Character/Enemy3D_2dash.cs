@@ -43,7 +43,7 @@ namespace Assets.script._3DEnemy_Character
 
             // Within the approach limit, only the common movement stops. The lerp toward the
             // target carries on.
-            if (ApplochLimit(fAppLimitOffSet))
+            if (ApproachLimit(fAppLimitOffSet))
             {
                 isCommonMove = false;
             }

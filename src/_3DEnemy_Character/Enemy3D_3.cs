@@ -50,7 +50,7 @@ namespace Assets.script._3DEnemy_Character
 
             // プレイヤーに近づくと　↑　へ逃げる
             // プレイヤーエリアより一定距離近いと逃げるモード
-            if (ApplochLimit(fAppLimitOffSet))
+            if (ApproachLimit(fAppLimitOffSet))
             {
                 // 隊列外れて飛び出す
                 MakeShootFire(-0.5f);

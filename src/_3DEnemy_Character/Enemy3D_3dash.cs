@@ -52,7 +52,7 @@ namespace Assets.script._3DEnemy_Character
 
             // プレイヤーに近づくと　軸を合わせて　→　へ逃げる
             // プレイヤーエリアより一定距離近いと逃げるモード
-            if (ApplochLimit(fAppLimitOffSet))
+            if (ApproachLimit(fAppLimitOffSet))
             {
                 // 隊列外れて飛び出す
                 MakeShootFire(-0.5f);

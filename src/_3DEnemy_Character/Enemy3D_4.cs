@@ -24,7 +24,7 @@ namespace Assets.script._3DEnemy_Character
         {
             base.StartProc();
             // 今のポスを記録
-            vec3OriginalPos = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+            vec3OriginalPos = transform.position;
             Debug.Log(vec3OriginalPos.y);
         }
         // 跳び上がってから攻撃しつつ落ちる

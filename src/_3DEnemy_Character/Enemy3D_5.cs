@@ -34,8 +34,6 @@ namespace Assets.script._3DEnemy_Character
             base.StartProc();
 
             // 今のポスを記録
-            Vector3 vec3DestPos = transform.position;
-            vec3DestPos.y -= 0.3f;
             fStartYpos = transform.position.y;
 
             // The float overload gives 0.3 to fYmoveLimit, 0.3 to 0.7 by default.
@@ -52,7 +50,7 @@ namespace Assets.script._3DEnemy_Character
             RotObj();
             // オブジェクトの基本移動を制限
             // プレイヤーに近づくと待機
-            if (isCommonMove && ApplochLimit(2))
+            if (isCommonMove && ApproachLimit(2))
             {
                 // オブジェクトの基本移動を制限
                 isCommonMove = false;

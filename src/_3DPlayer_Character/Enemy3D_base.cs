@@ -184,7 +184,7 @@ namespace Assets.script._3DPlayer_Character
         /// </summary>
         /// <param name="fOffsetLimit">リミット</param>
         /// <returns></returns>
-        protected bool ApplochLimit(float fOffsetLimit)
+        protected bool ApproachLimit(float fOffsetLimit)
         {
             // Returns true once this enemy's z is closer than the player's z plus the offset; for
             // example, with the player at z = 0 and an offset of 2, it is true for enemy z below
@@ -283,8 +283,8 @@ namespace Assets.script._3DPlayer_Character
             // follows that child's movement.
             objDamegeEffect.transform.parent = this.transform.GetChild(0);
             // 影より少し前面に出るように
-            objDamegeEffect.transform.position = new Vector3(tran.transform.position.x,
-                                                             tran.transform.position.y + 0.1f,
+            objDamegeEffect.transform.position = new Vector3(tran.position.x,
+                                                             tran.position.y + 0.1f,
                                                              fOffsetZ - 0.5f);
             objDamegeEffect.transform.localScale = new Vector3(0.3f, 0.3f, 0.3f);
             // 当たり判定演出表示

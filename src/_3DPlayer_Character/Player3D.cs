@@ -102,8 +102,8 @@ namespace Assets.script._3DPlayer_Character
             // クリップ
             float fOffsetZ = transform.GetChild(0).position.z;   //影の位置
                                                                            // 影より少し前面に出るように
-            objDamegeEffect.transform.position = new Vector3(tran.transform.position.x,
-                                                             tran.transform.position.y + 0.0125f,
+            objDamegeEffect.transform.position = new Vector3(tran.position.x,
+                                                             tran.position.y + 0.0125f,
                                                              fOffsetZ - 0.2f);
             // 当たり判定演出表示
             objDamegeEffect.SetActive(true);
@@ -123,7 +123,7 @@ namespace Assets.script._3DPlayer_Character
                 // やられ状態に
                 Common.gPlayerState = Common.OBJ_STATE.DEFAUTED;
                 //やられ演出
-                enmAnimPattern = ANIMETION_PATERN.DEFAUTED; ;
+                enmAnimPattern = ANIMETION_PATERN.DEFAUTED;
                 intAnimeCount = 0;
                 // A defeat returns early so the DAMEGE state cannot replace DEFAUTED.
                 return;
@@ -154,7 +154,7 @@ namespace Assets.script._3DPlayer_Character
             MaxHp = Mathf.CeilToInt(MaxHp * ShopCommon.ShopBuff_3DSht_Hp);  //初めのみブーム効果
             NowHp = MaxHp;
             // 標準値
-            Common.Zanki3D = 5;
+            Common.Zanki3D = Common.INIT_3D_ZANKI;
             Common.Zanki3D += ShopCommon.ShopBuff_3DSht_Zanki;
 
             myAnim = GetComponent<Animator>();
@@ -205,11 +205,11 @@ namespace Assets.script._3DPlayer_Character
                     if (enmAnimPattern != ANIMETION_PATERN.DEFAUTED)
                     {
                         //落ちたらずらして表示
-                        Vector3 vec2EdPos = transform.position;
+                        Vector3 vec3EdPos = transform.position;
                         // The player is nudged up 0.05 so the hit effect and body stay clear of
                         // the obstacle or lava surface.
-                        vec2EdPos.y += 0.05f;
-                        transform.position = vec2EdPos;
+                        vec3EdPos.y += 0.05f;
+                        transform.position = vec3EdPos;
 
                         HitEffectSet(transform);
                         // Obstacles and lava deal a fixed 200 damage, and only once the player is
@@ -377,7 +377,7 @@ namespace Assets.script._3DPlayer_Character
         /// <summary>
         /// やられ時に地面まで移動
         /// </summary>
-        IEnumerator corDefautedAnimeMove()
+        IEnumerator DefautedAnimeMove()
         {
             //BGM止める
             if(Common.Zanki3D==0)
@@ -522,7 +522,7 @@ namespace Assets.script._3DPlayer_Character
 
                 // The physical fall starts only on the first frame of the defeat state; later
                 // frames only swap sprites.
-                StartCoroutine(corDefautedAnimeMove());
+                StartCoroutine(DefautedAnimeMove());
             }
             // 空中では8フレームごとに回転スプライトを切り替え
             if (!isGround && !isBound && (intAnimeCount % 8) == 0)
@@ -610,7 +610,7 @@ namespace Assets.script._3DPlayer_Character
         {
             //最大４連射 それ以外は動けない倒れてない発射できる押してる際は処理スルー
             if (Common.g_GameState == Common.GAME_STATE.GO      //ゲームプレイ中
-                && !Defauted && Common.NowShoot3D < 4           //射撃演出中
+                && !Defauted && Common.NowShoot3D < Common.PLAYER_3D_MAX_SHOOT           //射撃演出中
                 && PadKeyInput.FireInput() && corShoot == null)
             {
                 corShoot = StartCoroutine(FireStart());                     //一定時間後に光線発射
