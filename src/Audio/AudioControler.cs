@@ -73,22 +73,22 @@ namespace Assets.script.Audio
         private void Awake()
         {
             //BGM
-            tblAds[(int)AUDIO_INFO.BGM_LOOP] = transform.GetChild((int)PARENT_ID.BGM).GetChild(0).transform.GetComponent<AudioSource>();//BGM
+            tblAds[(int)AUDIO_INFO.BGM_LOOP] = transform.GetChild((int)PARENT_ID.BGM).GetChild(0).GetComponent<AudioSource>();//BGM
             // The child order under each group has to match the slots, for example BGM child 0 is
             // the loop and child 1 is the intro.
-            tblAds[(int)AUDIO_INFO.BGM_INTRO] = transform.GetChild((int)PARENT_ID.BGM).GetChild(1).transform.GetComponent<AudioSource>();//BGM
+            tblAds[(int)AUDIO_INFO.BGM_INTRO] = transform.GetChild((int)PARENT_ID.BGM).GetChild(1).GetComponent<AudioSource>();//BGM
                                                                                                                                          //SE
-            tblAds[(int)AUDIO_INFO.SE] = transform.GetChild((int)PARENT_ID.SE).GetChild(0).transform.GetComponent<AudioSource>();//SE
+            tblAds[(int)AUDIO_INFO.SE] = transform.GetChild((int)PARENT_ID.SE).GetChild(0).GetComponent<AudioSource>();//SE
                                                                                                                                  //BGS
-            tblAds[(int)AUDIO_INFO.BGS] = transform.GetChild((int)PARENT_ID.BGS).GetChild(0).transform.GetComponent<AudioSource>();//BGS
-            tblAds[(int)AUDIO_INFO.BGS2] = transform.GetChild((int)PARENT_ID.BGS).GetChild(1).transform.GetComponent<AudioSource>();//BGS
+            tblAds[(int)AUDIO_INFO.BGS] = transform.GetChild((int)PARENT_ID.BGS).GetChild(0).GetComponent<AudioSource>();//BGS
+            tblAds[(int)AUDIO_INFO.BGS2] = transform.GetChild((int)PARENT_ID.BGS).GetChild(1).GetComponent<AudioSource>();//BGS
 
             //voice 
-            tblAds[(int)AUDIO_INFO.VOICE] = transform.GetChild((int)PARENT_ID.VOICE).GetChild(0).transform.GetComponent<AudioSource>();//VOICE
-            tblAds[(int)AUDIO_INFO.VOICE_ENEMY] = transform.GetChild((int)PARENT_ID.VOICE).GetChild(1).transform.GetComponent<AudioSource>();//voice
-            tblAds[(int)AUDIO_INFO.VOICE_PLAYER] = transform.GetChild((int)PARENT_ID.VOICE).GetChild(2).transform.GetComponent<AudioSource>();//voice
-            tblAds[(int)AUDIO_INFO.VOICE_LOOP_PLAYER] = transform.GetChild((int)PARENT_ID.VOICE).GetChild(3).transform.GetComponent<AudioSource>();//voice
-            tblAds[(int)AUDIO_INFO.VOICE_LOOP_ENEMY] = transform.GetChild((int)PARENT_ID.VOICE).GetChild(4).transform.GetComponent<AudioSource>();//voice
+            tblAds[(int)AUDIO_INFO.VOICE] = transform.GetChild((int)PARENT_ID.VOICE).GetChild(0).GetComponent<AudioSource>();//VOICE
+            tblAds[(int)AUDIO_INFO.VOICE_ENEMY] = transform.GetChild((int)PARENT_ID.VOICE).GetChild(1).GetComponent<AudioSource>();//voice
+            tblAds[(int)AUDIO_INFO.VOICE_PLAYER] = transform.GetChild((int)PARENT_ID.VOICE).GetChild(2).GetComponent<AudioSource>();//voice
+            tblAds[(int)AUDIO_INFO.VOICE_LOOP_PLAYER] = transform.GetChild((int)PARENT_ID.VOICE).GetChild(3).GetComponent<AudioSource>();//voice
+            tblAds[(int)AUDIO_INFO.VOICE_LOOP_ENEMY] = transform.GetChild((int)PARENT_ID.VOICE).GetChild(4).GetComponent<AudioSource>();//voice
 
         }
         //----------------------------------------------------------------

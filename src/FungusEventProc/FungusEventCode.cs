@@ -387,7 +387,7 @@ namespace Assets.script.FungusEventProc
                 }
                 yield return null;
             }
-            Destroy(objBra.transform.gameObject);
+            Destroy(objBra);
         }
         #endregion
 

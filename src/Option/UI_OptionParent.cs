@@ -185,7 +185,7 @@ namespace Assets.script.Option
             {
                 // Expects the slider component two children below the target; a changed hierarchy
                 // makes this lookup fail.
-                UI_OptionVolumeSlide insSlider = tblRectTargetObj[(int)enmIndexNo].GetChild(0).transform.GetChild(0).GetComponent<Assets.script.Option.UI_OptionVolumeSlide>();
+                UI_OptionVolumeSlide insSlider = tblRectTargetObj[(int)enmIndexNo].GetChild(0).GetChild(0).GetComponent<Assets.script.Option.UI_OptionVolumeSlide>();
                 float fValue = insSlider.SliderValue;//現在値を取得
                 // One press moves the value by 20, e.g. 80 to 100 or 20 to 0.
                 fValue += fHorizontal * MIXSER_VOLUME_OFFSET;

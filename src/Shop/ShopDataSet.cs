@@ -222,7 +222,7 @@ namespace Assets.script.Shop
 			}
 			cor = StartCoroutine(CursolLerpMove(intSelectIndex));
 
-			Text txtWrk = trnBuySale.GetChild(3).transform.GetComponent<Text>();
+			Text txtWrk = trnBuySale.GetChild(3).GetComponent<Text>();
 			txtWrk.text = Database.ShopDatabase[intSelectIndex].ItemName;
 			// Index 0 is the reset item and shows no level text.
 			if (intSelectIndex != 0)
@@ -267,7 +267,7 @@ namespace Assets.script.Shop
 				intOldBuySaleIndex = intBuySaleIndex;
 			}
 
-			Vector3 vec3TargetPos = trnBuySale.GetChild(intBuySaleIndexWrk).transform.position;		//子番号を元にターゲットの位置を取る
+			Vector3 vec3TargetPos = trnBuySale.GetChild(intBuySaleIndexWrk).position;		//子番号を元にターゲットの位置を取る
 			Vector3 vec3NowPos = imgBuySaleCursol.transform.position;
 
 			// Each frame the cursor covers a quarter of the remaining distance, giving an ease-out
@@ -345,7 +345,7 @@ namespace Assets.script.Shop
 		/// </summary>
 		private void ItemSingleRedraw()
 		{
-			insScrViewContents.GetChild(intSelectIndex).transform.gameObject.transform.GetComponent<ShopItems>().SetItemInfo((ShopCommon.SHOP_BUFF)intSelectIndex);//画像更新
+			insScrViewContents.GetChild(intSelectIndex).GetComponent<ShopItems>().SetItemInfo((ShopCommon.SHOP_BUFF)intSelectIndex);//画像更新
 			GameDataSaveLoad.ShopBuffSave();
 		}
 
@@ -399,13 +399,13 @@ namespace Assets.script.Shop
 			// dark button never goes through.
 			if (!ShopCommon.isBuyLvMax(intSelectIndex) && ShopCommon.isMoneyChk(Database.ShopDatabase[intSelectIndex].Price[ShopCommon.ShopDetail[intSelectIndex]]))
 			{
-				Text txt = trnTarget.GetChild(0).transform.GetComponent<Text>();
+				Text txt = trnTarget.GetChild(0).GetComponent<Text>();
 				Image img = trnTarget.GetComponent<Image>();
 				img.color = txt.color = Color.white;
 			}
 			else
 			{
-				Text txt = trnTarget.GetChild(0).transform.GetComponent<Text>();
+				Text txt = trnTarget.GetChild(0).GetComponent<Text>();
 				Image img = trnTarget.GetComponent<Image>();
 				Color col = new Color(DISABLE_COLOR, DISABLE_COLOR, DISABLE_COLOR, 1);
 				img.color = txt.color = col;
@@ -414,13 +414,13 @@ namespace Assets.script.Shop
 			trnTarget = trnBuySale.GetChild((int)BUY_SALE_CANCEL_INDEX.SALE);
 			if (ShopCommon.isItemLvChk(intSelectIndex))
 			{
-				Text txt = trnTarget.GetChild(0).transform.GetComponent<Text>();
+				Text txt = trnTarget.GetChild(0).GetComponent<Text>();
 				Image img = trnTarget.GetComponent<Image>();
 				img.color = txt.color = Color.white;
 			}
 			else
 			{
-				Text txt = trnTarget.GetChild(0).transform.GetComponent<Text>();
+				Text txt = trnTarget.GetChild(0).GetComponent<Text>();
 				Image img = trnTarget.GetComponent<Image>();
 				Color col = new Color(DISABLE_COLOR, DISABLE_COLOR, DISABLE_COLOR, 1);
 				img.color = txt.color = col;
@@ -453,21 +453,21 @@ namespace Assets.script.Shop
 		/// <returns></returns>
 		private IEnumerator CursolLerpMove(int intWrkSelectIndex)
 		{
-			Vector3 vec3TargetPosWrk = insScrViewContents.GetChild(intWrkSelectIndex).transform.position;
-			Vector3 vec3TrgetSizeWrk = insScrViewContents.GetChild(intWrkSelectIndex).transform.localScale;
+			Vector3 vec3TargetPosWrk = insScrViewContents.GetChild(intWrkSelectIndex).position;
+			Vector3 vec3TrgetSizeWrk = insScrViewContents.GetChild(intWrkSelectIndex).localScale;
 
 			int intDetail = ShopCommon.ShopDetail[intWrkSelectIndex];
-			trnShopInfo.GetChild(SHOP_NAME_OUT_INDEX).transform.GetComponent<Text>().text = Database.ShopDatabase[intWrkSelectIndex].ItemName;
+			trnShopInfo.GetChild(SHOP_NAME_OUT_INDEX).GetComponent<Text>().text = Database.ShopDatabase[intWrkSelectIndex].ItemName;
 
 			// At the level limit the last tip is shown, because Tips only has entries for levels 0
 			// to LvLimit - 1.
 			if (intDetail < Database.ShopDatabase[intWrkSelectIndex].LvLimit)
 			{
-				trnShopInfo.GetChild(SHOP_INFO_OUT_INDEX).transform.GetComponent<Text>().text = Database.ShopDatabase[intWrkSelectIndex].Tips[intDetail];
+				trnShopInfo.GetChild(SHOP_INFO_OUT_INDEX).GetComponent<Text>().text = Database.ShopDatabase[intWrkSelectIndex].Tips[intDetail];
 			}
 			else
 			{
-				trnShopInfo.GetChild(SHOP_INFO_OUT_INDEX).transform.GetComponent<Text>().text = Database.ShopDatabase[intWrkSelectIndex].Tips[Database.ShopDatabase[intWrkSelectIndex].LvLimit - 1];
+				trnShopInfo.GetChild(SHOP_INFO_OUT_INDEX).GetComponent<Text>().text = Database.ShopDatabase[intWrkSelectIndex].Tips[Database.ShopDatabase[intWrkSelectIndex].LvLimit - 1];
 			}
 
 			while (true)
@@ -502,7 +502,7 @@ namespace Assets.script.Shop
 			// The fade-out is created and the game data saved before the 60-frame wait, and then
 			// the title scene loads.
 			StartCoroutine(insStand.OutWordNya());
-			Instantiate(Resources.Load<GameObject>("UI\\UI_FadeOut"), transform.parent.transform);
+			Instantiate(Resources.Load<GameObject>("UI\\UI_FadeOut"), transform.parent);
 			GameDataSaveLoad.GameDataSave();
 			yield return Common.WaitTime(60);
 			SceneManager.LoadScene("Title_1");				//タイトルレベル1へ戻る

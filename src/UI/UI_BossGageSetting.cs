@@ -89,7 +89,7 @@ namespace Assets.script.UI
             insMyBossEnemy = objBossEnemy.transform.GetComponent<BossEnemy>();
 
             // The portrait is taken from the SpriteRenderer on the boss's first child.
-            imgMyBoss.sprite = objBossEnemy.transform.GetChild(0).transform.GetComponent<SpriteRenderer>().sprite;
+            imgMyBoss.sprite = objBossEnemy.transform.GetChild(0).GetComponent<SpriteRenderer>().sprite;
 
             txtMyBossName.text = strBossName;
 

@@ -46,7 +46,7 @@ namespace Assets.script.UI
                         {
                             // Child 1 of each slot is the level text, the same index as
                             // CHILD_TEXT.
-                            Text lvUp = objTbl[i].transform.GetChild(1).transform.GetComponent<Text>();
+                            Text lvUp = objTbl[i].transform.GetChild(1).GetComponent<Text>();
                             lvUp.enabled = true;
                             lvUp.text = "Lv " + ItemLv.tblBuffLv[iCount].ToString();
                             break;
@@ -95,7 +95,7 @@ namespace Assets.script.UI
                 {
 
 
-                    wrkImage = objTbl[i].transform.GetChild(CHILD_IMAGE).transform.GetComponent<Image>();
+                    wrkImage = objTbl[i].transform.GetChild(CHILD_IMAGE).GetComponent<Image>();
 
 
                     // 99 marks an empty slot; its icon is hidden.
@@ -120,7 +120,7 @@ namespace Assets.script.UI
                         wrkImage.enabled = false;
                     }
                     // 枠の中身が変わったのでレベルも描き直す（空の枠は消す）
-                    Text wrkLv = objTbl[i].transform.GetChild(CHILD_TEXT).transform.GetComponent<Text>();
+                    Text wrkLv = objTbl[i].transform.GetChild(CHILD_TEXT).GetComponent<Text>();
                     wrkLv.enabled = Common.equipBuff[i] != 99;
                     if (wrkLv.enabled) wrkLv.text = "Lv " + ItemLv.tblBuffLv[Common.equipBuff[i]].ToString();
                 }

@@ -37,7 +37,7 @@ namespace Assets.script.UI
                         //装備中だった場合
                         if (iCount == Common.equipWepon[i])
                         {
-                            Text lvUp = objTbl[i].transform.GetChild(1).transform.GetComponent<Text>();
+                            Text lvUp = objTbl[i].transform.GetChild(1).GetComponent<Text>();
                             lvUp.enabled = true;
                             lvUp.text = "Lv " + ItemLv.tblWeponLv[iCount].ToString();
                             break;
@@ -84,7 +84,7 @@ namespace Assets.script.UI
                 {
 
 
-                    wrkImage = objTbl[i].transform.GetChild(CHILD_IMAGE).transform.GetComponent<Image>();
+                    wrkImage = objTbl[i].transform.GetChild(CHILD_IMAGE).GetComponent<Image>();
 
 
                     // 99 marks an empty slot.

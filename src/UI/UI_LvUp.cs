@@ -83,7 +83,7 @@ namespace Assets.script.UI
 					//装備欄と被るか
 					for (int counter = 0; counter < intSpaceCount; counter++)
 					{
-						if (ItemGroupParent.transform.GetChild(counter).transform.GetComponent<UI_LvUpItemSet>().GetItemSpaceInId
+						if (ItemGroupParent.transform.GetChild(counter).GetComponent<UI_LvUpItemSet>().GetItemSpaceInId
 								== iId)
 						{
 							bSetCheakFlg = true;
@@ -102,7 +102,7 @@ namespace Assets.script.UI
 
 					// Slots are filled in order from child 0, and returnLvCount is how many are
 					// filled so far.
-					ItemGroupParent.transform.GetChild(returnLvCount).transform.GetComponent<UI_LvUpItemSet>().SetItemInfo(tblItem[iId], enmId);
+					ItemGroupParent.transform.GetChild(returnLvCount).GetComponent<UI_LvUpItemSet>().SetItemInfo(tblItem[iId], enmId);
 					returnLvCount++;
 
 					if (returnLvCount == intSpaceCount)
@@ -171,7 +171,7 @@ namespace Assets.script.UI
 					//装備欄と被るか
 					for (int counter = 0; counter < intSpaceCount; counter++)
 					{
-						if (ItemGroupParent.transform.GetChild(counter).transform.GetComponent<UI_LvUpItemSet>().GetItemSpaceInId
+						if (ItemGroupParent.transform.GetChild(counter).GetComponent<UI_LvUpItemSet>().GetItemSpaceInId
 								== iId)
 						{
 							bSetCheakFlg = true;
@@ -186,7 +186,7 @@ namespace Assets.script.UI
 				{
 					iRotCount = 0;
 
-					ItemGroupParent.transform.GetChild(returnLvCount).transform.GetComponent<UI_LvUpItemSet>().SetItemInfo(tblItem[iId], enmId);
+					ItemGroupParent.transform.GetChild(returnLvCount).GetComponent<UI_LvUpItemSet>().SetItemInfo(tblItem[iId], enmId);
 					returnLvCount++;
 
 					if (returnLvCount == intSpaceCount)
@@ -269,7 +269,7 @@ namespace Assets.script.UI
 			// block duplicates now.
 			for (int x = 0; x < 4; x++)
 			{
-				ItemGroupParent.transform.GetChild(x).transform.gameObject.SetActive(false);
+				ItemGroupParent.transform.GetChild(x).gameObject.SetActive(false);
 				ItemGroupParent.transform.GetChild(x).GetComponent<UI_LvUpItemSet>().ResetItemSpaceInId();
 			}
 
@@ -284,7 +284,7 @@ namespace Assets.script.UI
 			}
 			for(int x = 0; x < intSelectSpaceCount; x++)
             {
-				ItemGroupParent.transform.GetChild(x).transform.gameObject.SetActive(true);
+				ItemGroupParent.transform.GetChild(x).gameObject.SetActive(true);
 
 			}
 			Debug.Log("OnEnable確認>" + intSelectSpaceCount);
@@ -305,7 +305,7 @@ namespace Assets.script.UI
 				{
 					for(int j = iDropFlg; j < intSelectSpaceCount; j++)
 					{
-						ItemGroupParent.transform.GetChild(j).transform.gameObject.SetActive(false);
+						ItemGroupParent.transform.GetChild(j).gameObject.SetActive(false);
 					}
 					intSelectSpaceCount = iDropFlg;
 					
@@ -321,7 +321,7 @@ namespace Assets.script.UI
 				{
 					for (int j = iDropFlg; j < intSelectSpaceCount; j++)
 					{
-						ItemGroupParent.transform.GetChild(j).transform.gameObject.SetActive(false);
+						ItemGroupParent.transform.GetChild(j).gameObject.SetActive(false);
 					}
 					intSelectSpaceCount = iDropFlg;
 

@@ -97,7 +97,7 @@ namespace Assets.script.UI
 				tranCursolParent.sizeDelta = TranTblCursol[intCursolCountV].sizeDelta;
 
 				//デカくするにあたって座標を調整するしかないので許せ
-				tranCursolParent.transform.GetChild(0).transform.localPosition = new Vector3(-450.4f, 0, 0);
+				tranCursolParent.GetChild(0).localPosition = new Vector3(-450.4f, 0, 0);
 
 				if(PadKeyInput.ConfirmButtonPush() == true)
 				{ 
@@ -138,7 +138,7 @@ namespace Assets.script.UI
 				tranCursolParent.position = TranTblCursol[4 + intCursolCountH].position;
 				tranCursolParent.sizeDelta = TranTblCursol[4 + intCursolCountH].sizeDelta;
 
-				tranCursolParent.transform.GetChild(0).transform.localPosition = new Vector3(-112.6f, 0, 0);
+				tranCursolParent.GetChild(0).localPosition = new Vector3(-112.6f, 0, 0);
 
 				if (PadKeyInput.ConfirmButtonPush() == true)
 				{

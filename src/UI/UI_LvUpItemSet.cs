@@ -34,7 +34,7 @@ namespace Assets.script.UI
         private void OnEnable()
         {
             // The panel hidden after a choice is three parents up from this card.
-            this.objTarget = base.transform.parent.parent.parent.transform.gameObject;
+            this.objTarget = base.transform.parent.parent.parent.gameObject;
         }
         protected override void SelectProc()
         {

@@ -22,7 +22,7 @@ namespace Assets.script.UI
         private void PosSet()
         {
             // Tracks the first child of the player, not its root, so the bar follows that anchor.
-            var wrk = Camera.main.WorldToScreenPoint(this.insCre.gameObject.transform.GetChild(0).position);
+            var wrk = Camera.main.WorldToScreenPoint(this.insCre.transform.GetChild(0).position);
             base.transform.position = wrk;
         }
 

@@ -18,9 +18,9 @@ namespace Assets.script.UI
         {
             base.StartProc();
 
-            this.myImage = this.transform.GetChild(0).transform.
+            this.myImage = this.transform.GetChild(0).
                 GetComponent<Image>();
-            this.myImage2 = this.transform.GetChild(1).transform.
+            this.myImage2 = this.transform.GetChild(1).
                 GetComponent<Image>();
 
             this.myImage2.sprite = this.myImage.sprite;

@@ -61,8 +61,8 @@ namespace Assets.script.UI
         // Use this for initialization
         void Start()
         {
-            objEffect = transform.GetChild(0).transform.GetChild(1).gameObject;
-            imgMyImg= transform.GetChild(0).transform.GetComponent<Image>();
+            objEffect = transform.GetChild(0).GetChild(1).gameObject;
+            imgMyImg= transform.GetChild(0).GetComponent<Image>();
             Vector3 wrk = transform.GetChild(0).localPosition;
             // Starts 1000 units up so it falls in.
             wrk.y = 1000;
@@ -79,7 +79,7 @@ namespace Assets.script.UI
         /// </summary>
         public void OpenTresure()
         {
-            this.objEffect.gameObject.SetActive(false);
+            this.objEffect.SetActive(false);
             this.imgMyImg.sprite = this.sprOpenGra;
             this.objCoinEffect.SetActive(true);
             this.objKirakira.SetActive(true);

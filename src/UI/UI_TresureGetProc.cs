@@ -63,10 +63,10 @@ namespace Assets.script.UI
 			}
 			this.objKamifubuku.SetActive(true);
 			this.objCoinsTresure.SetActive(true);
-			this.objCoinsTresure.transform.GetChild(0).transform.GetComponent<Text>().text = "+" + iCoins.ToString();
+			this.objCoinsTresure.transform.GetChild(0).GetComponent<Text>().text = "+" + iCoins.ToString();
 			yield return Common.WaitTimeStateNonStop(150);
 			this.objOpenWindow.SetActive(true);
-			this.objOpenWindow.transform.GetChild(0).transform.GetComponent<Text>().text = "OK";
+			this.objOpenWindow.transform.GetChild(0).GetComponent<Text>().text = "OK";
 			UI_TresureTips script = new UI_TresureTips();
 			UI_TresureBox x2 = new UI_TresureBox();
 			if (blIsAddTresure)
@@ -140,7 +140,7 @@ namespace Assets.script.UI
 		{
 			this.insAudioMake = Camera.main.transform.GetComponent<AudioMake>();
 			this.insAnimator = base.GetComponent<Animator>();
-			this.tranTresureWindow = base.transform.GetChild(0).transform;
+			this.tranTresureWindow = base.transform.GetChild(0);
 			// Setting the state in Awake takes the game out of GO while the screen is up;
 			// UI_ZankiVisible hides lives in response.
 			Common.g_GameState = Common.GAME_STATE.TREGER_GET;

@@ -37,13 +37,13 @@ namespace Assets.script.UI_ButtonControl
             vec3NowPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             float fVal = vec3StartPos.x - vec3NowPos.x;
 
-            Vector3 vec3Now = tranTochScrool.transform.position;
+            Vector3 vec3Now = tranTochScrool.position;
 
             // The sign makes the target follow the pointer. With fSpeed 100 at 60 fps, a drag of
             // 0.3 units moves it 0.3 × 100 / 60 = 0.5 units.
             vec3Now.x += -fVal * (fSpeed * Time.deltaTime);
 
-            tranTochScrool.transform.position = vec3Now;
+            tranTochScrool.position = vec3Now;
 
             // Moving the reference point on each call makes the next call use only the new
             // movement, not the total since the drag began.

@@ -18,7 +18,7 @@ namespace Assets.script.UI_ButtonControl
             base.StartProc();
 
             // Needs UI_InitEquipChange on the grandparent. The lookup happens once in Start.
-            insUi_InitEquipChange = transform.parent.transform.parent.transform.GetComponent<UI_InitEquipChange>();
+            insUi_InitEquipChange = transform.parent.parent.GetComponent<UI_InitEquipChange>();
         }
 
         protected override void CursolClickProc()

@@ -59,7 +59,7 @@ namespace Assets.script.UI_InterMission
             tranSerectCursol.GetComponent<Image>().enabled = true;
             // The cursor is placed only after the animation ends, so it lines up with the icon's
             // final position rather than a moving one.
-            tranSerectCursol.transform.position = imgSpriteGroup[intSelectIndex].transform.position;
+            tranSerectCursol.position = imgSpriteGroup[intSelectIndex].transform.position;
             insHintTips.HintTipsChange(HINT_TELOP);
 
             // Input is unlocked only here, so nothing can be chosen while the screen is still
@@ -95,7 +95,7 @@ namespace Assets.script.UI_InterMission
         private void MoveCursol()
         {
             insAudioMake.PlaySe(adcSelect);
-            tranSerectCursol.transform.position = imgSpriteGroup[intSelectIndex].transform.position;
+            tranSerectCursol.position = imgSpriteGroup[intSelectIndex].transform.position;
         }
 
         private void ButtonInput()
@@ -162,7 +162,7 @@ namespace Assets.script.UI_InterMission
 
             for (int i = 0; i < count; i++)
             {
-                imgSpriteGroup[i] = this.transform.GetChild(CHILD_LAYOUT).GetChild(i).transform.GetComponent<Image>();
+                imgSpriteGroup[i] = this.transform.GetChild(CHILD_LAYOUT).GetChild(i).GetComponent<Image>();
             }
 
             for (int i = 0; i < count; i++)

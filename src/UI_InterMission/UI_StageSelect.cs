@@ -562,11 +562,11 @@ namespace Assets.script.UI_InterMission
 
             while (true)
             {
-                tmpPos = tranStageSelect.transform.parent.transform.localPosition;
+                tmpPos = tranStageSelect.parent.localPosition;
 
                 tmpPos.y = Mathf.MoveTowards(tmpPos.y, fTo, 50.0f);
 
-                tranStageSelect.transform.parent.transform.localPosition = tmpPos;
+                tranStageSelect.parent.localPosition = tmpPos;
 
                 // Stops within ±0.1 of the target. MoveTowards lands exactly on the target, so
                 // this ends the slide.
@@ -725,11 +725,11 @@ namespace Assets.script.UI_InterMission
         {
             if (enmStagetype == STAGE_TYPE.NORMAL)
             {
-                imgSelectCursol.rectTransform.position = tranStageSelect.transform.GetChild((int)enmSelectStage).transform.GetComponent<RectTransform>().position;
+                imgSelectCursol.rectTransform.position = tranStageSelect.GetChild((int)enmSelectStage).transform.GetComponent<RectTransform>().position;
             }
             else if (enmStagetype == STAGE_TYPE.SHOTING)
             {
-                imgSelectCursol.rectTransform.position = tran3dStageSelect.transform.GetChild((int)enmSelect3DStage).transform.GetComponent<RectTransform>().position;
+                imgSelectCursol.rectTransform.position = tran3dStageSelect.GetChild((int)enmSelect3DStage).transform.GetComponent<RectTransform>().position;
             }
         }
         private void Awake()
@@ -737,7 +737,7 @@ namespace Assets.script.UI_InterMission
             //データベース取得
             Common.LoadDatabase();
 
-            insUi_SubWeponScene = tranSubWeponSetting.transform.GetComponent<UI_SubWeponSelect>();
+            insUi_SubWeponScene = tranSubWeponSetting.GetComponent<UI_SubWeponSelect>();
 
             fStageSelectOriginalPos = tranStageSelectSpace.localPosition.x;
 
@@ -767,7 +767,7 @@ namespace Assets.script.UI_InterMission
 
             tran3dStageSelect.localPosition = tmpShot;
 
-            tranSubWeponSetting.transform.GetComponent<UI_SubWeponSelect>();
+            tranSubWeponSetting.GetComponent<UI_SubWeponSelect>();
 
             //ゲーム速度は通常時1倍
             Time.timeScale = 1.0f;

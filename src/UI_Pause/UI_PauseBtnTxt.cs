@@ -20,7 +20,7 @@ namespace Assets.script.UI_Pause
         {
             base.AwakeProc();
             // The window must be the grandparent of this button.
-            insPauseMenuWindow = transform.parent.transform.parent.GetComponent<UI_PauseMenuWindow>();
+            insPauseMenuWindow = transform.parent.parent.GetComponent<UI_PauseMenuWindow>();
         }
 
         protected override void CursolEnterProc()

@@ -53,7 +53,7 @@ namespace Assets.script.UI_Pause
 
             UI_MsgBox.MESSAGE enmRet = insMsgBox.GetMessage;
 
-            Destroy(objMsgBox.transform.gameObject);
+            Destroy(objMsgBox);
 
             if (enmRet == UI_MsgBox.MESSAGE.YES)
             {
@@ -97,7 +97,7 @@ namespace Assets.script.UI_Pause
 
             UI_MsgBox.MESSAGE enmRet = insMsgBox.GetMessage;
 
-            Destroy(objMsgBox.transform.gameObject);
+            Destroy(objMsgBox);
 
             if (enmRet == UI_MsgBox.MESSAGE.YES)
             {
