@@ -26,11 +26,11 @@ public class GameDataSaveLoad : MonoBehaviour {
 
   public static void AudioSettingLoad()
   {
-    // The default of 80 is used when the key or the file does not exist yet.
-    UI_OptionParent.BgmVolume = ES3.Load<float>("Bgm",GameDataFilePath ,80f);
-    UI_OptionParent.SeVolume = ES3.Load<float>("Se",GameDataFilePath ,80f);
-    UI_OptionParent.BgsVolume = ES3.Load<float>("Bgs",GameDataFilePath ,80f);
-    UI_OptionParent.VoiceVolume = ES3.Load<float>("Voice",GameDataFilePath ,80f);
+    // DEFAULT_VOLUME is used when the key or the file does not exist yet.
+    UI_OptionParent.BgmVolume = ES3.Load<float>("Bgm",GameDataFilePath ,UI_OptionParent.DEFAULT_VOLUME);
+    UI_OptionParent.SeVolume = ES3.Load<float>("Se",GameDataFilePath ,UI_OptionParent.DEFAULT_VOLUME);
+    UI_OptionParent.BgsVolume = ES3.Load<float>("Bgs",GameDataFilePath ,UI_OptionParent.DEFAULT_VOLUME);
+    UI_OptionParent.VoiceVolume = ES3.Load<float>("Voice",GameDataFilePath ,UI_OptionParent.DEFAULT_VOLUME);
   }
 
   public static void MainProgressLoad()

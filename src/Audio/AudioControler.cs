@@ -96,8 +96,8 @@ namespace Assets.script.Audio
         {
             // Ducking is applied only when the voice state changes, so volume changes made
             // elsewhere while a voice plays are not overwritten every frame.
-            bool isIlieVoice = isVoiceBusy();
-            if (isOldPlayVoiceInfo != isIlieVoice)
+            bool isNowVoice = isVoiceBusy();
+            if (isOldPlayVoiceInfo != isNowVoice)
             {
                 if (isVoiceBusy() == true)
                 {
@@ -107,7 +107,7 @@ namespace Assets.script.Audio
                 {
                     PlayVoiceRevGainEtc();
                 }
-                isOldPlayVoiceInfo = isIlieVoice;
+                isOldPlayVoiceInfo = isNowVoice;
             }
         }
         //BGMの再生
@@ -315,9 +315,9 @@ namespace Assets.script.Audio
             {
                 float fLoadPos = fSaveClipPlayPos;
                 PlayBgm(adcPlayClipBgm);
-                // Index 0 is BGM_LOOP. PlayBgm has already cleared the saved position, so the
-                // value copied beforehand is applied here.
-                tblAds[0].time = fLoadPos;
+                // PlayBgm has already cleared the saved position, so the value copied beforehand
+                // is applied here.
+                tblAds[(int)AUDIO_INFO.BGM_LOOP].time = fLoadPos;
                 Debug.Log("load fSaveClipPlayPos>" + fLoadPos.ToString());
 
                 SaveClearBgm();
@@ -370,9 +370,9 @@ namespace Assets.script.Audio
         }
 
         //SE 再生速度変更
-        public void PitchChangeSe(float fVolume)
+        public void PitchChangeSe(float fPitch)
         {
-            tblAds[(int)AUDIO_INFO.SE].pitch = fVolume;
+            tblAds[(int)AUDIO_INFO.SE].pitch = fPitch;
         }
 
         //BGSの再生 
@@ -430,14 +430,14 @@ namespace Assets.script.Audio
         }
 
         //ボイス再生
-        public void PlayVoice(AudioClip adcVoice,bool isStop, LOOP_VOICE_ID PlayTrack)
+        public void PlayVoice(AudioClip adcVoice,bool isStop, LOOP_VOICE_ID enmPlayTrack)
         {
             // With isStop false, one-shots overlap on the same track; DUMMY plays nothing.
             if (isStop)
             {
-                StopVoice(PlayTrack);
+                StopVoice(enmPlayTrack);
             }
-            switch (PlayTrack)
+            switch (enmPlayTrack)
             {
                 //一発ボイス　基礎
                 case LOOP_VOICE_ID.GENERAL:
@@ -480,9 +480,9 @@ namespace Assets.script.Audio
         }
 
         //Voice ループ以外停止
-        public void StopVoice(LOOP_VOICE_ID PlayTrack)
+        public void StopVoice(LOOP_VOICE_ID enmPlayTrack)
         {
-            switch (PlayTrack)
+            switch (enmPlayTrack)
             {
                 //一発ボイス　基礎
                 case LOOP_VOICE_ID.GENERAL:

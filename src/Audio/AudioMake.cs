@@ -21,7 +21,7 @@ public class AudioMake : MonoBehaviour
    {
       // Loads the "AudioPlayer" prefab from a Resources folder; if it is missing, Resources.Load
       // returns null and Instantiate throws here.
-      objAudio = (GameObject)Instantiate(Resources.Load<GameObject>(RESOURCES_AUDIO_MAKE));
+      objAudio = Instantiate(Resources.Load<GameObject>(RESOURCES_AUDIO_MAKE));
       // Renamed so the instance is not called "AudioPlayer(Clone)".
       objAudio.name = RESOURCES_AUDIO_MAKE;
       insAudioControler = objAudio.GetComponent<AudioControler>();
@@ -168,12 +168,12 @@ public class AudioMake : MonoBehaviour
    /// </summary>
    /// <param name="adcVoice">オーディオ</param>
    /// <param name="isVoiceStop">Fungusの命令等で直接止める時用</param>
-   /// <param name="PlayTrack">鳴らすループVoice番号</param>
-   public void PlayVoice(AudioClip adcVoice, bool isVoiceStop = false, AudioControler.LOOP_VOICE_ID PlayTrack = AudioControler.LOOP_VOICE_ID.GENERAL)
+   /// <param name="enmPlayTrack">鳴らすループVoice番号</param>
+   public void PlayVoice(AudioClip adcVoice, bool isVoiceStop = false, AudioControler.LOOP_VOICE_ID enmPlayTrack = AudioControler.LOOP_VOICE_ID.GENERAL)
    {
       // isVoiceStop defaults to false and the track defaults to GENERAL, matching what
       // WriterAudio2 passes.
-      insAudioControler.PlayVoice(adcVoice, isVoiceStop, PlayTrack);
+      insAudioControler.PlayVoice(adcVoice, isVoiceStop, enmPlayTrack);
    }
 
    /// <summary>
@@ -241,12 +241,12 @@ public class AudioMake : MonoBehaviour
    /// <summary>
    /// 全ボイス停止
    /// </summary>
-   /// <param name="PlayTrack">停止させるSEトラックの番号</param>
-   public void StopVoice(AudioControler.LOOP_VOICE_ID PlayTrack = AudioControler.LOOP_VOICE_ID.GENERAL)
+   /// <param name="enmPlayTrack">停止させるSEトラックの番号</param>
+   public void StopVoice(AudioControler.LOOP_VOICE_ID enmPlayTrack = AudioControler.LOOP_VOICE_ID.GENERAL)
    {
       // Stops only the given track, GENERAL by default; AllStopVoice is the call that stops every
       // voice.
-      insAudioControler.StopVoice(PlayTrack);
+      insAudioControler.StopVoice(enmPlayTrack);
    }
 
    /// <summary>

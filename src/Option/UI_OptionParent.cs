@@ -46,7 +46,7 @@ namespace Assets.script.Option
 
         //Serialize
         [SerializeField, Tooltip("全選択オブジェクト")]
-        private RectTransform[] tblRectTargetObj = new RectTransform[7];//ターゲット配列
+        private RectTransform[] tblRectTargetObj = new RectTransform[(int)OPTION_INDEX.MAX];//ターゲット配列
         [SerializeField, Tooltip("オーディオミキサー")]
         private AudioMixer insAudioMixser;
         [SerializeField, Tooltip("カーソル")]
@@ -65,10 +65,10 @@ namespace Assets.script.Option
         /// Volumes are static so they outlive the options scene and are read back by each slider's
         /// Start when the screen reopens.
         /// </summary>
-        private static float m_fBgmVolume = 80.0f;
-        private static float m_fSeVolume = 80.0f;
-        private static float m_fBgsVolume = 80.0f;
-        private static float m_fVoiceVolume = 80.0f;
+        private static float m_fBgmVolume = DEFAULT_VOLUME;
+        private static float m_fSeVolume = DEFAULT_VOLUME;
+        private static float m_fBgsVolume = DEFAULT_VOLUME;
+        private static float m_fVoiceVolume = DEFAULT_VOLUME;
 
         private OPTION_INDEX enmIndexNo;//インデックス
         private OPTION_INDEX enmOldIndexNo;//過去のインデックス
@@ -171,7 +171,7 @@ namespace Assets.script.Option
             {//上下が入力されたら
                 // Vertical input is negated above, so pressing down yields +1 and moves to the
                 // next row; only the lower bound is clamped here.
-                intIndex = intIndex += (int)fVirtical;
+                intIndex += (int)fVirtical;
 
                 if (intIndex < 0)
                 {
@@ -195,9 +195,9 @@ namespace Assets.script.Option
                     fValue = 0.0f;
                 }
 
-                if (fValue > 100.0f)
+                if (fValue > MAX_VOLUME)
                 {
-                    fValue = 100.0f;
+                    fValue = MAX_VOLUME;
                 }
 
                 insSlider.SliderValue = fValue;
@@ -227,9 +227,9 @@ namespace Assets.script.Option
 
                 // Right moves stay within the last entry, QUIT; moving left from CLOSE drops to
                 // VOICE, the previous enum value.
-                if (intIndex >= 7)
+                if (intIndex >= (int)OPTION_INDEX.MAX)
                 {
-                    intIndex = 6;
+                    intIndex = (int)OPTION_INDEX.QUIT;
                 }
                 enmIndexNo = (OPTION_INDEX)intIndex;
             }
@@ -426,8 +426,8 @@ namespace Assets.script.Option
                 // The wait lets the fade-out play before the scene is replaced.
                 yield return Common.WaitTimeStateNonStop(60);
 
-                // Game switch 13 picks which of the two title scenes to load.
-                if (clsGameSwitch.GameSwitch[13])
+                // The opening switch picks which of the two title scenes to load.
+                if (clsGameSwitch.GameSwitch[(int)clsGameSwitch.GAME_SWITCH_NO.OP_DEMO])
                 {
                     SceneManager.LoadScene("Title_1");
                 }
