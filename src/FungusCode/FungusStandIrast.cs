@@ -7,25 +7,25 @@ namespace Assets.script.FungusCode
 {
     public class FungusStandIrast : UI_StandIrastShopChangeBase
     {
-        Sprite[] tblLoadSprite = new Sprite[4];
+        Sprite[] tblLoadSprite = new Sprite[(int)FACIAL_PATERN.MAX];
         protected override void AwakeProc()
         {
             base.AwakeProc();
 
             // Outfit is chosen once at Awake; a change in ShopDetail afterwards is not picked up
             // until the object is created again.
-            if (ShopCommon.ShopDetail[0] >= 1)
+            if (ShopCommon.ShopDetail[(int)ShopCommon.SHOP_BUFF.COSTUME_CHANGE] >= 1)
             {
                 // Loads four portraits, so FACIAL_PATERN values passed to EventStandChange must
                 // stay below 4.
-                for (int i = 0; i < 4; i++)
+                for (int i = 0; i < (int)FACIAL_PATERN.MAX; i++)
                 {
                     tblLoadSprite[i] = Resources.Load<Sprite>(RESOURCES_DRESS + tblFacialName[i]);
                 }
             }
             else
             {
-                for (int i = 0; i < 4; i++)
+                for (int i = 0; i < (int)FACIAL_PATERN.MAX; i++)
                 {
                     tblLoadSprite[i] = Resources.Load<Sprite>(RESOURCES_NORMAL + tblFacialName[i]);
                 }

@@ -27,11 +27,11 @@ namespace Assets.script.FungusEventProc
         #endregion
 
         /// <summary>まだ現在のカメラを裏退避してオフっておく</summary>
-        private static Camera BackUp_Cam;
+        private static Camera insBackUpCamera;
         /// <summary>カメラのどのぐらいの広さを写しているか</summary>
         private float fFildObViewOrgSize; //準備中
 
-        private const float CAMERA_LEEP_SPEED = 0.15f;
+        private const float CAMERA_LERP_SPEED = 0.15f;
         private Coroutine corCameraPanLoop;
         private Coroutine corObjPanLoop;
 
@@ -72,7 +72,7 @@ namespace Assets.script.FungusEventProc
         {
             // Camera.main has to be read before the additive load, because once the new scene is
             // in, Camera.main may point to that scene's camera instead.
-            BackUp_Cam = Camera.main;
+            insBackUpCamera = Camera.main;
             //---ロードシーン---
             SceneManager.LoadScene(SceneName, LoadSceneMode.Additive);
             //カメラたちを無効
@@ -80,7 +80,7 @@ namespace Assets.script.FungusEventProc
         }
 
         /// <summary>
-        /// Needs an earlier AddSceneLoad call; otherwise BackUp_Cam is unset. The camera is
+        /// Needs an earlier AddSceneLoad call; otherwise insBackUpCamera is unset. The camera is
         /// switched back on at once, without waiting for the async unload to finish.
         /// </summary>
         public void SceneUnload(string SceneName)
@@ -88,7 +88,7 @@ namespace Assets.script.FungusEventProc
             //アンロードシーン
             SceneManager.UnloadSceneAsync(SceneName);
             //カメラ復活
-            BackUp_Cam.enabled = true;
+            insBackUpCamera.enabled = true;
         }
         #endregion
 
@@ -131,13 +131,13 @@ namespace Assets.script.FungusEventProc
         IEnumerator CrossFadeChange(SpriteRenderer sprRend, Sprite ChangeSprite, float fSec, bool isEndDel, bool isAdd)
         {
             Application.targetFrameRate = 60;
-            GameObject objObj;
+            GameObject objCopy;
             SpriteRenderer wrkObjSprRend;
 
             //sprRendのオブジェクトを複製する
-            objObj = GameObject.Instantiate(sprRend.gameObject);
+            objCopy = GameObject.Instantiate(sprRend.gameObject);
             //オブジェクト複製の司令塔割出し
-            wrkObjSprRend = objObj.transform.GetComponent<SpriteRenderer>();
+            wrkObjSprRend = objCopy.transform.GetComponent<SpriteRenderer>();
             // The copy is parented to the original, so it follows any movement during the fade and
             // is removed together with the original.
             wrkObjSprRend.transform.SetParent(sprRend.transform);
@@ -197,7 +197,7 @@ namespace Assets.script.FungusEventProc
             sprRend.color = myObjColor;
 
             //復元用を破棄
-            Destroy(wrkObjSprRend.transform.gameObject);
+            Destroy(wrkObjSprRend.gameObject);
         }
 
         public void AddivFade(SpriteRenderer sprRend, Sprite ChangeSprite, float fTime)
@@ -234,7 +234,7 @@ namespace Assets.script.FungusEventProc
             // destroyed one frame later, so the change shows no flicker.
             sprRend.sprite = ChangeSprite;
             yield return null;
-            Destroy(wrkRender.transform.gameObject);
+            Destroy(wrkRender.gameObject);
         }
         #endregion
 
@@ -291,7 +291,7 @@ namespace Assets.script.FungusEventProc
                 // When fSpeed is 0 or less, 0.15 per frame is used. For example, a gap of 10
                 // shrinks to 10 × 0.85ⁿ, and it falls within the 0.02 end check after about 38
                 // frames.
-                fLerpSpeed = CAMERA_LEEP_SPEED;
+                fLerpSpeed = CAMERA_LERP_SPEED;
             }
             else
             {
@@ -403,7 +403,7 @@ namespace Assets.script.FungusEventProc
             // Any earlier camera pan is stopped first, so two loops never move the camera against
             // each other.
             CameraPanLoopStop();
-            corCameraPanLoop = StartCoroutine(CorutineObjPanLoop(vec3Pan1, vec3Pan2,fMoveSpeed, Camera.main.gameObject));
+            corCameraPanLoop = StartCoroutine(ObjPanLoopProc(vec3Pan1, vec3Pan2,fMoveSpeed, Camera.main.gameObject));
         }
 
         /// <summary>
@@ -459,7 +459,7 @@ namespace Assets.script.FungusEventProc
         public void ObjPanLoop(Vector3 vec3Pan1, Vector3 vec3Pan2, float fMoveSpeed, GameObject objTargetObj)
         {
             ObjPanLoopStop();
-            corObjPanLoop = StartCoroutine(CorutineObjPanLoop(vec3Pan1, vec3Pan2,fMoveSpeed, objTargetObj));
+            corObjPanLoop = StartCoroutine(ObjPanLoopProc(vec3Pan1, vec3Pan2,fMoveSpeed, objTargetObj));
         }
 
         /// <summary>
@@ -480,7 +480,7 @@ namespace Assets.script.FungusEventProc
         /// axis of vec3Pan1 is at or below vec3Pan2; on any axis where it is higher, that axis
         /// never moves and the direction only flips once the other axes reach their ends.
         /// </summary>
-        IEnumerator CorutineObjPanLoop(Vector3 vec3Pan1, Vector3 vec3Pan2,float fMoveSpeed, GameObject objPanTarget)
+        IEnumerator ObjPanLoopProc(Vector3 vec3Pan1, Vector3 vec3Pan2,float fMoveSpeed, GameObject objPanTarget)
         {
             bool isPan2 = false;
 

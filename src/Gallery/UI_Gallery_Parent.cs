@@ -100,7 +100,7 @@ namespace Assets.script.Gallery
             {
                 // The trigger value is cast to int, so a partial pad value below 1 is truncated to
                 // no movement.
-                iSelectIndex += (int)fKeyX * 1;
+                iSelectIndex += (int)fKeyX;
             }
 
             if (fKeyZ != 0)
@@ -140,9 +140,9 @@ namespace Assets.script.Gallery
                 insAudioMake.PlaySe(adcSelect);
 
                 //カーソルの移動
-                rctSelectCursol.transform.position = tblGallery[(int)enmSelectIndex].position;
+                rctSelectCursol.position = tblGallery[(int)enmSelectIndex].position;
                 rctSelectCursol.sizeDelta = tblGallery[(int)enmSelectIndex].sizeDelta;
-                rctSelectCursol.transform.localScale = tblGallery[(int)enmSelectIndex].localScale;
+                rctSelectCursol.localScale = tblGallery[(int)enmSelectIndex].localScale;
                 enmOldSelectIndex = enmSelectIndex;
             }
         }
@@ -151,7 +151,7 @@ namespace Assets.script.Gallery
         {
             // Every cell must carry UI_Gallery_SwitchOpen, since its result is used without a
             // check.
-            UI_Gallery_SwitchOpen insGallerySwitch = tblGallery[(int)enmSelectIndex].transform.GetComponent<UI_Gallery_SwitchOpen>();
+            UI_Gallery_SwitchOpen insGallerySwitch = tblGallery[(int)enmSelectIndex].GetComponent<UI_Gallery_SwitchOpen>();
 
             //既に解放されている場合はシーンへ
             if (insGallerySwitch.GetOpenFlg)

@@ -21,7 +21,7 @@ namespace Assets.script.Gallery
         {
             // The parent object must hold UI_Gallery_Parent, since mouse events are forwarded to
             // it.
-            insMyGalleryParent = base.transform.parent.GetComponent<UI_Gallery_Parent>();
+            insMyGalleryParent = transform.parent.GetComponent<UI_Gallery_Parent>();
             // MAX means no unlock switch is needed, so that cell is always open.
             isOpenFlg = (enmSwitchNo == clsGameSwitch.GAME_SWITCH_NO.MAX) ? true : false;
 

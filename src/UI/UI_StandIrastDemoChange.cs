@@ -24,8 +24,8 @@ namespace Assets.script.UI
                 GetComponent<Image>();
 
             this.myImage2.sprite = this.myImage.sprite;
-            // ShopDetail[0] equal to 1 means the dress is bought.
-            isCostumeChange =   Shop.ShopCommon.ShopDetail[0] == 1  ? true : false;
+            // A COSTUME_CHANGE level of 1 means the dress is bought.
+            isCostumeChange =   Shop.ShopCommon.ShopDetail[(int)Shop.ShopCommon.SHOP_BUFF.COSTUME_CHANGE] == 1  ? true : false;
         }
 
         // Update is called once per frame

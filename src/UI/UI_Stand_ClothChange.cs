@@ -4,7 +4,7 @@ using UnityEngine.UI;
 namespace Assets.script.UI
 {
     /// <summary>
-    /// Portrait that slides in from the left and changes clothes whenever ShopDetail[0] changes.
+    /// Portrait that slides in from the left and changes clothes whenever the COSTUME_CHANGE shop level changes.
     /// </summary>
     public class UI_Stand_ClothChange : MonoBehaviour
     {
@@ -38,15 +38,15 @@ namespace Assets.script.UI
             myTran = this.transform;
             fInitPosX = myTran.transform.localPosition.x;
             // Recording the current value first keeps Update from starting a change at once.
-            intOldClothLv = Shop.ShopCommon.ShopDetail[0];
+            intOldClothLv = Shop.ShopCommon.ShopDetail[(int)Shop.ShopCommon.SHOP_BUFF.COSTUME_CHANGE];
             if (this.isMoveStart)
             {
                 // Values other than 0 or 1 keep the sprite set in the scene.
-                if (Shop.ShopCommon.ShopDetail[0] == 0)
+                if (Shop.ShopCommon.ShopDetail[(int)Shop.ShopCommon.SHOP_BUFF.COSTUME_CHANGE] == 0)
                 {
                     imgMyImage.sprite = sprOriginalCloth;
                 }
-                else if (Shop.ShopCommon.ShopDetail[0] == 1)
+                else if (Shop.ShopCommon.ShopDetail[(int)Shop.ShopCommon.SHOP_BUFF.COSTUME_CHANGE] == 1)
                 {
                     imgMyImage.sprite = sprAnotherCloth;
                 }
@@ -55,11 +55,11 @@ namespace Assets.script.UI
             }
             else
             {
-                if (Shop.ShopCommon.ShopDetail[0] == 0)
+                if (Shop.ShopCommon.ShopDetail[(int)Shop.ShopCommon.SHOP_BUFF.COSTUME_CHANGE] == 0)
                 {
                     imgMyImage.sprite = sprOriginalCloth;
                 }
-                else if (Shop.ShopCommon.ShopDetail[0] == 1)
+                else if (Shop.ShopCommon.ShopDetail[(int)Shop.ShopCommon.SHOP_BUFF.COSTUME_CHANGE] == 1)
                 {
                     imgMyImage.sprite = sprAnotherCloth;
                 }
@@ -70,7 +70,7 @@ namespace Assets.script.UI
         // Update is called once per frame
         void Update()
         {
-            if (intOldClothLv != Shop.ShopCommon.ShopDetail[0])
+            if (intOldClothLv != Shop.ShopCommon.ShopDetail[(int)Shop.ShopCommon.SHOP_BUFF.COSTUME_CHANGE])
             {
                 if (this.corChangeAnimetion != null)
                 {
@@ -78,7 +78,7 @@ namespace Assets.script.UI
                     this.corChangeAnimetion = null;
                 }
                 corChangeAnimetion = StartCoroutine(this.ClothChange());
-                intOldClothLv = Shop.ShopCommon.ShopDetail[0];
+                intOldClothLv = Shop.ShopCommon.ShopDetail[(int)Shop.ShopCommon.SHOP_BUFF.COSTUME_CHANGE];
             }
 
         }
@@ -136,11 +136,11 @@ namespace Assets.script.UI
             yield return this.OutWordNya();
             Debug.Log("1回目出た");
             Debug.Log("まった");
-            if (Shop.ShopCommon.ShopDetail[0] == 0)
+            if (Shop.ShopCommon.ShopDetail[(int)Shop.ShopCommon.SHOP_BUFF.COSTUME_CHANGE] == 0)
             {
                 imgMyImage.sprite = sprOriginalCloth;
             }
-            else if (Shop.ShopCommon.ShopDetail[0] == 1)
+            else if (Shop.ShopCommon.ShopDetail[(int)Shop.ShopCommon.SHOP_BUFF.COSTUME_CHANGE] == 1)
             {
                 imgMyImage.sprite = sprAnotherCloth;
             }

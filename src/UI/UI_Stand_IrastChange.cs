@@ -48,7 +48,7 @@ namespace Assets.script.UI
             if (this.transform.GetComponent<Image>() != null)
             {
                 this.myImage = this.transform.GetComponent<Image>();
-                if(Shop.ShopCommon.ShopDetail[0] ==1)
+                if(Shop.ShopCommon.ShopDetail[(int)Shop.ShopCommon.SHOP_BUFF.COSTUME_CHANGE] ==1)
                 {
                     myImage.sprite = sprDress_Raku;
                 }
