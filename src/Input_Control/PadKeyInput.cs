@@ -216,7 +216,7 @@ namespace Assets.script.Input_Control
             }
             if (fOldTriggerInputV != fTrigger)
             {
-                key = fTrigger; ;
+                key = fTrigger;
                 fOldTriggerInputV = fTrigger;
             }
             return key;

@@ -6,18 +6,18 @@ namespace Assets.script.Input_Control
 {
     public class VirtualKeyInput : MonoBehaviour
     {
-        private float fVitrualVkey;
-        private float fOldVitrualVkey;
-        private float fVitrualHkey;
-        private float fOldVitrualHkey;
+        private float fVirtualVkey;
+        private float fOldVirtualVkey;
+        private float fVirtualHkey;
+        private float fOldVirtualHkey;
         /// <summary>
         /// Static so any script can set the value through the properties; the timers run on
         /// whichever instance sees the change.
         /// </summary>
         private static float fVkey;
         private static float fHkey;
-        private static Coroutine CorVkey;
-        private static Coroutine CorHkey;
+        private static Coroutine corVkey;
+        private static Coroutine corHkey;
         // Use this for initialization
         private void Start()
         {
@@ -34,24 +34,24 @@ namespace Assets.script.Input_Control
 
         private void TimeOutVKeyInfo()
         {
-            fVitrualVkey = fVkey;
+            fVirtualVkey = fVkey;
 
             // Acts only when the value changes; a non-zero value restarts the timer, so a key set
             // repeatedly lasts four more wait units from the latest change.
-            if (fOldVitrualVkey != fVitrualVkey)
+            if (fOldVirtualVkey != fVirtualVkey)
             {
-                if (fVitrualVkey != 0)
+                if (fVirtualVkey != 0)
                 {
-                    if (CorVkey != null)
+                    if (corVkey != null)
                     {
                         // Stopping the running reset first keeps only one timer per axis, so an
                         // older timer cannot clear a newer value early.
-                        StopCoroutine(CorVkey);
-                        CorVkey = null;
+                        StopCoroutine(corVkey);
+                        corVkey = null;
                     }
-                    CorVkey = StartCoroutine(V_KeyReset());
+                    corVkey = StartCoroutine(V_KeyReset());
                 }
-                fOldVitrualVkey = fVitrualVkey;
+                fOldVirtualVkey = fVirtualVkey;
             }
         }
 
@@ -63,20 +63,20 @@ namespace Assets.script.Input_Control
 
         private void TimeOutHKeyInfo()
         {
-            fVitrualHkey = fHkey;
+            fVirtualHkey = fHkey;
 
-            if (fOldVitrualHkey != fVitrualHkey)
+            if (fOldVirtualHkey != fVirtualHkey)
             {
-                if (fVitrualHkey != 0)
+                if (fVirtualHkey != 0)
                 {
-                    if (CorHkey != null)
+                    if (corHkey != null)
                     {
-                        StopCoroutine(CorHkey);
-                        CorHkey = null;
+                        StopCoroutine(corHkey);
+                        corHkey = null;
                     }
-                    CorHkey = StartCoroutine(H_KeyReset());
+                    corHkey = StartCoroutine(H_KeyReset());
                 }
-                fOldVitrualHkey = fVitrualHkey;
+                fOldVirtualHkey = fVirtualHkey;
             }
         }
 

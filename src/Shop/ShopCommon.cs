@@ -164,37 +164,37 @@ namespace Assets.script.Shop
         //プレイヤー防御効果
         public static int ShopBuff_Deffence             { get { return tblShopBuffData[(int)SHOP_BUFF.DEFENCE]; } }
         //プレイヤー移動速度
-        public static float ShopBuff_MoveSpeed          { get { return (float)(tblShopBuffData[(int)SHOP_BUFF.MOVE_SPEED] / 100f) + 1f; } }
+        public static float ShopBuff_MoveSpeed          { get { return tblShopBuffData[(int)SHOP_BUFF.MOVE_SPEED] / 100f + 1f; } }
         //プレイヤー攻撃速度
-        public static float ShopBuff_ShotSpeed          { get { return (float)(tblShopBuffData[(int)SHOP_BUFF.SHOT_SPEED] / 100f) + 1f; } }
+        public static float ShopBuff_ShotSpeed          { get { return tblShopBuffData[(int)SHOP_BUFF.SHOT_SPEED] / 100f + 1f; } }
         //プレイヤー運
         public static int ShopBuff_Luck                 { get { return tblShopBuffData[(int)SHOP_BUFF.LUCK]; } }
         //プレイヤーの回復
-        public static float ShopBuff_Regene             { get { return (float)(tblShopBuffData[(int)SHOP_BUFF.REGENE] / 100f); } }
+        public static float ShopBuff_Regene             { get { return tblShopBuffData[(int)SHOP_BUFF.REGENE] / 100f; } }
         //プレイヤーのマグネット
-        public static float ShopBuff_Magnet             { get { return (float)(tblShopBuffData[(int)SHOP_BUFF.MAGNET] / 100f) + 1f; } }
+        public static float ShopBuff_Magnet             { get { return tblShopBuffData[(int)SHOP_BUFF.MAGNET] / 100f + 1f; } }
         //獲得する経験値倍率
-        public static float ShopBuff_Exp                { get { return (float)(tblShopBuffData[(int)SHOP_BUFF.ADD_EXP] / 100f); } }
+        public static float ShopBuff_Exp                { get { return tblShopBuffData[(int)SHOP_BUFF.ADD_EXP] / 100f; } }
         //獲得するコイン倍率
-        public static float ShopBuff_Coin               { get { return (float)(tblShopBuffData[(int)SHOP_BUFF.ADD_COIN] / 100f) + 1f; } }
+        public static float ShopBuff_Coin               { get { return tblShopBuffData[(int)SHOP_BUFF.ADD_COIN] / 100f + 1f; } }
         //プレイヤーのミスによる速度低下
-        public static float ShopBuff_Delay              { get { return (float)(tblShopBuffData[(int)SHOP_BUFF.ATTACK_DELAY] / 100f); } }
+        public static float ShopBuff_Delay              { get { return tblShopBuffData[(int)SHOP_BUFF.ATTACK_DELAY] / 100f; } }
         //プレイヤーエネルギー自然回復増加量
-        public static float ShopBuff_AddRecovery        { get { return (float)(tblShopBuffData[(int)SHOP_BUFF.ADD_RECOVERY_POINT] / 100f); } }
+        public static float ShopBuff_AddRecovery        { get { return tblShopBuffData[(int)SHOP_BUFF.ADD_RECOVERY_POINT] / 100f; } }
         //エネルギー消費量効果
-        public static float ShopBuff_AmyuretDelay        { get { return (float)(tblShopBuffData[(int)SHOP_BUFF.AMYURET_DELAY] / 100f) + 1f; } }
+        public static float ShopBuff_AmyuretDelay        { get { return tblShopBuffData[(int)SHOP_BUFF.AMYURET_DELAY] / 100f + 1f; } }
         //エネルギー継続時間増加
-        public static float ShopBuff_AmyuretEffctive    { get { return (float)(tblShopBuffData[(int)SHOP_BUFF.AMYURET_POWER] / 100f) + 1f; } }
+        public static float ShopBuff_AmyuretEffctive    { get { return tblShopBuffData[(int)SHOP_BUFF.AMYURET_POWER] / 100f + 1f; } }
         //エネルギー射撃バグスター体力増加効果
-        public static float ShopBuff_3DSht_Hp           { get { return (float)(tblShopBuffData[(int)SHOP_BUFF.SHOOTING_HP] / 100f) + 1f; } }
+        public static float ShopBuff_3DSht_Hp           { get { return tblShopBuffData[(int)SHOP_BUFF.SHOOTING_HP] / 100f + 1f; } }
         //エネルギー射撃バグスター攻撃力増加効果
         public static int ShopBuff_3DSht_Att            { get { return tblShopBuffData[(int)SHOP_BUFF.SHOOTING_POWER]; } }
         //エネルギー射撃ストック増加効果
         public static int ShopBuff_3DSht_Zanki          { get { return tblShopBuffData[(int)SHOP_BUFF.SHOOTING_ZANKI]; } }
         //お守り消費量
-        public static float ShopBuff_Samon_Delay        { get { return (float)(tblShopBuffData[(int)SHOP_BUFF.SAMON_DELAY] / 100f); } }
+        public static float ShopBuff_Samon_Delay        { get { return tblShopBuffData[(int)SHOP_BUFF.SAMON_DELAY] / 100f; } }
         //お守り継続時間増加
-        public static float ShopBuff_Samon_Effective    { get { return (float)(tblShopBuffData[(int)SHOP_BUFF.SAMON_POWER] / 100f); } }
+        public static float ShopBuff_Samon_Effective    { get { return tblShopBuffData[(int)SHOP_BUFF.SAMON_POWER] / 100f; } }
 
         #endregion
 

@@ -46,7 +46,7 @@ namespace Assets.script.Shop
 
 		private Coroutine corShopEnd = default;                                 //ショップ終了コルーチン
 
-		private int intBuySaleIndex = 2;                                        //購入手続きカーソル位置
+		private int intBuySaleIndex = (int)BUY_SALE_CANCEL_INDEX.CANCEL;                                        //購入手続きカーソル位置
 		private int intMakeIndex = 1;                                           //生成する商品数
 		[Header("----購入・返品----")]
 		[SerializeField]
@@ -251,9 +251,9 @@ namespace Assets.script.Shop
 			intBuySaleIndexWrk += (int)Input_Control.PadKeyInput.TrigerInputHorizontal();
 			// The window index stays between 0 and 2, which are BUY, SALE and CANCEL in that child
 			// order.
-			if (intBuySaleIndexWrk >= 2)
+			if (intBuySaleIndexWrk >= (int)BUY_SALE_CANCEL_INDEX.CANCEL)
 			{
-				intBuySaleIndexWrk = 2;
+				intBuySaleIndexWrk = (int)BUY_SALE_CANCEL_INDEX.CANCEL;
 			}
 			else if (intBuySaleIndexWrk < 0)
 			{
@@ -294,17 +294,17 @@ namespace Assets.script.Shop
 			{
 				// The window index is cast straight to BUY_SALE_CANCEL_INDEX, so the enum order
 				// must match the window child order.
-				isChek = TrasactionCall((BUY_SALE_CANCEL_INDEX)intNowSelectIndex);
+				isChek = TransactionCall((BUY_SALE_CANCEL_INDEX)intNowSelectIndex);
 			}
 			return isChek;
 		}//ショップアイテム購入・売却
 
 		public void TyukeiTransaction(BUY_SALE_CANCEL_INDEX enm)
 		{
-			isEnd = TrasactionCall(enm);
+			isEnd = TransactionCall(enm);
 		}
 
-		public bool TrasactionCall(BUY_SALE_CANCEL_INDEX enm)
+		public bool TransactionCall(BUY_SALE_CANCEL_INDEX enm)
 		{
 			bool isChek = false;
 			switch (enm)
@@ -395,7 +395,7 @@ namespace Assets.script.Shop
 		private IEnumerator ButtonVisibleSet()
 		{
 			Transform trnTarget = trnBuySale.GetChild((int)BUY_SALE_CANCEL_INDEX.BUY);
-			// The BUY and SALE buttons are dimmed with the same checks TrasactionCall uses, so a
+			// The BUY and SALE buttons are dimmed with the same checks TransactionCall uses, so a
 			// dark button never goes through.
 			if (!ShopCommon.isBuyLvMax(intSelectIndex) && ShopCommon.isMoneyChk(Database.ShopDatabase[intSelectIndex].Price[ShopCommon.ShopDetail[intSelectIndex]]))
 			{
@@ -454,7 +454,7 @@ namespace Assets.script.Shop
 		private IEnumerator CursolLerpMove(int intWrkSelectIndex)
 		{
 			Vector3 vec3TargetPosWrk = insScrViewContents.GetChild(intWrkSelectIndex).position;
-			Vector3 vec3TrgetSizeWrk = insScrViewContents.GetChild(intWrkSelectIndex).localScale;
+			Vector3 vec3TargetSizeWrk = insScrViewContents.GetChild(intWrkSelectIndex).localScale;
 
 			int intDetail = ShopCommon.ShopDetail[intWrkSelectIndex];
 			trnShopInfo.GetChild(SHOP_NAME_OUT_INDEX).GetComponent<Text>().text = Database.ShopDatabase[intWrkSelectIndex].ItemName;
@@ -475,14 +475,14 @@ namespace Assets.script.Shop
 				Vector3 vec3NowPos = imgCursol.transform.position;
 				Vector3 vec3NowSize = imgCursol.transform.localScale;
 				vec3NowPos = Vector3.Lerp(vec3NowPos, vec3TargetPosWrk, CURSOL_SPEED_TIME);
-				vec3NowSize = Vector3.Lerp(vec3NowSize, vec3TrgetSizeWrk, CURSOL_SPEED_TIME);
+				vec3NowSize = Vector3.Lerp(vec3NowSize, vec3TargetSizeWrk, CURSOL_SPEED_TIME);
 				imgCursol.transform.position = vec3NowPos;
 				imgCursol.transform.localScale = vec3NowSize;
 				if (vec3NowPos.x < vec3TargetPosWrk.x + 0.01f && vec3NowPos.x > vec3TargetPosWrk.x - 0.01f
 					&& vec3NowPos.y < vec3TargetPosWrk.y + 0.01f && vec3NowPos.y > vec3TargetPosWrk.y - 0.01f)
 				{
 					imgCursol.transform.position = vec3TargetPosWrk;
-					imgCursol.transform.localScale = vec3TrgetSizeWrk;
+					imgCursol.transform.localScale = vec3TargetSizeWrk;
 					break;
 				}
 				yield return null;

@@ -86,7 +86,7 @@ namespace Assets.script.Shop
 			int i = 0;
 			Debug.Log("intLimit>" + intLimit);
 			//全てを大元に戻す
-			for (i = 0; i < 5; i++)
+			for (i = 0; i < ShopCommon.SHOP_LV; i++)
 			{
 				imgStarts[i].enabled = false;
 				imgStarts[i].sprite = sprNotPurchaseStar;
