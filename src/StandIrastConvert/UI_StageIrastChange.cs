@@ -99,16 +99,16 @@ namespace Assets.script.StandIrastConvert
                 // With the costume bought, the normal pose uses the dress sprite with the RAKU
                 // expression; the naked pose below always uses the normal set.
                 tblLoadSpr[(int)CLOTH_PATERN.NORMAL]    = Resources.Load<Sprite>(RESOURCES_DRESS + tblFacialName[(int)FACIAL_PATERN.RAKU]); 
-                tblLoadSpr[(int)CLOTH_PATERN.AB]        = Resources.Load<Sprite>(RESOURCES_DRESS + strPattern[1]);
+                tblLoadSpr[(int)CLOTH_PATERN.AB]        = Resources.Load<Sprite>(RESOURCES_DRESS + strPattern[(int)CLOTH_PATERN.AB]);
             }
             //衣装なし
             else
             {
                 tblLoadSpr[(int)CLOTH_PATERN.NORMAL]    = Resources.Load<Sprite>(RESOURCES_NORMAL + tblFacialName[(int)FACIAL_PATERN.RAKU]);
-                tblLoadSpr[(int)CLOTH_PATERN.AB]        = Resources.Load<Sprite>(RESOURCES_NORMAL + strPattern[1]);
+                tblLoadSpr[(int)CLOTH_PATERN.AB]        = Resources.Load<Sprite>(RESOURCES_NORMAL + strPattern[(int)CLOTH_PATERN.AB]);
             }
             //アマブレはシナリオで使用できないのでここでしか入らない
-            tblLoadSpr[(int)CLOTH_PATERN.NAKED] = Resources.Load<Sprite>(RESOURCES_NORMAL + strPattern[2]);
+            tblLoadSpr[(int)CLOTH_PATERN.NAKED] = Resources.Load<Sprite>(RESOURCES_NORMAL + strPattern[(int)CLOTH_PATERN.NAKED]);
             }
 
         /// <summary>
@@ -270,7 +270,7 @@ namespace Assets.script.StandIrastConvert
         void CostumeChange()
         {
             // MaxHp of zero would make this a division by zero, giving an infinite or NaN gauge.
-            float fltGage = ((float)insPlayer.NowHp / (float)insPlayer.MaxHp);
+            float fltGage = ((float)insPlayer.NowHp / insPlayer.MaxHp);
             //前回と状態が違う
             if (intOldHp != insPlayer.NowHp)
             {

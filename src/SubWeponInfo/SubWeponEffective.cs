@@ -27,9 +27,8 @@ namespace Assets.script.SubWeponInfo
         /// </summary>
         public static void SetJemEffective()
         {
-            // The loop bound must stay equal to the tblJemEffective length (3); indexes 0 to 2 are
-            // filled below.
-            for (int intFor1 = 0; intFor1 < 3; intFor1++)
+            // One entry per amulet (Common.SELECT_AMURET); indexes 0 to 2 are filled below.
+            for (int intFor1 = 0; intFor1 < (int)Common.SELECT_AMURET.MAX; intFor1++)
             {
                 tblJemEffective[intFor1] = new SubWeponParamater();
             }
@@ -61,8 +60,8 @@ namespace Assets.script.SubWeponInfo
         /// </summary>
         public static void SetSamonEffective()
         {
-            // Bound must match the tblSamonEffective length (4).
-            for (int intFor1 = 0; intFor1 < 4; intFor1++)
+            // One entry per summon (Common.SELECT_SAMON).
+            for (int intFor1 = 0; intFor1 < (int)Common.SELECT_SAMON.MAX; intFor1++)
             {
                 tblSamonEffective[intFor1] = new SubWeponParamater();
             }
@@ -103,8 +102,8 @@ namespace Assets.script.SubWeponInfo
         /// Entries stay null until SetJemEffective or SetSamonEffective runs, so the getters must
         /// not be indexed before then.
         /// </summary>
-        private static SubWeponParamater[] tblJemEffective  = new SubWeponParamater[3];
-        private static SubWeponParamater[] tblSamonEffective= new SubWeponParamater[4];
+        private static SubWeponParamater[] tblJemEffective  = new SubWeponParamater[(int)Common.SELECT_AMURET.MAX];
+        private static SubWeponParamater[] tblSamonEffective= new SubWeponParamater[(int)Common.SELECT_SAMON.MAX];
 
         public static SubWeponParamater[] GetJemEffective   { get { return tblJemEffective; } }
         public static SubWeponParamater[] GetSamonEffective { get { return tblSamonEffective; } }

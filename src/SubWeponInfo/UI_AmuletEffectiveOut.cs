@@ -21,9 +21,9 @@ namespace Assets.script.SubWeponInfo
         /// ジェム効果の出力
         /// </summary>
         /// <param name="intSelectIndex">選択中のジェム番号</param>
-        protected override void EfectiveOut(int intSelectIndex)
+        protected override void EffectiveOut(int intSelectIndex)
         {
-            base.EfectiveOut(intSelectIndex);
+            base.EffectiveOut(intSelectIndex);
             //名前のテキストを変える
             txtSubName.text     = SubWeponEffective.GetJemEffective[intSelectIndex].SubName;
             //エフェクト効果の値をエリアスに入力

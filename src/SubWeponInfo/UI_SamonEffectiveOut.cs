@@ -19,9 +19,9 @@ namespace Assets.script.SubWeponInfo
         /// 召喚効果の出力
         /// </summary>
         /// <param name="intSelectIndex">選択中の召喚番号</param>
-        protected override void EfectiveOut(int intSelectIndex)
+        protected override void EffectiveOut(int intSelectIndex)
         {
-            base.EfectiveOut(intSelectIndex);
+            base.EffectiveOut(intSelectIndex);
             //名前のテキストを変える
             txtSubName.text     = SubWeponEffective.GetSamonEffective[intSelectIndex].SubName;
             //効果テキスト

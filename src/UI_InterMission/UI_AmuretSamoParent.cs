@@ -124,7 +124,7 @@ namespace Assets.script.UI_InterMission
 
                 // Runs every frame while the list is sliding, not once per change;
                 // intOldSelectIndex is never updated here, so it keeps running.
-                EfectiveOut(intSelectIndex);
+                EffectiveOut(intSelectIndex);
             }
 
             // Tracked apart from the scroll check so the select sound plays once per index change,
@@ -170,7 +170,7 @@ namespace Assets.script.UI_InterMission
         /// <summary>
         /// 継承したスクリプトの選択中の処理を呼び出す
         /// </summary>
-        protected virtual void EfectiveOut(int intSelectIndex)
+        protected virtual void EffectiveOut(int intSelectIndex)
         { }
     }
 }
