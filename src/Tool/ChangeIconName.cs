@@ -10,7 +10,7 @@ namespace Assets.script.Tool
 	{
 		public void OnTextChanged()
 		{
-			Sprite sprite = Resources.Load<Sprite>("sprite\\Icon\\" + this.insIconName.text);
+			Sprite sprite = Resources.Load<Sprite>(RESOURCE_ICON_SPRITE + this.insIconName.text);
 			if (sprite != null)
 			{
 				this.imgIcon.sprite = sprite;

@@ -19,7 +19,7 @@ namespace Assets.script.Tool
 				this.insLvComment[i].text = "";
 			}
 			// Default level limit shown before a record is filled in.
-			this.insLvLimit.text = 9.ToString();
+			this.insLvLimit.text = COMMENT_LV.ToString();
 		}
 
 		private void Start()
@@ -27,9 +27,7 @@ namespace Assets.script.Tool
 			if (this.enmAttri == ITEM_ATTRI.WEPON)
 			{
 				Database.WeponDatabase = SaveLoadDatabase.LoadDatabaseInfo(this.enmAttri, Database.WeponDatabase);
-				this.tblWrk = new DatabaseItem[Database.WeponDatabase.Length];
-				// This replaces the new array, so tblWrk shares the database array and edits
-				// elsewhere show here.
+				// tblWrk shares the database array, so edits elsewhere show here.
 				this.tblWrk = Database.WeponDatabase;
 				this.intMaxWrk = Database.WeponDatabase.Length;
 				return;
@@ -37,7 +35,6 @@ namespace Assets.script.Tool
 			if (this.enmAttri == ITEM_ATTRI.BUFF)
 			{
 				Database.BuffDatabase = SaveLoadDatabase.LoadDatabaseInfo(this.enmAttri, Database.BuffDatabase);
-				this.tblWrk = new DatabaseItem[Database.BuffDatabase.Length];
 				this.tblWrk = Database.BuffDatabase;
 				this.intMaxWrk = Database.BuffDatabase.Length;
 			}
@@ -108,7 +105,7 @@ namespace Assets.script.Tool
 
 		[SerializeField]
 		[Tooltip("LVコメント")]
-		private InputField[] insLvComment = new InputField[9];
+		private InputField[] insLvComment = new InputField[COMMENT_LV];
 
 		private int oldIndex = -1;
 

@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
+using Assets.script.Shop;
 
 namespace Assets.script.Tool
 {
@@ -20,13 +21,12 @@ namespace Assets.script.Tool
 				this.insLvPoint[i].text = "0";
 			}
 			// Default level limit for an empty shop record.
-			this.insLvLimit.text = "5";
+			this.insLvLimit.text = ShopCommon.SHOP_LV.ToString();
 		}
 
 		private void Start()
 		{
 			Database.ShopDatabase = SaveLoadDatabase.LoadDatabaseShop(Database.ShopDatabase);
-			this.tblWrk = new DatabaseShopItem[Database.ShopDatabase.Length];
 			// tblWrk ends up as the same array as ShopDatabase.
 			this.tblWrk = Database.ShopDatabase;
 			this.intMaxWrk = Database.ShopDatabase.Length;
@@ -95,15 +95,15 @@ namespace Assets.script.Tool
 
 		[SerializeField]
 		[Tooltip("LVコメント")]
-		private InputField[] insLvComment = new InputField[5];
+		private InputField[] insLvComment = new InputField[ShopCommon.SHOP_LV];
 
 		[SerializeField]
 		[Tooltip("価格")]
-		private InputField[] insLvPrice = new InputField[5];
+		private InputField[] insLvPrice = new InputField[ShopCommon.SHOP_LV];
 
 		[SerializeField]
 		[Tooltip("加算値")]
-		private InputField[] insLvPoint = new InputField[5];
+		private InputField[] insLvPoint = new InputField[ShopCommon.SHOP_LV];
 
 		private int oldIndex = -1;
 

@@ -19,33 +19,33 @@ namespace Assets.script.Tool
 		{
 			// int.Parse throws on a blank or non-numeric ID, and the ID must be a valid record
 			// index.
-			int num = int.Parse(this.insID.text);
+			int intId = int.Parse(this.insID.text);
 			// The limit is read before any field is written, so a non-numeric limit changes nothing.
 			int intLvLimit = int.Parse(this.insLvLimit.text);
 			if (this.enmAttri == ITEM_ATTRI.WEPON)
 			{
-				Database.WeponDatabase[num].Id = num;
-				Database.WeponDatabase[num].ItemName = this.insFieldName.text;
-				Database.WeponDatabase[num].IconName = this.insFieldIcon.text;
+				Database.WeponDatabase[intId].Id = intId;
+				Database.WeponDatabase[intId].ItemName = this.insFieldName.text;
+				Database.WeponDatabase[intId].IconName = this.insFieldIcon.text;
 				// Always writes nine comments, so CommentLv must hold at least nine entries.
-				for (int i = 0; i < 9; i++)
+				for (int i = 0; i < COMMENT_LV; i++)
 				{
-					Database.WeponDatabase[num].CommentLv[i] = this.insLvComment[i].text;
+					Database.WeponDatabase[intId].CommentLv[i] = this.insLvComment[i].text;
 				}
-				Database.WeponDatabase[num].LvLimit = intLvLimit;
+				Database.WeponDatabase[intId].LvLimit = intLvLimit;
 				SaveLoadDatabase.SaveDatabaseInfo(this.enmAttri, Database.WeponDatabase);
 				return;
 			}
 			if (this.enmAttri == ITEM_ATTRI.BUFF)
 			{
-				Database.BuffDatabase[num].Id = num;
-				Database.BuffDatabase[num].ItemName = this.insFieldName.text;
-				Database.BuffDatabase[num].IconName = this.insFieldIcon.text;
-				for (int j = 0; j < 9; j++)
+				Database.BuffDatabase[intId].Id = intId;
+				Database.BuffDatabase[intId].ItemName = this.insFieldName.text;
+				Database.BuffDatabase[intId].IconName = this.insFieldIcon.text;
+				for (int j = 0; j < COMMENT_LV; j++)
 				{
-					Database.BuffDatabase[num].CommentLv[j] = this.insLvComment[j].text;
+					Database.BuffDatabase[intId].CommentLv[j] = this.insLvComment[j].text;
 				}
-				Database.BuffDatabase[num].LvLimit = intLvLimit;
+				Database.BuffDatabase[intId].LvLimit = intLvLimit;
 				SaveLoadDatabase.SaveDatabaseInfo(this.enmAttri, Database.BuffDatabase);
 			}
 		}
@@ -72,6 +72,6 @@ namespace Assets.script.Tool
 
 		[SerializeField]
 		[Tooltip("LVコメント")]
-		private InputField[] insLvComment = new InputField[9];
+		private InputField[] insLvComment = new InputField[COMMENT_LV];
 	}
 }

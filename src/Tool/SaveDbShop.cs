@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using Assets.script.Shop;
 
 namespace Assets.script.Tool
 {
@@ -17,25 +18,25 @@ namespace Assets.script.Tool
 		public void SaveStart()
 		{
 			// The ID must parse and be within ShopDatabase.
-			int num = int.Parse(this.insID.text);
+			int intId = int.Parse(this.insID.text);
 			// Every number is read before any field is written, so a bad number changes nothing.
-			int[] tblPrice = new int[5];
-			int[] tblPoint = new int[5];
-			for (int i = 0; i < 5; i++)
+			int[] tblPrice = new int[ShopCommon.SHOP_LV];
+			int[] tblPoint = new int[ShopCommon.SHOP_LV];
+			for (int i = 0; i < ShopCommon.SHOP_LV; i++)
 			{
 				tblPrice[i] = int.Parse(this.insLvPrice[i].text);
 				tblPoint[i] = int.Parse(this.insLvPoint[i].text);
 			}
-			Database.ShopDatabase[num].LvLimit = int.Parse(this.insLvLimit.text);
-			Database.ShopDatabase[num].Id = num;
-			Database.ShopDatabase[num].ItemName = this.insFieldName.text;
-			Database.ShopDatabase[num].IconName = this.insFieldIcon.text;
+			Database.ShopDatabase[intId].LvLimit = int.Parse(this.insLvLimit.text);
+			Database.ShopDatabase[intId].Id = intId;
+			Database.ShopDatabase[intId].ItemName = this.insFieldName.text;
+			Database.ShopDatabase[intId].IconName = this.insFieldIcon.text;
 			// Five entries are always written, so Tips, Price and Point need length five.
-			for (int i = 0; i < 5; i++)
+			for (int i = 0; i < ShopCommon.SHOP_LV; i++)
 			{
-				Database.ShopDatabase[num].Tips[i] = this.insLvComment[i].text;
-				Database.ShopDatabase[num].Price[i] = tblPrice[i];
-				Database.ShopDatabase[num].Point[i] = tblPoint[i];
+				Database.ShopDatabase[intId].Tips[i] = this.insLvComment[i].text;
+				Database.ShopDatabase[intId].Price[i] = tblPrice[i];
+				Database.ShopDatabase[intId].Point[i] = tblPoint[i];
 			}
 			SaveLoadDatabase.SaveDatabaseShop(Database.ShopDatabase);
 		}
@@ -58,14 +59,14 @@ namespace Assets.script.Tool
 
 		[SerializeField]
 		[Tooltip("LVコメント")]
-		private InputField[] insLvComment = new InputField[5];
+		private InputField[] insLvComment = new InputField[ShopCommon.SHOP_LV];
 
 		[SerializeField]
 		[Tooltip("価格")]
-		private InputField[] insLvPrice = new InputField[5];
+		private InputField[] insLvPrice = new InputField[ShopCommon.SHOP_LV];
 
 		[SerializeField]
 		[Tooltip("加算値")]
-		private InputField[] insLvPoint = new InputField[5];
+		private InputField[] insLvPoint = new InputField[ShopCommon.SHOP_LV];
 	}
 }

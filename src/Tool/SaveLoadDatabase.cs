@@ -30,9 +30,9 @@ namespace Assets.script.Tool
         public static void SaveDatabaseInfo(Database.ITEM_ATTRI enmDbptn, DatabaseItem[] tblItemClass)
         {
             //セーブするファイルパス
-            string myDirectry = GetMyDirectory + SAVE_FILE_PATH + GetFilePath(enmDbptn);
+            string strFilePath = GetMyDirectory + SAVE_FILE_PATH + GetFilePath(enmDbptn);
             //開いているデータをSaveファイルに保存
-            ES3.Save<DatabaseItem[]>(((enmDbptn == Database.ITEM_ATTRI.WEPON) ? "Wepon" : "Buff") + "_ItemInfo", tblItemClass, myDirectry);
+            ES3.Save<DatabaseItem[]>(((enmDbptn == Database.ITEM_ATTRI.WEPON) ? "Wepon" : "Buff") + "_ItemInfo", tblItemClass, strFilePath);
         }
         /// <summary>
         /// ショップデータをファイルに保存する
@@ -40,9 +40,9 @@ namespace Assets.script.Tool
         public static void SaveDatabaseShop(DatabaseShopItem[] tblItemClass)
         {
             //セーブするファイルパス
-            string myDirectry = GetMyDirectory + SAVE_FILE_PATH + GetFilePathShop();
+            string strFilePath = GetMyDirectory + SAVE_FILE_PATH + GetFilePathShop();
             //開いているデータをSaveファイルに保存
-            ES3.Save<DatabaseShopItem[]>("Shop", tblItemClass, myDirectry);
+            ES3.Save<DatabaseShopItem[]>("Shop", tblItemClass, strFilePath);
         }
 
         /// <summary>
@@ -54,7 +54,7 @@ namespace Assets.script.Tool
         public static DatabaseItem[] LoadDatabaseInfo(Database.ITEM_ATTRI enmDbptn, DatabaseItem[] tblItemClass)
         {
             //ロードするファイルパス
-            string myDirectry = GetMyDirectory + SAVE_FILE_PATH + GetFilePath(enmDbptn);
+            string strFilePath = GetMyDirectory + SAVE_FILE_PATH + GetFilePath(enmDbptn);
 
             //更新するべき配列(初期化)
             DatabaseItem[] tblSaveData = new DatabaseItem[tblItemClass.Length];
@@ -67,7 +67,7 @@ namespace Assets.script.Tool
             // The key must match the one SaveDatabaseInfo writes: WEPON uses "Wepon_ItemInfo" and
             // every other attribute uses "Buff_ItemInfo".
             tblItemClass = ES3.Load<DatabaseItem[]>(((enmDbptn == Database.ITEM_ATTRI.WEPON) ? "Wepon" : "Buff") + "_ItemInfo",
-                                                    myDirectry,
+                                                    strFilePath,
                                                     tblSaveData);
 
             //指定品をRESOURCEから書き換える
@@ -78,12 +78,12 @@ namespace Assets.script.Tool
                 if (tblItemClass[intFor1].IconName == "") { continue; }
 
                 //代入
-                Sprite spaIconSprite = Resources.Load<Sprite>(RESOURCE_ICON_SPRITE + tblItemClass[intFor1].IconName);
+                Sprite sprIcon = Resources.Load<Sprite>(RESOURCE_ICON_SPRITE + tblItemClass[intFor1].IconName);
                 // A name that matches no sprite under the icon folder leaves the existing sprite
                 // in place rather than clearing it.
-                if (spaIconSprite != null)
+                if (sprIcon != null)
                 {
-                    tblItemClass[intFor1].IconSprite = spaIconSprite;
+                    tblItemClass[intFor1].IconSprite = sprIcon;
                 }
             }
 
@@ -100,8 +100,8 @@ namespace Assets.script.Tool
         public static DatabaseShopItem[] LoadDatabaseShop(DatabaseShopItem[] tblItemClass)
         {
             //ロードするファイルパス
-            string myDirectry = GetMyDirectory + SAVE_FILE_PATH + GetFilePathShop();
-            Debug.Log("path>" + myDirectry);
+            string strFilePath = GetMyDirectory + SAVE_FILE_PATH + GetFilePathShop();
+            Debug.Log("path>" + strFilePath);
 
             //更新するべき配列(初期化)
             DatabaseShopItem[] tblSaveData = new DatabaseShopItem[tblItemClass.Length];
@@ -111,7 +111,7 @@ namespace Assets.script.Tool
             }
 
             //Saveファイルからデータをロード
-            tblItemClass = ES3.Load<DatabaseShopItem[]>("Shop", myDirectry, tblSaveData);
+            tblItemClass = ES3.Load<DatabaseShopItem[]>("Shop", strFilePath, tblSaveData);
 
             //指定品をRESOURCEから書き換える
             for (int intFor1 = 0; intFor1 < tblItemClass.Length; intFor1++)
@@ -119,10 +119,10 @@ namespace Assets.script.Tool
                 if (tblItemClass[intFor1].IconName == "") { continue; }
 
                 //代入
-                Sprite spaIconSprite = Resources.Load<Sprite>(RESOURCE_ICON_SPRITE + tblItemClass[intFor1].IconName);
-                if (spaIconSprite != null)
+                Sprite sprIcon = Resources.Load<Sprite>(RESOURCE_ICON_SPRITE + tblItemClass[intFor1].IconName);
+                if (sprIcon != null)
                 {
-                    tblItemClass[intFor1].IconSprite = spaIconSprite;
+                    tblItemClass[intFor1].IconSprite = sprIcon;
                 }
             }
 
