@@ -119,12 +119,12 @@ namespace Assets.script.UI
         /// <summary>
         /// 待つ時間を作る。他の処理に応用必須
         /// </summary>
-        /// <param name="intFlameTime"></param>
+        /// <param name="intFrameTime"></param>
         /// <returns></returns>
-        IEnumerator WaitTime(int intFlameTime)
+        IEnumerator WaitTime(int intFrameTime)
         {
             // Counts frames, not seconds, so the timing follows the frame rate.
-            for (int i = 0; i < intFlameTime; i++)
+            for (int i = 0; i < intFrameTime; i++)
             {
                 yield return null;
             }

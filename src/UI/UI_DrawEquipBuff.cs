@@ -15,7 +15,7 @@ namespace Assets.script.UI
         /// 装備の枠
         /// </summary>
         [SerializeField][Tooltip("バフテーブル6個")]
-        private GameObject[] objTbl = new GameObject[6];
+        private GameObject[] objTbl = new GameObject[Common.BUFF_EQIP_MAX];
 
         private const int CHILD_IMAGE = 0;
         private const int CHILD_TEXT = 1;
@@ -27,8 +27,8 @@ namespace Assets.script.UI
         /// Holds the last seen equipBuff ids; starting at all 0 makes a non-zero equip list count
         /// as a change on the first frame.
         /// </summary>
-        private int[] oldtblBuffLv = new int[6];
-        private int[] oldBuffLv = new int[15];
+        private int[] oldtblBuffLv = new int[Common.BUFF_EQIP_MAX];
+        private int[] oldBuffLv = new int[(int)ItemLv.BUFF_ID.MAX];
 
         private void DrawLv()
         {
@@ -98,17 +98,17 @@ namespace Assets.script.UI
                     wrkImage = objTbl[i].transform.GetChild(CHILD_IMAGE).GetComponent<Image>();
 
 
-                    // 99 marks an empty slot; its icon is hidden.
-                    if (Common.equipBuff[i] != 99)
+                    // NO_EQUIP_ID marks an empty slot; its icon is hidden.
+                    if (Common.equipBuff[i] != Common.NO_EQUIP_ID)
                     {
                         wrkImage.sprite = Database.BuffDatabase[Common.equipBuff[i]].IconSprite;
-                        // Buff ids 9 and 14 also switch on a player component when shown; nothing
-                        // here switches them back off.
-                        if(Common.equipBuff[i] == 9)
+                        // The barrier and delivery buffs also switch on a player component when
+                        // shown; nothing here switches them back off.
+                        if(Common.equipBuff[i] == (int)ItemLv.BUFF_ID.IMOTAL_ITEM)
                         {
                             insPlayer.transform.GetComponent<PlayerBarriaGeneretor>().enabled = true;
                         }
-                        if (Common.equipBuff[i] == 14)
+                        if (Common.equipBuff[i] == (int)ItemLv.BUFF_ID.RECOVERY_ITEM_DELIVERY)
                         {
                             insPlayer.transform.GetComponent<PlayerDeliveryGenerator>().enabled = true;
                         }
@@ -121,7 +121,7 @@ namespace Assets.script.UI
                     }
                     // 枠の中身が変わったのでレベルも描き直す（空の枠は消す）
                     Text wrkLv = objTbl[i].transform.GetChild(CHILD_TEXT).GetComponent<Text>();
-                    wrkLv.enabled = Common.equipBuff[i] != 99;
+                    wrkLv.enabled = Common.equipBuff[i] != Common.NO_EQUIP_ID;
                     if (wrkLv.enabled) wrkLv.text = "Lv " + ItemLv.tblBuffLv[Common.equipBuff[i]].ToString();
                 }
             }

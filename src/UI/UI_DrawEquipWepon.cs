@@ -12,18 +12,18 @@ namespace Assets.script.UI
         /// 装備の枠
         /// </summary>
         [SerializeField][Tooltip("武器テーブル6個")]
-        private GameObject[] objTbl = new GameObject[6];
+        private GameObject[] objTbl = new GameObject[Common.WEPON_EQIP_MAX];
 
         private const int CHILD_IMAGE = 0;
         private const int CHILD_TEXT = 1;
 
         [SerializeField][Tooltip("Player")]
         private Player_Character.Player insPlayer = default;
-        private int[] oldtblWeponLv = new int[6];
+        private int[] oldtblWeponLv = new int[Common.WEPON_EQIP_MAX];
         /// <summary>
         /// Last seen level per weapon id; levels are compared against this every frame.
         /// </summary>
-        private int[] oldWeponLv = new int[12];
+        private int[] oldWeponLv = new int[(int)ItemLv.WEPON_ID.MAX];
 
         private void DrawLv()
         {
@@ -87,8 +87,8 @@ namespace Assets.script.UI
                     wrkImage = objTbl[i].transform.GetChild(CHILD_IMAGE).GetComponent<Image>();
 
 
-                    // 99 marks an empty slot.
-                    if (Common.equipWepon[i] != 99)
+                    // NO_EQUIP_ID marks an empty slot.
+                    if (Common.equipWepon[i] != Common.NO_EQUIP_ID)
                     {
                         wrkImage.sprite = Database.WeponDatabase[Common.equipWepon[i]].IconSprite;
                         // Runs for every equipped weapon on each detected change, not only the

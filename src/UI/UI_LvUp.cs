@@ -211,7 +211,7 @@ namespace Assets.script.UI
 			for (int x = 0; x < lstEquipTbl.Length; x++)
 			{
 				//空いている場所が確認できたら通す
-				if (lstEquipTbl[x] == 99)
+				if (lstEquipTbl[x] == Common.NO_EQUIP_ID)
 				{
 					iReturnSpace = x;
 					break;

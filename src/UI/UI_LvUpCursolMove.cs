@@ -26,7 +26,7 @@ namespace Assets.script.UI
 		private AudioClip adcInSe = default;
 		private AudioClip adcConfirmSe = default;
 		private AudioClip adcCancelSe = default;
-		private AudioClip adcSelecrSe = default;
+		private AudioClip adcSelectSe = default;
 		private int intOldCursolCountH;
 		private int intOldCursolCountV;
 
@@ -36,7 +36,7 @@ namespace Assets.script.UI
 			adcInSe = Common.MenuInSeLoad();
 			adcConfirmSe = Common.ConfirmSeLoad();
 			adcCancelSe = Common.CancelSeLoad();
-			adcSelecrSe = Common.SelectSeLoad();
+			adcSelectSe = Common.SelectSeLoad();
 		}
 
 		private void OnEnable()
@@ -157,7 +157,7 @@ namespace Assets.script.UI
 			if (intOldCursolCountH != intCursolCountH ||
 				intOldCursolCountV != intCursolCountV)
 			{
-				insAudioMake.PlaySe(adcSelecrSe);
+				insAudioMake.PlaySe(adcSelectSe);
 				intOldCursolCountH = intCursolCountH;
 				intOldCursolCountV = intCursolCountV;
 			}

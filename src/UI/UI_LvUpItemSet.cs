@@ -28,13 +28,13 @@ namespace Assets.script.UI
         private Text txtComent = default;
 
         //現在のアイテムID
-        private int intNowItemId = 99;
+        private int intNowItemId = Common.NO_EQUIP_ID;
         //アイテムの属性
         private Database.ITEM_ATTRI ItemAttry;
         private void OnEnable()
         {
             // The panel hidden after a choice is three parents up from this card.
-            this.objTarget = base.transform.parent.parent.parent.gameObject;
+            this.objTarget = transform.parent.parent.parent.gameObject;
         }
         protected override void SelectProc()
         {
@@ -46,9 +46,9 @@ namespace Assets.script.UI
             {
                 foreach(var itemNowWepon in Common.equipWepon)
                 {
-                    // 99 marks a card with no item, set by ResetItemSpaceInId; such a card never
+                    // NO_EQUIP_ID marks a card with no item, set by ResetItemSpaceInId; such a card never
                     // matches an equipped weapon.
-                    if(this.intNowItemId != 99)
+                    if(this.intNowItemId != Common.NO_EQUIP_ID)
                     {
                         if (itemNowWepon == this.intNowItemId)
                         {
@@ -60,7 +60,7 @@ namespace Assets.script.UI
                     }
                 }
 
-                // A slot holding 99 is empty. If every slot is full, nothing is equipped or
+                // A slot holding NO_EQUIP_ID is empty. If every slot is full, nothing is equipped or
                 // levelled, but the panel still closes.
                 if (wrk)
                 {
@@ -68,7 +68,7 @@ namespace Assets.script.UI
                     for(int index=0;index<Common.equipWepon.Length;index++)
                     {
                         //装備可能な状態なら装備状態にして終了
-                        if (Common.equipWepon[index] == 99)
+                        if (Common.equipWepon[index] == Common.NO_EQUIP_ID)
                         {
                             //レベルアップ
                             ItemLv.tblWeponLv[this.intNowItemId]++;
@@ -82,8 +82,8 @@ namespace Assets.script.UI
             }
             else if (ItemAttry == ITEM_ATTRI.BUFF)
             {
-                // Unlike the weapon branch, there is no 99 guard here; if an empty buff slot holds
-                // 99 and this card is 99, that slot's level is raised.
+                // Unlike the weapon branch, there is no NO_EQUIP_ID guard here; if an empty buff slot holds
+                // NO_EQUIP_ID and this card is too, that slot's level is raised.
                 foreach (var itemNowBuff in Common.equipBuff)
                 {
                     if (itemNowBuff == this.intNowItemId)
@@ -99,7 +99,7 @@ namespace Assets.script.UI
                     for(int index=0;index< Common.equipBuff.Length;index++)
                     {
                         //装備可能な状態なら装備状態にして終了
-                        if(Common.equipBuff[index] == 99)
+                        if(Common.equipBuff[index] == Common.NO_EQUIP_ID)
                         {
                             //レベルアップ
                             ItemLv.tblBuffLv[this.intNowItemId]++;
@@ -128,8 +128,8 @@ namespace Assets.script.UI
         /// </summary>
         public void ResetItemSpaceInId()
         {
-            // 99 is the empty-card marker that the selection code tests for.
-            this.intNowItemId = 99;
+            // NO_EQUIP_ID is the empty-card marker that the selection code tests for.
+            this.intNowItemId = Common.NO_EQUIP_ID;
         }
         /// <summary>
         /// 情報の設定

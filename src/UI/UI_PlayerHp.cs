@@ -23,7 +23,7 @@ namespace Assets.script.UI
         {
             // Tracks the first child of the player, not its root, so the bar follows that anchor.
             var wrk = Camera.main.WorldToScreenPoint(this.insCre.transform.GetChild(0).position);
-            base.transform.position = wrk;
+            transform.position = wrk;
         }
 
         private void HpGageSet()

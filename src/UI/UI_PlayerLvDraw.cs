@@ -18,7 +18,7 @@ namespace Assets.script.UI
         int oldLv;
         void Start()
         {
-            this.txtLv = base.GetComponent<Text>();
+            this.txtLv = GetComponent<Text>();
         }
 
         // Update is called once per frame

@@ -23,18 +23,18 @@ namespace Assets.script.UI
 			// Random.Range with ints excludes the upper bound, so the base roll is 60 to 160
 			// before the shop coin multiplier.
 			int iCoins = UnityEngine.Random.Range(60, 161);
-			iCoins = Mathf.FloorToInt((float)iCoins * ShopCommon.ShopBuff_Coin);
+			iCoins = Mathf.FloorToInt(iCoins * ShopCommon.ShopBuff_Coin);
 			this.objOpenWindow.SetActive(false);
-			int num = PasiveBuffAdd.BuffLuckUp(this.intRarePersent);
-			// Roll of 0..100 inclusive; with num = 2 the triple-chest branch hits on 0, 1 or 2,
+			int intRare = PasiveBuffAdd.BuffLuckUp(this.intRarePersent);
+			// Roll of 0..100 inclusive; with intRare = 2 the triple-chest branch hits on 0, 1 or 2,
 			// about 3 in 101.
-			if (UnityEngine.Random.Range(0, 101) <= num)
+			if (UnityEngine.Random.Range(0, 101) <= intRare)
 			{
 				// Chest 0 was already added by InWait, so these become indices 1 and 2; the index
 				// writes below rely on that order.
-				this.lstTresureBox.Add(UnityEngine.Object.Instantiate<GameObject>(this.preTresureBox, this.tranTresureWindow));
+				this.lstTresureBox.Add(Instantiate(this.preTresureBox, this.tranTresureWindow));
 				this.lstTresureBox[1].transform.localPosition = new Vector3(61.3f, -69.8f, 0f);
-				this.lstTresureBox.Add(UnityEngine.Object.Instantiate<GameObject>(this.preTresureBox, this.tranTresureWindow));
+				this.lstTresureBox.Add(Instantiate(this.preTresureBox, this.tranTresureWindow));
 				this.lstTresureBox[2].transform.localPosition = new Vector3(-40f, -48f, 0f);
 				blIsAddTresure = true;
 				// Multiplied after the shop buff, so 100 coins with a 1.5 buff becomes 150, then
@@ -54,12 +54,10 @@ namespace Assets.script.UI
 				this.insAudioMake.PlaySe(this.adcGetFanfalL1);
 			}
 			yield return null;
-			foreach (GameObject a in this.lstTresureBox)
+			foreach (GameObject objTresureBox in this.lstTresureBox)
 			{
 				this.insAudioMake.PlaySe(this.adcTresureOpenSe);
-				UI_TresureBox x = a.transform.GetComponent<UI_TresureBox>();
-				x.OpenTresure();
-				x = null;
+				objTresureBox.transform.GetComponent<UI_TresureBox>().OpenTresure();
 			}
 			this.objKamifubuku.SetActive(true);
 			this.objCoinsTresure.SetActive(true);
@@ -67,25 +65,25 @@ namespace Assets.script.UI
 			yield return Common.WaitTimeStateNonStop(150);
 			this.objOpenWindow.SetActive(true);
 			this.objOpenWindow.transform.GetChild(0).GetComponent<Text>().text = "OK";
-			UI_TresureTips script = new UI_TresureTips();
-			UI_TresureBox x2 = new UI_TresureBox();
+			UI_TresureTips insTips;
+			UI_TresureBox insTresureBox;
 			if (blIsAddTresure)
 			{
 				// Assumes lstTresureBox and objTregereMsg both hold exactly three entries in this
 				// branch.
-				for (int itr = 0; itr < 3; itr++)
+				for (int i = 0; i < 3; i++)
 				{
-					script = this.objTregereMsg[itr].GetComponent<UI_TresureTips>();
-					x2 = this.lstTresureBox[itr].GetComponent<UI_TresureBox>();
-					script.OutItemWindow(x2.GetItemTips.ItemName + " LV " + x2.GetItemTips.ItemLv, x2.GetItemTips.ItemTips);
-					this.objTregereMsg[itr].SetActive(true);
+					insTips = this.objTregereMsg[i].GetComponent<UI_TresureTips>();
+					insTresureBox = this.lstTresureBox[i].GetComponent<UI_TresureBox>();
+					insTips.OutItemWindow(insTresureBox.GetItemTips.ItemName + " LV " + insTresureBox.GetItemTips.ItemLv, insTresureBox.GetItemTips.ItemTips);
+					this.objTregereMsg[i].SetActive(true);
 				}
 			}
 			else
 			{
-				script = this.objTregereMsg[0].GetComponent<UI_TresureTips>();
-				x2 = this.lstTresureBox[0].GetComponent<UI_TresureBox>();
-				script.OutItemWindow(x2.GetItemTips.ItemName + " LV " + x2.GetItemTips.ItemLv, x2.GetItemTips.ItemTips);
+				insTips = this.objTregereMsg[0].GetComponent<UI_TresureTips>();
+				insTresureBox = this.lstTresureBox[0].GetComponent<UI_TresureBox>();
+				insTips.OutItemWindow(insTresureBox.GetItemTips.ItemName + " LV " + insTresureBox.GetItemTips.ItemLv, insTresureBox.GetItemTips.ItemTips);
 				this.objTregereMsg[0].SetActive(true);
 			}
 			// Coins are credited only after this second confirm; the Update check that started
@@ -98,7 +96,7 @@ namespace Assets.script.UI
 			Common.g_GameState = Common.GAME_STATE.GO;
 			// Destroying the whole screen also drops the spawned chests, which are children of the
 			// window.
-			UnityEngine.Object.Destroy(base.transform.gameObject);
+			Destroy(gameObject);
 			yield break;
 		}
 
@@ -109,7 +107,7 @@ namespace Assets.script.UI
 		private IEnumerator InWait()
 		{
 			yield return null;
-			this.lstTresureBox.Add(UnityEngine.Object.Instantiate<GameObject>(this.preTresureBox, this.tranTresureWindow));
+			this.lstTresureBox.Add(Instantiate(this.preTresureBox, this.tranTresureWindow));
 			this.lstTresureBox[0].transform.localPosition = new Vector3(0f, -86f, 0f);
 			while (this.insAnimator.GetCurrentAnimatorStateInfo(0).normalizedTime < 1f)
 			{
@@ -139,8 +137,8 @@ namespace Assets.script.UI
 		private void Awake()
 		{
 			this.insAudioMake = Camera.main.transform.GetComponent<AudioMake>();
-			this.insAnimator = base.GetComponent<Animator>();
-			this.tranTresureWindow = base.transform.GetChild(0);
+			this.insAnimator = GetComponent<Animator>();
+			this.tranTresureWindow = transform.GetChild(0);
 			// Setting the state in Awake takes the game out of GO while the screen is up;
 			// UI_ZankiVisible hides lives in response.
 			Common.g_GameState = Common.GAME_STATE.TREGER_GET;
@@ -153,7 +151,7 @@ namespace Assets.script.UI
 			this.objTregereMsg[1].SetActive(false);
 			this.objTregereMsg[2].SetActive(false);
 			this.isInputWait = true;
-			base.StartCoroutine(this.InWait());
+			StartCoroutine(this.InWait());
 		}
 
 		private void Start()
@@ -168,7 +166,7 @@ namespace Assets.script.UI
 				{
 					if (PadKeyInput.ConfirmButtonPush())
 					{
-						base.StartCoroutine(this.TresureInput());
+						StartCoroutine(this.TresureInput());
 						this.isPush = true;
 					}
 				}

@@ -19,12 +19,12 @@ namespace Assets.script.UI
 			}
 		}
 
-		private bool isEquipExist(int[] tblEquip, int ItemId)
+		private bool isEquipExist(int[] tblEquip, int intItemId)
 		{
 			bool result = false;
-			foreach (int num in tblEquip)
+			foreach (int intEquipId in tblEquip)
 			{
-				if (num == ItemId)
+				if (intEquipId == intItemId)
 				{
 					result = true;
 					break;
@@ -34,14 +34,14 @@ namespace Assets.script.UI
 		}
 
 		/// <summary>
-		/// 99 marks an empty equip slot; returns -1 when every slot is filled.
+		/// NO_EQUIP_ID marks an empty equip slot; returns -1 when every slot is filled.
 		/// </summary>
 		private int GetEmptyIndex(int[] tblEquip)
 		{
 			int result = -1;
 			for (int i = 0; i < tblEquip.Length; i++)
 			{
-				if (tblEquip[i] == 99)
+				if (tblEquip[i] == Common.NO_EQUIP_ID)
 				{
 					result = i;
 					break;
@@ -55,9 +55,9 @@ namespace Assets.script.UI
 		/// </summary>
 		private bool isEquipAllMax(int[] tblEquip, int[] tblLv, DatabaseItem[] tblItem)
 		{
-			foreach (int num in tblEquip)
+			foreach (int intEquipId in tblEquip)
 			{
-				if (num == Common.NO_EQUIP_ID || tblLv[num] < tblItem[num].LvLimit)
+				if (intEquipId == Common.NO_EQUIP_ID || tblLv[intEquipId] < tblItem[intEquipId].LvLimit)
 				{
 					return false;
 				}
@@ -72,27 +72,27 @@ namespace Assets.script.UI
 		private void WeponItemGet()
 		{
 			int emptyIndex = this.GetEmptyIndex(Common.equipWepon);
-			int num = -1;
+			int intId = -1;
 			if (emptyIndex != -1)
 			{
 				// Loops until it finds an item below its level cap; never ends if every item is
 				// capped.
 				do
 				{
-					num = UnityEngine.Random.Range(0, Database.WeponDatabase.Length);
+					intId = UnityEngine.Random.Range(0, Database.WeponDatabase.Length);
 				}
-				while (ItemLv.tblWeponLv[num] >= Database.WeponDatabase[num].LvLimit);
-				ItemLv.tblWeponLv[num]++;
+				while (ItemLv.tblWeponLv[intId] >= Database.WeponDatabase[intId].LvLimit);
+				ItemLv.tblWeponLv[intId]++;
 				// An item already equipped only levels up and keeps its slot.
-				if (!this.isEquipExist(Common.equipWepon, num))
+				if (!this.isEquipExist(Common.equipWepon, intId))
 				{
-					Common.equipWepon[emptyIndex] = num;
+					Common.equipWepon[emptyIndex] = intId;
 				}
-				this.imgItem.sprite = Database.WeponDatabase[num].IconSprite;
+				this.imgItem.sprite = Database.WeponDatabase[intId].IconSprite;
 				// CommentLv is zero-based, so level 1 reads entry 0.
-				this.insItemTips.ItemTips = Database.WeponDatabase[num].CommentLv[ItemLv.tblWeponLv[num] - 1];
-				this.insItemTips.ItemLv = ItemLv.tblWeponLv[num].ToString();
-				this.insItemTips.ItemName = Database.WeponDatabase[num].ItemName;
+				this.insItemTips.ItemTips = Database.WeponDatabase[intId].CommentLv[ItemLv.tblWeponLv[intId] - 1];
+				this.insItemTips.ItemLv = ItemLv.tblWeponLv[intId].ToString();
+				this.insItemTips.ItemName = Database.WeponDatabase[intId].ItemName;
 			}
 			else
 			{
@@ -100,84 +100,84 @@ namespace Assets.script.UI
 				// of them is below its cap.
 				do
 				{
-					int num3 = UnityEngine.Random.Range(0, Common.equipWepon.Length);
-					num = Common.equipWepon[num3];
+					int intSlot = UnityEngine.Random.Range(0, Common.equipWepon.Length);
+					intId = Common.equipWepon[intSlot];
 				}
-				while (ItemLv.tblWeponLv[num] >= Database.WeponDatabase[num].LvLimit);
-				ItemLv.tblWeponLv[num]++;
-				this.imgItem.sprite = Database.WeponDatabase[num].IconSprite;
-				this.insItemTips.ItemTips = Database.WeponDatabase[num].CommentLv[ItemLv.tblWeponLv[num] - 1];
-				this.insItemTips.ItemLv = ItemLv.tblWeponLv[num].ToString();
-				this.insItemTips.ItemName = Database.WeponDatabase[num].ItemName;
+				while (ItemLv.tblWeponLv[intId] >= Database.WeponDatabase[intId].LvLimit);
+				ItemLv.tblWeponLv[intId]++;
+				this.imgItem.sprite = Database.WeponDatabase[intId].IconSprite;
+				this.insItemTips.ItemTips = Database.WeponDatabase[intId].CommentLv[ItemLv.tblWeponLv[intId] - 1];
+				this.insItemTips.ItemLv = ItemLv.tblWeponLv[intId].ToString();
+				this.insItemTips.ItemName = Database.WeponDatabase[intId].ItemName;
 			}
 			// Level 1 means this pickup added the item for the first time.
-			if (ItemLv.tblWeponLv[num] == 1)
+			if (ItemLv.tblWeponLv[intId] == 1)
 			{
 				this.txtLv.text = "New";
 				return;
 			}
-			if (ItemLv.tblWeponLv[num] < Database.WeponDatabase[num].LvLimit)
+			if (ItemLv.tblWeponLv[intId] < Database.WeponDatabase[intId].LvLimit)
 			{
-				this.txtLv.text = "Lv" + (ItemLv.tblWeponLv[num] - 1).ToString() + "→Lv" + ItemLv.tblWeponLv[num].ToString();
+				this.txtLv.text = "Lv" + (ItemLv.tblWeponLv[intId] - 1).ToString() + "→Lv" + ItemLv.tblWeponLv[intId].ToString();
 				return;
 			}
 			// Reached when the new level equals LvLimit.
-			this.txtLv.text = "Lv" + (ItemLv.tblWeponLv[num] - 1).ToString() + "→Max";
+			this.txtLv.text = "Lv" + (ItemLv.tblWeponLv[intId] - 1).ToString() + "→Max";
 		}
 
 		private void BuffItemGet()
 		{
 			int emptyIndex = this.GetEmptyIndex(Common.equipBuff);
-			int num = -1;
+			int intId = -1;
 			if (emptyIndex != -1)
 			{
 				do
 				{
-					num = UnityEngine.Random.Range(0, Database.BuffDatabase.Length);
+					intId = UnityEngine.Random.Range(0, Database.BuffDatabase.Length);
 				}
-				while (ItemLv.tblBuffLv[num] >= Database.BuffDatabase[num].LvLimit);
-				ItemLv.tblBuffLv[num]++;
-				if (!this.isEquipExist(Common.equipBuff, num))
+				while (ItemLv.tblBuffLv[intId] >= Database.BuffDatabase[intId].LvLimit);
+				ItemLv.tblBuffLv[intId]++;
+				if (!this.isEquipExist(Common.equipBuff, intId))
 				{
-					Common.equipBuff[emptyIndex] = num;
+					Common.equipBuff[emptyIndex] = intId;
 				}
-				this.imgItem.sprite = Database.BuffDatabase[num].IconSprite;
-				this.insItemTips.ItemTips = Database.BuffDatabase[num].CommentLv[ItemLv.tblBuffLv[num] - 1];
-				this.insItemTips.ItemLv = ItemLv.tblBuffLv[num].ToString();
-				this.insItemTips.ItemName = Database.BuffDatabase[num].ItemName;
+				this.imgItem.sprite = Database.BuffDatabase[intId].IconSprite;
+				this.insItemTips.ItemTips = Database.BuffDatabase[intId].CommentLv[ItemLv.tblBuffLv[intId] - 1];
+				this.insItemTips.ItemLv = ItemLv.tblBuffLv[intId].ToString();
+				this.insItemTips.ItemName = Database.BuffDatabase[intId].ItemName;
 			}
 			else
 			{
 				do
 				{
-					int num3 = UnityEngine.Random.Range(0, Common.equipBuff.Length);
-					num = Common.equipBuff[num3];
+					int intSlot = UnityEngine.Random.Range(0, Common.equipBuff.Length);
+					intId = Common.equipBuff[intSlot];
 				}
-				while (ItemLv.tblBuffLv[num] >= Database.BuffDatabase[num].LvLimit);
-				ItemLv.tblBuffLv[num]++;
-				this.imgItem.sprite = Database.BuffDatabase[num].IconSprite;
-				this.insItemTips.ItemTips = Database.BuffDatabase[num].CommentLv[ItemLv.tblBuffLv[num] - 1];
-				this.insItemTips.ItemLv = ItemLv.tblBuffLv[num].ToString();
-				this.insItemTips.ItemName = Database.BuffDatabase[num].ItemName;
+				while (ItemLv.tblBuffLv[intId] >= Database.BuffDatabase[intId].LvLimit);
+				ItemLv.tblBuffLv[intId]++;
+				this.imgItem.sprite = Database.BuffDatabase[intId].IconSprite;
+				this.insItemTips.ItemTips = Database.BuffDatabase[intId].CommentLv[ItemLv.tblBuffLv[intId] - 1];
+				this.insItemTips.ItemLv = ItemLv.tblBuffLv[intId].ToString();
+				this.insItemTips.ItemName = Database.BuffDatabase[intId].ItemName;
 			}
-			if (ItemLv.tblBuffLv[num] == 1)
+			if (ItemLv.tblBuffLv[intId] == 1)
 			{
 				this.txtLv.text = "New";
 				return;
 			}
-			if (ItemLv.tblBuffLv[num] < Database.BuffDatabase[num].LvLimit)
+			if (ItemLv.tblBuffLv[intId] < Database.BuffDatabase[intId].LvLimit)
 			{
-				this.txtLv.text = "Lv" + (ItemLv.tblBuffLv[num] - 1).ToString() + "→Lv" + ItemLv.tblBuffLv[num].ToString();
+				this.txtLv.text = "Lv" + (ItemLv.tblBuffLv[intId] - 1).ToString() + "→Lv" + ItemLv.tblBuffLv[intId].ToString();
 				return;
 			}
-			this.txtLv.text = "Lv" + (ItemLv.tblBuffLv[num] - 1).ToString() + "→Max";
+			this.txtLv.text = "Lv" + (ItemLv.tblBuffLv[intId] - 1).ToString() + "→Max";
 		}
 
 		private void Start()
 		{
 			// Float Random.Range is cast to int, giving 0 or 1, plus 2 only in the rare case the
 			// max itself is returned, which neither branch handles.
-			ITEM_ATTRI item_ATTRI = (ITEM_ATTRI)UnityEngine.Random.Range(0f, 2f);
+			ITEM_ATTRI enmAttri = (ITEM_ATTRI)UnityEngine.Random.Range(0f, 2f);
 			// 上げられる物が無い側は、もう片方から選ぶ（両方無ければ何も上げない）
 			bool isWeponMax = this.isEquipAllMax(Common.equipWepon, ItemLv.tblWeponLv, Database.WeponDatabase);
 			bool isBuffMax = this.isEquipAllMax(Common.equipBuff, ItemLv.tblBuffLv, Database.BuffDatabase);
@@ -187,14 +187,14 @@ namespace Assets.script.UI
 			}
 			if (isWeponMax || isBuffMax)
 			{
-				item_ATTRI = isWeponMax ? ITEM_ATTRI.BUFF : ITEM_ATTRI.WEPON;
+				enmAttri = isWeponMax ? ITEM_ATTRI.BUFF : ITEM_ATTRI.WEPON;
 			}
-			if (item_ATTRI == ITEM_ATTRI.WEPON)
+			if (enmAttri == ITEM_ATTRI.WEPON)
 			{
 				this.WeponItemGet();
 				return;
 			}
-			if (item_ATTRI != ITEM_ATTRI.BUFF)
+			if (enmAttri != ITEM_ATTRI.BUFF)
 			{
 				return;
 			}

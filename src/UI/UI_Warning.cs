@@ -13,8 +13,8 @@ namespace Assets.script.UI
 	{
 		private void OnEnable()
 		{
-			this.anim = base.GetComponent<Animator>();
-			base.StartCoroutine(this.WarningEffect());
+			this.anim = GetComponent<Animator>();
+			StartCoroutine(this.WarningEffect());
 		}
 
 		private IEnumerator WarningEffect()
@@ -28,7 +28,7 @@ namespace Assets.script.UI
 			{
 				yield return null;
 			}
-			UnityEngine.Object.Destroy(base.transform.gameObject);
+			Destroy(gameObject);
 			yield break;
 		}
 

@@ -10,7 +10,7 @@ namespace Assets.script.UI
 	{
 		private void Start()
 		{
-			this.txtZanki = base.GetComponent<Text>();
+			this.txtZanki = GetComponent<Text>();
 		}
 
 		private void Update()
