@@ -38,7 +38,7 @@ namespace Assets.script.UI
 
         BossEnemy insMyBossEnemy;
 
-        float oldFloat;
+        float fOldVal;
 
         /// <summary>
         /// ボス用ゲージ更新
@@ -53,7 +53,7 @@ namespace Assets.script.UI
 
                 // The fill colour is only touched when the ratio changes, which avoids a
                 // GetComponent every frame.
-                if (oldFloat != fVal)
+                if (fOldVal != fVal)
                 {
                     objBossSlider.value = fVal;
 
@@ -74,7 +74,7 @@ namespace Assets.script.UI
                         objBossSlider.fillRect.transform.GetComponent<Image>().color = Color.yellow;
                     }
 
-                    oldFloat = fVal;
+                    fOldVal = fVal;
                 }
             }
         }

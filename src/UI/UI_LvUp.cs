@@ -21,7 +21,7 @@ namespace Assets.script.UI
 		[SerializeField][Tooltip("アイテムグループ親")]
 		private GameObject ItemGroupParent = default;
 
-		private int intSelectSpaceCount = 3;
+		private int intSelectSpaceCount = INIT_ITEM_SPACE;
 
 		/// <summary>
 		/// 4個以上であることが確定しているときに使用する処理
@@ -36,7 +36,7 @@ namespace Assets.script.UI
 		{
 			int iId = 0;
 			int returnLvCount = 0;
-			bool bSetCheakFlg = false;
+			bool bSetCheckFlg = false;
 
 			int iIndexNum = 0;
 
@@ -50,7 +50,7 @@ namespace Assets.script.UI
 				iIndexNum = Random.Range(0,lstEquipTbl.Length);
 				//武器装備番号取得
 				iId = lstEquipTbl[iIndexNum];
-				bSetCheakFlg = false;
+				bSetCheckFlg = false;
 
 				// After 5000 rejections in a row the draw gives up, since fewer fitting items than
 				// slots would otherwise loop forever.
@@ -65,7 +65,7 @@ namespace Assets.script.UI
 				{
 					if(ItemLv.tblWeponLv[iId] >= tblItem[iId].LvLimit)
                     {
-						bSetCheakFlg = true;
+						bSetCheckFlg = true;
 						iRotCount++;
 					}
 				}
@@ -73,12 +73,12 @@ namespace Assets.script.UI
 				{
 					if (ItemLv.tblBuffLv[iId] >= tblItem[iId].LvLimit)
 					{
-						bSetCheakFlg = true;
+						bSetCheckFlg = true;
 						iRotCount++;
 					}
 				}
 
-				if (bSetCheakFlg == false)
+				if (bSetCheckFlg == false)
 				{
 					//装備欄と被るか
 					for (int counter = 0; counter < intSpaceCount; counter++)
@@ -86,7 +86,7 @@ namespace Assets.script.UI
 						if (ItemGroupParent.transform.GetChild(counter).GetComponent<UI_LvUpItemSet>().GetItemSpaceInId
 								== iId)
 						{
-							bSetCheakFlg = true;
+							bSetCheckFlg = true;
 							iRotCount++;
 							break;
 						}
@@ -94,7 +94,7 @@ namespace Assets.script.UI
 				}
 
 				//装備欄が被っていなければセットする
-				if (bSetCheakFlg == false)
+				if (bSetCheckFlg == false)
 				{
 					// The rejection count resets after each accepted item, so the 5000 limit is
 					// per slot.
@@ -126,7 +126,7 @@ namespace Assets.script.UI
 		{
 			int iId = 0;
 			int returnLvCount = 0;
-			bool bSetCheakFlg = false;
+			bool bSetCheckFlg = false;
 
 			int iIndexNum = 0;
 
@@ -140,7 +140,7 @@ namespace Assets.script.UI
 
 				//武器装備番号取得
 				iId = iIndexNum;
-				bSetCheakFlg = false;
+				bSetCheckFlg = false;
 
 				if (iRotCount >= 5000)
 				{
@@ -153,7 +153,7 @@ namespace Assets.script.UI
 				{
 					if (ItemLv.tblWeponLv[iId] >= tblItem[iId].LvLimit)
 					{
-						bSetCheakFlg = true;
+						bSetCheckFlg = true;
 						iRotCount++;
 					}
 				}
@@ -161,12 +161,12 @@ namespace Assets.script.UI
 				{
 					if (ItemLv.tblBuffLv[iId] >= tblItem[iId].LvLimit)
 					{
-						bSetCheakFlg = true;
+						bSetCheckFlg = true;
 						iRotCount++;
 					}
 				}
 
-				if (bSetCheakFlg == false)
+				if (bSetCheckFlg == false)
 				{
 					//装備欄と被るか
 					for (int counter = 0; counter < intSpaceCount; counter++)
@@ -174,7 +174,7 @@ namespace Assets.script.UI
 						if (ItemGroupParent.transform.GetChild(counter).GetComponent<UI_LvUpItemSet>().GetItemSpaceInId
 								== iId)
 						{
-							bSetCheakFlg = true;
+							bSetCheckFlg = true;
 							iRotCount++;
 							break;
 						}
@@ -182,7 +182,7 @@ namespace Assets.script.UI
 				}
 
 				//装備欄が被っていなければセットする
-				if (bSetCheakFlg == false)
+				if (bSetCheckFlg == false)
 				{
 					iRotCount = 0;
 
@@ -229,26 +229,26 @@ namespace Assets.script.UI
 		/// <param name="lstEquipTbl">装備欄テーブル</param>
 		/// <param name="enmId">武器:0、それ以外:1 武器アイテム区別用</param>
 		/// <returns>返ってきた結果</returns>
-		private int ShafulItem(DatabaseItem[] tblItem, int intSpaceCount, int[] lstEquipTbl
+		private int ShuffleItem(DatabaseItem[] tblItem, int intSpaceCount, int[] lstEquipTbl
 			,Database.ITEM_ATTRI enmId)
 		{
 			int iSpaceCount = GetEquipSpace(lstEquipTbl);
 
-			int DropFlg = -1;
+			int intDropFlg = -1;
 
 			//装備欄が満杯じゃなかった場合 空いてる場所に入る可能性があり　＝　4未満になる可能性がある
 			if (iSpaceCount != -1)
 			{
 				//装備数欄を正規化する
-				DropFlg = ItemSetChk(intSpaceCount, tblItem, enmId);
+				intDropFlg = ItemSetChk(intSpaceCount, tblItem, enmId);
 
 			}
 			else//満杯だった場合
 			{
-				DropFlg = ItemMaxSet(intSpaceCount, tblItem, lstEquipTbl, enmId);
+				intDropFlg = ItemMaxSet(intSpaceCount, tblItem, lstEquipTbl, enmId);
 			}
 
-			return DropFlg;
+			return intDropFlg;
 		}
 
 		/// <summary>
@@ -267,7 +267,7 @@ namespace Assets.script.UI
 
 			// All four slots are hidden and cleared first so ids from the last level-up don't
 			// block duplicates now.
-			for (int x = 0; x < 4; x++)
+			for (int x = 0; x < ADD_ITEM_SPACE; x++)
 			{
 				ItemGroupParent.transform.GetChild(x).gameObject.SetActive(false);
 				ItemGroupParent.transform.GetChild(x).GetComponent<UI_LvUpItemSet>().ResetItemSpaceInId();
@@ -297,7 +297,7 @@ namespace Assets.script.UI
 			if (enmWeponOrBuff == Database.ITEM_ATTRI.WEPON)
 			{
 
-				iDropFlg = ShafulItem(Database.WeponDatabase, intSelectSpaceCount, Common.equipWepon, Database.ITEM_ATTRI.WEPON);
+				iDropFlg = ShuffleItem(Database.WeponDatabase, intSelectSpaceCount, Common.equipWepon, Database.ITEM_ATTRI.WEPON);
 
 				//処理の結果
 				//処理が重なっていた、ビルド調整用の文
@@ -313,7 +313,7 @@ namespace Assets.script.UI
 			}
 			else if(enmWeponOrBuff == Database.ITEM_ATTRI.BUFF)
 			{
-				iDropFlg = ShafulItem(Database.BuffDatabase, intSelectSpaceCount, Common.equipBuff, Database.ITEM_ATTRI.BUFF);
+				iDropFlg = ShuffleItem(Database.BuffDatabase, intSelectSpaceCount, Common.equipBuff, Database.ITEM_ATTRI.BUFF);
 
 				//処理の結果
 				//処理が重なっていた、ビルド調整用の文
@@ -342,7 +342,7 @@ namespace Assets.script.UI
 		/// <summary>
 		/// Number of choice slots shown; the cursor uses it as the limit for vertical movement.
 		/// </summary>
-		public int GetBrankSpace
+		public int GetBlankSpace
 		{
 			get { return intSelectSpaceCount; }
 		}

@@ -70,13 +70,13 @@ namespace Assets.script.UI
 			if (isSideInput == false)
 			{
 				//空いてる場所まで移動することが可能
-				if (intCursolCountV < insUiLvUp.GetBrankSpace)
+				if (intCursolCountV < insUiLvUp.GetBlankSpace)
 				{
 					//入力を受け付ける
 					intCursolCountV += (int)-PadKeyInput.TrigerInputVirtical();
 
 					//0～空いてる場所でループさせる
-					if (intCursolCountV > insUiLvUp.GetBrankSpace - 1)//アレイ外になっていたら
+					if (intCursolCountV > insUiLvUp.GetBlankSpace - 1)//アレイ外になっていたら
 					{
 						// Past the last shown choice the cursor goes to index 4, the bottom row;
 						// the next frame sees the count reached and switches to horizontal input.
@@ -110,10 +110,10 @@ namespace Assets.script.UI
 			else//初期値判別へ
 			{
 				//左入力で最大武器数位置にカーソルがある場合
-				if((int)-PadKeyInput.TrigerInputVirtical() == (int)-1 && intCursolCountH == 0)
+				if((int)-PadKeyInput.TrigerInputVirtical() == -1 && intCursolCountH == 0)
                 {
 					//最初に戻す
-					intCursolCountV = insUiLvUp.GetBrankSpace - 1;
+					intCursolCountV = insUiLvUp.GetBlankSpace - 1;
 
 					isSideInput = false;
                 }

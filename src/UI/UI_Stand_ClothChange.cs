@@ -36,7 +36,7 @@ namespace Assets.script.UI
             Application.targetFrameRate = 60;
             imgMyImage = transform.GetChild(0).GetComponent<Image>();
             myTran = this.transform;
-            fInitPosX = myTran.transform.localPosition.x;
+            fInitPosX = myTran.localPosition.x;
             // Recording the current value first keeps Update from starting a change at once.
             intOldClothLv = Shop.ShopCommon.ShopDetail[(int)Shop.ShopCommon.SHOP_BUFF.COSTUME_CHANGE];
             if (this.isMoveStart)
@@ -90,21 +90,21 @@ namespace Assets.script.UI
         IEnumerator InWordNya()
         {
             this.imgMyImage.transform.localRotation = Quaternion.Euler(0, 180, 0);
-            myTran.transform.localPosition = new Vector3(fLeft, myTran.localPosition.y,  myTran.transform.localPosition.z);
+            myTran.localPosition = new Vector3(fLeft, myTran.localPosition.y,  myTran.localPosition.z);
 
             while (true)
             {
-                Vector3 wrk = myTran.transform.localPosition;
+                Vector3 wrk = myTran.localPosition;
                 // Covers 10% of the remaining gap each frame, so the slide slows as it nears the
                 // target.
                 wrk.x = Mathf.Lerp(wrk.x, fInitPosX, 0.1f);
-                myTran.transform.localPosition = wrk;
+                myTran.localPosition = wrk;
 
                 // Stops within 0.01 of the target. The snap only changes the local copy, so the
                 // last Lerp position is what stays.
                 if (wrk.x > fInitPosX - 0.01f && wrk.x < fInitPosX + 0.01f)
                 {
-                    wrk.x = fInitPosX + 0;
+                    wrk.x = fInitPosX;
                     break;
                 }
                 yield return null;
@@ -117,12 +117,12 @@ namespace Assets.script.UI
             while (true)
             {
                 // Works in local position like the slide-in, so fLeft is the same edge both ways.
-                Vector3 wrk = myTran.transform.localPosition;
+                Vector3 wrk = myTran.localPosition;
                 wrk.x = Mathf.Lerp(wrk.x, fLeft, 0.1f);
-                myTran.transform.localPosition = wrk;
-                Debug.Log(myTran.transform.position);
+                myTran.localPosition = wrk;
+                Debug.Log(myTran.position);
                 // Stops within 1 unit of the left edge.
-                if (myTran.transform.localPosition.x < fLeft + 1) {
+                if (myTran.localPosition.x < fLeft + 1) {
                     wrk.x = fLeft;
                     break;
                 }

@@ -10,7 +10,7 @@ namespace Assets.script.UI
         /// <summary>
         /// The dress sprites are loaded from Resources under this folder.
         /// </summary>
-        private const string RESOECE_STAND_DRESS = "sprite\\PlayerCloth\\";
+        private const string RESOURCE_STAND_DRESS = "sprite\\PlayerCloth\\";
         private const string DRESS_RAKU = "ドレス立ち絵_楽";
         private const string DRESS_DO = "ドレス立ち絵_怒";
         private const string DRESS_KI = "ドレス立ち絵_喜";
@@ -26,10 +26,10 @@ namespace Assets.script.UI
         void Start()
         {
             // A failed load leaves the field null and the image shows no sprite.
-            sprDress_Raku = Resources.Load<Sprite>(RESOECE_STAND_DRESS+DRESS_RAKU);
-            sprDress_Do = Resources.Load<Sprite>(RESOECE_STAND_DRESS +DRESS_DO);
-            sprDress_Ki = Resources.Load<Sprite>(RESOECE_STAND_DRESS + DRESS_KI);
-            sprDress_Ai = Resources.Load<Sprite>(RESOECE_STAND_DRESS + DRESS_AI);
+            sprDress_Raku = Resources.Load<Sprite>(RESOURCE_STAND_DRESS+DRESS_RAKU);
+            sprDress_Do = Resources.Load<Sprite>(RESOURCE_STAND_DRESS +DRESS_DO);
+            sprDress_Ki = Resources.Load<Sprite>(RESOURCE_STAND_DRESS + DRESS_KI);
+            sprDress_Ai = Resources.Load<Sprite>(RESOURCE_STAND_DRESS + DRESS_AI);
             // Runs after the sprite loads so subclasses can use the dress sprites.
             StartProc();
         }

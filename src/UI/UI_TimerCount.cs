@@ -20,7 +20,7 @@ namespace Assets.script.UI
         {
             txtText = GetComponent<Text>();
             // The limit is in minutes; -1 means no limit.
-            intLimit = intLimitTimeWrk = insEnemyGeneretorParent.GetLimit;
+            intLimitTimeWrk = insEnemyGeneretorParent.GetLimit;
             // Minutes become seconds: 5 becomes 300.
             intLimit = intLimitTimeWrk * 60;
             // The generator is needed only here, so the reference is cleared.
@@ -54,9 +54,9 @@ namespace Assets.script.UI
         private void NormalTimeMode()
         {
             
-            int iMinu = Mathf.FloorToInt(fTimeCnt / 60);
+            int iMin = Mathf.FloorToInt(fTimeCnt / 60);
             int iSec = Mathf.FloorToInt(fTimeCnt % 60);        
-            txtText.text = string.Format("{0:00}:{1:00}", iMinu, iSec);
+            txtText.text = string.Format("{0:00}:{1:00}", iMin, iSec);
         }
         /// <summary>
         /// 時間制限あり時間
@@ -70,9 +70,9 @@ namespace Assets.script.UI
             }
 
             // 125 seconds left reads "02:05".
-            int iMinu = Mathf.FloorToInt(iSub / 60f);
+            int iMin = Mathf.FloorToInt(iSub / 60f);
             int iSec = Mathf.FloorToInt(iSub % 60f);
-            txtText.text = string.Format("{0:00}:{1:00}", iMinu, iSec);
+            txtText.text = string.Format("{0:00}:{1:00}", iMin, iSec);
         }
     }
 
