@@ -49,7 +49,7 @@ namespace Assets.script.UI
             if (Input.GetKeyUp(KeyCode.F3))
             {
                 // F3 flips the flag when the key is released, once per press.
-                isDrawFlg = isDrawFlg ? false : true;
+                isDrawFlg = !isDrawFlg;
             }
 
             //FPS表示が更新されたら

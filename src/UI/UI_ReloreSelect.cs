@@ -11,7 +11,7 @@ namespace Assets.script.UI
         private Text txtRelorCnt;
         private void Awake()
         {
-            this.txtRelorCnt = (transform.GetChild(0)).GetComponent<Text>();
+            this.txtRelorCnt = transform.GetChild(0).GetComponent<Text>();
         }
         private void OnEnable()
         {

@@ -10,9 +10,9 @@ namespace Assets.script.UI
 	{
 		private void Awake()
 		{
-			foreach (GameObject gameObject in this.lstZankiObj)
+			foreach (GameObject objZanki in this.lstZankiObj)
 			{
-				gameObject.SetActive(false);
+				objZanki.SetActive(false);
 			}
 		}
 
@@ -22,16 +22,16 @@ namespace Assets.script.UI
 			{
 				if (Common.g_GameState == Common.GAME_STATE.GO)
 				{
-					foreach (GameObject gameObject in this.lstZankiObj)
+					foreach (GameObject objZanki in this.lstZankiObj)
 					{
-						gameObject.SetActive(true);
+						objZanki.SetActive(true);
 					}
 				}
 				else
 				{
-					foreach (GameObject gameObject2 in this.lstZankiObj)
+					foreach (GameObject objZanki in this.lstZankiObj)
 					{
-						gameObject2.SetActive(false);
+						objZanki.SetActive(false);
 					}
 				}
 				this.oldGameState = Common.g_GameState;
