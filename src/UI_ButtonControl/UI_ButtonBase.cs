@@ -19,7 +19,7 @@ namespace Assets.script.UI_ButtonControl
         //コンポーネント取得用
         Image myImage;              //自身のImageコンポ
         protected EventTrigger myEvent;        //自身のEventコンポ
-        protected AudioMake eq;  //オーディオクリップ
+        protected AudioMake insAudioMake;  //オーディオクリップ
 
         [Header("----ボタン操作音設定----")]
 
@@ -37,8 +37,8 @@ namespace Assets.script.UI_ButtonControl
         void Awake()
         {
             // Awake runs before Start, so the camera's AudioMake is fetched here and subclasses
-            // can rely on eq and myEvent in every later hook.
-            eq = Camera.main.transform.GetComponent<AudioMake>();
+            // can rely on insAudioMake and myEvent in every later hook.
+            insAudioMake = Camera.main.transform.GetComponent<AudioMake>();
             myImage = GetComponent<Image>();
             // The EventTrigger must sit on the same object as the Image; without either, Awake
             // throws before AwakeProc runs.
@@ -86,9 +86,9 @@ namespace Assets.script.UI_ButtonControl
             //競合知らせ
             Common.Initiative = Common.INITIATIVE.MOUSE;
 
-            if (eq != null)
+            if (insAudioMake != null)
             {
-                eq.PlaySe(adcSelectSe);
+                insAudioMake.PlaySe(adcSelectSe);
             }
             else
             {
@@ -110,9 +110,9 @@ namespace Assets.script.UI_ButtonControl
                 //競合知らせ
                 Common.Initiative = Common.INITIATIVE.MOUSE;
 
-                if (eq != null)
+                if (insAudioMake != null)
                 {
-                    eq.PlaySe(adcConfirmSe);
+                    insAudioMake.PlaySe(adcConfirmSe);
                 }
 
                 CursolClickProc();

@@ -22,7 +22,6 @@ namespace Assets.script.UI_ButtonControl
         //離れた状態のサイズ
         Vector3 vec3LeaveOutScale;
 
-        AudioMake insAudioMake = null;
 
         Coroutine cor = null;
 

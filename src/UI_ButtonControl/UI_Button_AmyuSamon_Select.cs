@@ -26,7 +26,7 @@ namespace Assets.script.UI_ButtonControl
 
         UI_Button_SubWeponBtn insParentBtn;
 
-        Animator MyAnim;
+        Animator myAnim;
 
         bool isHover;
 
@@ -36,7 +36,7 @@ namespace Assets.script.UI_ButtonControl
         protected override void CursolClickProc()
         {
             // A disabled Animator makes the arrow inert: no sound, no zoom and no scroll.
-            if (MyAnim.enabled)
+            if (myAnim.enabled)
             {
                 base.CursolClickProc();
 
@@ -58,7 +58,7 @@ namespace Assets.script.UI_ButtonControl
 
         protected override void CursolEnterProc()
         {
-            if (MyAnim.enabled)
+            if (myAnim.enabled)
             {
                 base.CursolEnterProc();
                 isHover = true;
@@ -67,7 +67,7 @@ namespace Assets.script.UI_ButtonControl
 
         protected override void CursolOutProc()
         {
-            if (MyAnim.enabled)
+            if (myAnim.enabled)
             {
                 base.CursolOutProc();
             }
@@ -87,7 +87,7 @@ namespace Assets.script.UI_ButtonControl
         protected override void StartProc()
         {
             base.StartProc();
-            MyAnim = GetComponent<Animator>();
+            myAnim = GetComponent<Animator>();
             // The arrow must be a direct child of a UI_Button_SubWeponBtn, which gives access to
             // the screen script.
             insParentBtn = transform.parent.GetComponent<UI_Button_SubWeponBtn>();

@@ -35,7 +35,7 @@ namespace Assets.script.UI_ButtonControl
         /// This field is static, so it is shared by every instance. Hovering any button stops a
         /// cursor move started by any other.
         /// </summary>
-        private static Coroutine CursolMoveCol;
+        private static Coroutine corCursolMove;
 
         //自分のトランスフォーム
         private RectTransform rectMyTran;
@@ -77,10 +77,10 @@ namespace Assets.script.UI_ButtonControl
         {
             base.CursolEnterProc();
 
-            if (CursolMoveCol != null)
+            if (corCursolMove != null)
             {
-                StopCoroutine(CursolMoveCol);
-                CursolMoveCol = null;
+                StopCoroutine(corCursolMove);
+                corCursolMove = null;
             }
 
             // Hovering also moves the keyboard selection, which keeps mouse and key cursors in
