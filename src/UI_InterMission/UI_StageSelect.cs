@@ -139,7 +139,7 @@ namespace Assets.script.UI_InterMission
             {
                 // Child order under tranStageSelect must match STAGE_SELECT order, because the
                 // enum value is used directly as the child index.
-                return tranStageSelect.GetChild((int)enmSelectStage).transform.GetComponent<RectTransform>();
+                return tranStageSelect.GetChild((int)enmSelectStage).GetComponent<RectTransform>();
             }
         }
 
@@ -149,7 +149,7 @@ namespace Assets.script.UI_InterMission
             {
                 // Child order under tran3dStageSelect must match STAGE_SELECT3D order. An index
                 // past the last child throws.
-                return tran3dStageSelect.GetChild((int)enmSelect3DStage).transform.GetComponent<RectTransform>();
+                return tran3dStageSelect.GetChild((int)enmSelect3DStage).GetComponent<RectTransform>();
             }
         }
 
@@ -394,9 +394,9 @@ namespace Assets.script.UI_InterMission
 
             // Copies position, size and scale so the cursor frame exactly covers the selected
             // tile.
-            imgSelectCursol.rectTransform.position = TranObj.transform.GetChild(intChildIndex).GetComponent<RectTransform>().position;
-            imgSelectCursol.rectTransform.sizeDelta = TranObj.transform.GetChild(intChildIndex).GetComponent<RectTransform>().sizeDelta;
-            imgSelectCursol.rectTransform.localScale = TranObj.transform.GetChild(intChildIndex).GetComponent<RectTransform>().localScale;
+            imgSelectCursol.rectTransform.position = TranObj.GetChild(intChildIndex).GetComponent<RectTransform>().position;
+            imgSelectCursol.rectTransform.sizeDelta = TranObj.GetChild(intChildIndex).GetComponent<RectTransform>().sizeDelta;
+            imgSelectCursol.rectTransform.localScale = TranObj.GetChild(intChildIndex).GetComponent<RectTransform>().localScale;
         }
 
         /// <summary>
@@ -598,7 +598,7 @@ namespace Assets.script.UI_InterMission
         /// <returns></returns>
         private IEnumerator SubWeponSelect()
         {
-            imgSelectCursol.transform.gameObject.SetActive(false);
+            imgSelectCursol.gameObject.SetActive(false);
             insUI_StageSelectPageChange.gameObject.SetActive(false);
 
             // Blocks this script's input while the sub-weapon screen takes over.
@@ -645,7 +645,7 @@ namespace Assets.script.UI_InterMission
             // not handled again this frame.
             yield return null;
 
-            imgSelectCursol.transform.gameObject.SetActive(true);
+            imgSelectCursol.gameObject.SetActive(true);
             enmSelectMode = SELECT_MODE.SUB_WEPON;
             // Disabling this component hands control to UI_SubWeponSelect. OnEnable later runs
             // ResetSubWeponPos to come back.
@@ -659,7 +659,7 @@ namespace Assets.script.UI_InterMission
         /// <returns></returns>
         private IEnumerator ResetSubWeponPos()
         {
-            imgSelectCursol.transform.gameObject.SetActive(false);
+            imgSelectCursol.gameObject.SetActive(false);
 
             yield return null;
 
@@ -717,7 +717,7 @@ namespace Assets.script.UI_InterMission
             }
 
             enmSelectMode = SELECT_MODE.STAGE;
-            imgSelectCursol.transform.gameObject.SetActive(true);
+            imgSelectCursol.gameObject.SetActive(true);
             corSubWeponSet = null;
         }
 
@@ -725,11 +725,11 @@ namespace Assets.script.UI_InterMission
         {
             if (enmStagetype == STAGE_TYPE.NORMAL)
             {
-                imgSelectCursol.rectTransform.position = tranStageSelect.GetChild((int)enmSelectStage).transform.GetComponent<RectTransform>().position;
+                imgSelectCursol.rectTransform.position = tranStageSelect.GetChild((int)enmSelectStage).GetComponent<RectTransform>().position;
             }
             else if (enmStagetype == STAGE_TYPE.SHOTING)
             {
-                imgSelectCursol.rectTransform.position = tran3dStageSelect.GetChild((int)enmSelect3DStage).transform.GetComponent<RectTransform>().position;
+                imgSelectCursol.rectTransform.position = tran3dStageSelect.GetChild((int)enmSelect3DStage).GetComponent<RectTransform>().position;
             }
         }
         private void Awake()
@@ -756,18 +756,6 @@ namespace Assets.script.UI_InterMission
 
             //現在の情報をセーブ
             GameDataSaveLoad.GameDataSave();
-
-            //ステージ選択の縦移動トランスフォーム
-            Vector3 tmpstage = tranStageSelect.localPosition;
-
-            tranStageSelect.localPosition = tmpstage;
-
-            //3Dシューティング選択の縦移動トランスフォーム
-            Vector3 tmpShot = tran3dStageSelect.localPosition;
-
-            tran3dStageSelect.localPosition = tmpShot;
-
-            tranSubWeponSetting.GetComponent<UI_SubWeponSelect>();
 
             //ゲーム速度は通常時1倍
             Time.timeScale = 1.0f;
