@@ -10,7 +10,7 @@ namespace Assets.script.UI_InterMission
     public class StageSelectChanges
     {
         [SerializeField,Tooltip("ステージクラス")]
-        private UI_StageSelectSceneChange[] tblInsStageSelectChange = new UI_StageSelectSceneChange [5];
+        private UI_StageSelectSceneChange[] tblInsStageSelectChange = new UI_StageSelectSceneChange[(int)UI_StageSelect.STAGE_SELECT.MAX];
         /// <summary>
         /// Indexed by stage number. The array needs an element for every stage the matching page
         /// can reach.

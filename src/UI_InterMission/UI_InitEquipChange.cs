@@ -11,7 +11,7 @@ namespace Assets.script.UI_InterMission
     public class UI_InitEquipChange : MonoBehaviour
     {
         //アイコン
-        private Image[] imgSpriteGroup = new Image[12];
+        private Image[] imgSpriteGroup = new Image[(int)ItemLv.WEPON_ID.MAX];
 
         /// <summary>カーソル移動速度</summary>
         private const float CURSOL_MOVE_SPEED = 0.3f;
@@ -116,34 +116,34 @@ namespace Assets.script.UI_InterMission
         private void CursolInput()
         {
             // Vertical input is negated so that pressing up gives -1 and moves to the row above.
-            float a = -Input_Control.PadKeyInput.TrigerInputVirtical();
-            float b = Input_Control.PadKeyInput.TrigerInputHorizontal();
+            float fVertical = -Input_Control.PadKeyInput.TrigerInputVirtical();
+            float fHorizontal = Input_Control.PadKeyInput.TrigerInputHorizontal();
 
-            int intBuf = CHILD_LAYOUT;
+            int intMove = CHILD_LAYOUT;
 
-            if (a != 0)
+            if (fVertical != 0)
             {
                 // The grid has six columns, so one step up or down moves by 6 indices.
-                intBuf = (6 * (int)a);
+                intMove = (6 * (int)fVertical);
             }
-            if (b != 0)
+            if (fHorizontal != 0)
             {
                 // If both axes are pressed in the same frame, the horizontal step wins.
-                intBuf = (int)b;
+                intMove = (int)fHorizontal;
             }
 
-            if (a != 0 || b != 0)
+            if (fVertical != 0 || fHorizontal != 0)
             {
-                int intBif = intSelectIndex + intBuf;
+                int intNextIndex = intSelectIndex + intMove;
 
                 // A step that would leave the range 0..11 is cancelled instead of clamped.
                 // Horizontal steps still wrap between rows, e.g. right from 5 goes to 6.
-                if (intBif < 0 || intBif > 11)
+                if (intNextIndex < 0 || intNextIndex > (int)ItemLv.WEPON_ID.MAX - 1)
                 {
-                    intBuf = 0;
+                    intMove = 0;
                 }
 
-                intSelectIndex += intBuf;
+                intSelectIndex += intMove;
 
                 //武器名表示
                 txtWeponName.text = Database.WeponDatabase[intSelectIndex].ItemName;

@@ -37,7 +37,7 @@ namespace Assets.script.UI_InterMission
             yield return Common.WaitTimeStateNonStop(40);
 
             GameObject objMessageBox = Common.MessageBoxOneBtn();
-            objMessageBox.transform.SetParent(Common.SerchCanvas().transform);
+            objMessageBox.transform.SetParent(Common.SerchCanvas());
             objMessageBox.transform.localPosition = Vector3.zero;
 
             var insMsgBox = objMessageBox.transform.GetComponent<UI_MessageBox.UI_MsgBox>();
@@ -56,7 +56,7 @@ namespace Assets.script.UI_InterMission
             yield return Common.WaitTimeStateNonStop(10);
 
             Common.g_GameState = Common.GAME_STATE.GO;
-            Destroy(insMsgBox.transform.gameObject);
+            Destroy(insMsgBox.gameObject);
             // The switch is set and saved only after the player has closed the box, so quitting
             // earlier shows the notice again.
             clsGameSwitch.GameSwitch[(int)OpenGameSwitch] = true;
