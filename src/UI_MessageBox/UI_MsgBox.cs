@@ -20,10 +20,10 @@ namespace Assets.script.UI_MessageBox
             NONE,
             WAIT
         }
-        MESSAGE RetMsgIndex = MESSAGE.WAIT;
+        MESSAGE enmRetMsg = MESSAGE.WAIT;
 
         AudioSource insAds;
-        Animator MyAnim;
+        Animator myAnim;
 
         [Header("---カーソル移動設定---")]
 
@@ -79,7 +79,7 @@ namespace Assets.script.UI_MessageBox
 
         private void HInput()
         {
-            if (RetMsgIndex == MESSAGE.NONE)
+            if (enmRetMsg == MESSAGE.NONE)
             {
                 float InputXvalue = Input_Control.PadKeyInput.TrigerInputHorizontal();
 
@@ -100,7 +100,7 @@ namespace Assets.script.UI_MessageBox
 
         protected override void AwakeProc()
         {
-            MyAnim = GetComponent<Animator>();
+            myAnim = GetComponent<Animator>();
             insAds = GetComponent<AudioSource>();
 
             adcSelectSe = Common.SelectSeLoad();
@@ -111,14 +111,14 @@ namespace Assets.script.UI_MessageBox
         protected override void OnEnableProc()
         {
             base.OnEnableProc();
-            RetMsgIndex = MESSAGE.WAIT;
+            enmRetMsg = MESSAGE.WAIT;
             corOpenClose = null;
         }
 
         protected override void UpdateProc()
         {
             base.UpdateProc();
-            if (RetMsgIndex == MESSAGE.NONE)
+            if (enmRetMsg == MESSAGE.NONE)
             {
                 HInput();
                 ButtonPush();
@@ -129,23 +129,23 @@ namespace Assets.script.UI_MessageBox
         IEnumerator OpenWait()
         {
             // Input is accepted only once layer 0's open animation has played through.
-            while (MyAnim.GetCurrentAnimatorStateInfo(0).normalizedTime < 1.0f)
+            while (myAnim.GetCurrentAnimatorStateInfo(0).normalizedTime < 1.0f)
             {
                 yield return null;
             }
-            RetMsgIndex = MESSAGE.NONE;
+            enmRetMsg = MESSAGE.NONE;
         }
 
         IEnumerator CloseWait()
         {
-            MyAnim.SetTrigger("Close");
+            myAnim.SetTrigger("Close");
             // The result is set before the close animation, so callers may destroy the box before
             // it finishes closing.
-            RetMsgIndex = (MESSAGE)intSelectId;
+            enmRetMsg = (MESSAGE)intSelectId;
             // Waits one frame so the animator has switched to the Close state before
             // normalizedTime is read.
             yield return null;
-            while (MyAnim.GetCurrentAnimatorStateInfo(0).normalizedTime < 1.0f)
+            while (myAnim.GetCurrentAnimatorStateInfo(0).normalizedTime < 1.0f)
             {
                 yield return null;
             }
@@ -155,7 +155,7 @@ namespace Assets.script.UI_MessageBox
         public void SelectConfirm()
         {
             //答えを待っている時だけ（開く途中や閉じ始めた後は受け付けない）
-            if (RetMsgIndex == MESSAGE.NONE)
+            if (enmRetMsg == MESSAGE.NONE)
             {
                 insAds.PlayOneShot(adcConfirmSe);
                 StartCoroutine(CloseWait());
@@ -175,7 +175,7 @@ namespace Assets.script.UI_MessageBox
         }
         public MESSAGE GetMessage
         {
-            get { return RetMsgIndex; }
+            get { return enmRetMsg; }
         }
 
     }

@@ -172,18 +172,18 @@ namespace Assets.script.UI_Pause
             if ((InputXvalue == 1.0f) || (InputXvalue == -1.0f))
             {
                 // Clamped between the first slider and EXIT without wrapping.
-                int NextIndex = (int)enmSelectId + (int)InputXvalue;
+                int intNextIndex = (int)enmSelectId + (int)InputXvalue;
 
-                if (NextIndex <= 0)
+                if (intNextIndex <= 0)
                 {
-                    NextIndex = 0;
+                    intNextIndex = 0;
                 }
-                if (NextIndex >= (int)OPTION_ID.MAX - 1)
+                if (intNextIndex >= (int)OPTION_ID.MAX - 1)
                 {
-                    NextIndex = (int)OPTION_ID.MAX - 1;
+                    intNextIndex = (int)OPTION_ID.MAX - 1;
                 }
 
-                enmSelectId = (OPTION_ID)NextIndex;
+                enmSelectId = (OPTION_ID)intNextIndex;
 
                 if (cor != null)
                 {

@@ -33,9 +33,9 @@ namespace Assets.script.UI_Pause
 
         private AudioMake insAudioMake;
 
-        private AudioClip insAdcConfirm;
-        private AudioClip insAdcSelect;
-        private AudioClip insAdcCancel;
+        private AudioClip adcConfirm;
+        private AudioClip adcSelect;
+        private AudioClip adcCancel;
 
         PAUSE_CTRL enmPauseCtrl = PAUSE_CTRL.CONTINUE;
 
@@ -125,9 +125,9 @@ namespace Assets.script.UI_Pause
         {
             base.AwakeProc();
             insAudioMake = Camera.main.transform.GetComponent<AudioMake>();
-            insAdcConfirm = Common.ConfirmSeLoad();
-            insAdcSelect = Common.SelectSeLoad();
-            insAdcCancel = Common.CancelSeLoad();
+            adcConfirm = Common.ConfirmSeLoad();
+            adcSelect = Common.SelectSeLoad();
+            adcCancel = Common.CancelSeLoad();
         }
 
         protected override void OnEnableProc()
@@ -159,7 +159,7 @@ namespace Assets.script.UI_Pause
 
             if (PadKeyInput.CancelButtonPush())
             {
-                insAudioMake.PlaySe(insAdcCancel);
+                insAudioMake.PlaySe(adcCancel);
                 gameObject.SetActive(false);
             }
         }
@@ -170,7 +170,7 @@ namespace Assets.script.UI_Pause
             // again.
             if ((intOldMoveIndex != (int)enmPauseCtrl) && (enmPauseCtrl != PAUSE_CTRL.STOP))
             {
-                insAudioMake.PlaySe(insAdcSelect);
+                insAudioMake.PlaySe(adcSelect);
                 if (cor != null)
                 {
                     StopCoroutine(cor);
@@ -215,7 +215,7 @@ namespace Assets.script.UI_Pause
 
         public void ConfirmSelect()
         {
-            insAudioMake.PlaySe(insAdcConfirm);
+            insAudioMake.PlaySe(adcConfirm);
             switch (enmPauseCtrl)
             {
                 case PAUSE_CTRL.CONTINUE:

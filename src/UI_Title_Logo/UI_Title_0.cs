@@ -24,7 +24,7 @@ namespace Assets.script.UI_Title_Logo
     AudioClip adcThander;
     [SerializeField, Tooltip("倒れSe")]
     AudioClip adcDownSe;
-    Coroutine test;
+    Coroutine corGameStart;
     #endregion
 
     #region MethodGeneral
@@ -48,8 +48,8 @@ namespace Assets.script.UI_Title_Logo
       yield return Common.WaitTimeStateNonStop(180);
       Common.UI_FadeOutMake();
       yield return Common.WaitTimeStateNonStop(60);
-      GameObject objPreMsgBox = Common.MessageBox();
-      UI_MsgBox insMsg = objPreMsgBox.GetComponent<UI_MsgBox>();
+      GameObject objMsgBox = Common.MessageBox();
+      UI_MsgBox insMsg = objMsgBox.GetComponent<UI_MsgBox>();
       insMsg.transform.SetParent(Common.SerchCanvas());
       insMsg.transform.localPosition = Vector3.zero;
       insMsg.SetMessageBox("オープニングをスキップしますか？");
@@ -94,9 +94,9 @@ namespace Assets.script.UI_Title_Logo
     {
       // The coroutine handle stops a second press from starting the sequence again; it is never
       // cleared, so this runs once per scene.
-      if(!UI_OptionParent.GetOptionOpen && test == null)
+      if(!UI_OptionParent.GetOptionOpen && corGameStart == null)
       {
-      test = StartCoroutine (PushButtonWait());
+      corGameStart = StartCoroutine (PushButtonWait());
       isSelect = true;
       }
     }//GameStart

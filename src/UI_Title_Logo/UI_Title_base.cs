@@ -145,7 +145,7 @@ namespace Assets.script.UI_Title_Logo
 			{
                 // Items with no EventTrigger count as disabled and get the buzzer, but SceneSelect
                 // is still called.
-                if (lstRect[intSelectIndex].transform.GetComponent<UnityEngine.EventSystems.EventTrigger>() != null)
+                if (lstRect[intSelectIndex].GetComponent<UnityEngine.EventSystems.EventTrigger>() != null)
                 {
                     insAudioMake.PlaySe(adcConfirm);
                 }
