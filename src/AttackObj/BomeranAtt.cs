@@ -25,11 +25,6 @@ namespace Assets.script.AttackObj
         private float fTimer;
 
         /// <summary>
-        /// 攻撃が発射された場所の位置
-        /// </summary>
-        private Vector3 vec3FireStartPos = Vector3.zero;
-
-        /// <summary>
         /// true:戻ってくる
         /// </summary>
         private bool isReverse;
@@ -111,8 +106,6 @@ namespace Assets.script.AttackObj
             fMoveSpeed = PasiveBuffAdd.BuffShotSpeedUp(fMove);
             intAttackPoint = PasiveBuffAdd.BuffAttackUp(intShootPow);
 
-            //発射された位置を入れる
-            vec3FireStartPos = transform.position;
             // Only the Y angle is replaced; X and Z tilt of the prefab are kept.
             Vector3 vec3Rot = transform.rotation.eulerAngles;
             transform.rotation = Quaternion.Euler(vec3Rot.x, fDirection, vec3Rot.z);

@@ -14,11 +14,6 @@ namespace Assets.script.Player_Character
         private const int INIT_ATTACK_POW = 1;
 
         /// <summary>
-        /// 初期の遅延時間
-        /// </summary>
-        private const int INIT_DELAY_TIME = 360;
-
-        /// <summary>
         /// 初期の発射限界値
         /// </summary>
         private const int INIT_SHOT_MAX = 2;
